@@ -1,0 +1,25 @@
+using Kooboo.CMS.Content.Models;
+using Kooboo.CMS.Content.Query;
+using Kooboo.CMS.Sites.Models;
+using EvvoLio.Cms.Modules.Apis;
+using EvvoLio.Cms.Persistence.Default.Apis;
+using EvvoLio.Cms.Services;
+using EvvoLio.Models;
+using EvvoLio.Models.Contents;
+using System.Web.Mvc;
+using System.Web;
+using Elvavex.CMS.Eshop.Services;
+
+namespace Elvavex.CMS.Eshop.Services
+{
+    public interface IDeliveryService
+    {
+        string PartialView { get; }
+        string Key { get; }
+        int[] DeliveryIds { get; }
+        IHtmlString RenderService(ViewContext context);
+    }
+
+
+
+}

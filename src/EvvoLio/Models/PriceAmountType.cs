@@ -1,0 +1,8 @@
+namespace EvvoLio.Models
+{
+    public enum PriceAmountType
+    {
+        Amount = 1,
+        Weight = 2
+    }
+}

@@ -1,0 +1,26 @@
+#region
+
+using Elvavex;
+using Elvavex.Constants;
+using Elvavex.Helpers;
+using Elvavex.Models;
+using Elvavex.Models.Contents;
+using Elvavex.Models.Metadata;
+using Elvavex.Models.Reports;
+using Elvavex.Services;
+using Elvavex.Utils;
+using ElvavexResources;
+using EvvoLio.Models.Contents;
+using Kooboo.CMS.Common.Persistence.Non_Relational;
+using System.Linq.Expressions;
+using System.Web.Mvc;
+using System.Web.Script.Serialization;
+
+#endregion
+
+namespace EvvoLio.Models.Reports
+{
+    public class InvoiceReportDataSource : ReportDataSourceBase<Invoice>
+    {
+    }
+}
