@@ -2,15 +2,12 @@ using EvvoLio;
 using EvvoLio.Services;
 using System.Web;
 using System.Web.Mvc;
-using Kooboo.CMS.Sites.DataRule.Parser;
 using Kooboo.CMS.Sites.Models;
 using System.Web.Routing;
 using Kooboo.CMS.Content.Models;
 using EvvoLio.Cms.Config;
-using Kooboo.Dom;
 using EvvoLio.Models.Contents;
 using Kooboo.Extensions;
-using EvvoLio.Web.Controller;
 
 namespace Elvavex.Helpers
 {

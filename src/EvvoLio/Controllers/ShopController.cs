@@ -19,7 +19,6 @@ using Kooboo.CMS.Common.Persistence.Non_Relational;
 using Kooboo.CMS.Web.Authorizations;
 using Kooboo.CMS.Content.Models.Binder;
 using Kooboo.CMS.Sites.View;
-using Kooboo.Mails;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

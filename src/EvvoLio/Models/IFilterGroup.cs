@@ -1,6 +1,4 @@
-using Kooboo.CMS.Common.Persistence.Non_Relational.Json;
 using Kooboo.CMS.Content.Persistence.Default;
-using Kooboo.CMS.Content.Persistence.Json;
 using Kooboo.CMS.Content.Query;
 using Kooboo.CMS.Sites.Models;
 using System;

@@ -5,30 +5,13 @@ using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Sites.Models;
 using Kooboo.CMS.Sites.Services;
 using Kooboo.CMS.Content.Query;
-using Kooboo.CMS.Common.Persistence.Non_Relational.Json;
 using Kooboo.CMS.Sites.View;
 using Kooboo.Web.Url;
-using Kooboo.CMS.Sites.Models.Parser;
 using Kooboo.CMS.Content.Persistence.Default;
-using Kooboo.CMS.Content.Captcha;
 using EvvoLio.Services;
 using EvvoLio.Cms.Config;
-using EvvoLio.Cms.Modules.Core.Models;
-using Kooboo.Data.Models;
-using Kooboo.Data.Context;
-using Kooboo.Data.Storage;
-using EvvoLio.Models.Contents.Default;
-using Kooboo.CMS.Sites.Models.DataView;
 using Kooboo.Extensions;
-using Kooboo.CMS.Sites.Membership.Authentication;
-using EvvoLio.Services.Payments;
-using EvvoLio.Cms.Persistence.Default.Apis;
-using EvvoLio.Cms.Modules.Apis;
 using Kooboo.Globalization;
-using EvvoLio.Services.FinanceCalculators;
-using Kooboo.CMS.Content.Query.Expressions.Conditions;
-using EvvoLio.Services.Deliveries;
-using Kooboo.Validation;
 
 namespace EvvoLio.Models
 {

@@ -3,7 +3,6 @@ using Elvavex.Cms.Config;
 using Elvavex.Models;
 using Elvavex.Models.DataSources;
 using Elvavex.Models.Metadata;
-using ElvavexResources;
 using EvvoLio.Models.Contents;
 using Kooboo.Web.Mvc;
 using Kooboo.Web.Mvc.Paging;

@@ -9,18 +9,14 @@ using System.Linq;
 using System.Web;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Elvavex.Models;
-using Elvavex.Services.Membership;
 using EvvoLio.Services;
 using Elvavex.Models.Contents;
 using EvvoLio.Models.Contents;
-using Elvavex.Constants;
 using EvvoLio.Cms.Config;
-using ElvavexResources;
 using Kooboo.CMS.Sites.Models;
 using System.Runtime.Serialization;
 using System.Web.Mvc;
 using Kooboo.CMS.Common;
-using EvvoLio.Services.Customs;
 
 namespace EvvoLio.Models
 {

@@ -1,5 +1,4 @@
 using Kooboo.CMS.Content.Services;
-using Kooboo.CMS.Content.Datasource;
 using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Elvavex.Schemas;
@@ -11,7 +10,7 @@ namespace EvvoLio.Schemas
     {
         public static void Init()
         {
-            var v = ServiceFactory.SchemaVesionManager;
+            var v = Elvavex.Services.ServiceFactory.SchemaVesionManager;
 			var a = typeof(SchemaVersions).Assembly;
             v.AddVersion("Order", new ResourceVersionUpgrade(1, a, "ConfigUUID", "MemberUUID", "OrderSite"));
 			v.AddVersion("Order", new ResourceVersionUpgrade(2, a, "TrackingCodes"));

@@ -1,16 +1,12 @@
 using EvvoLio.Cms.Config;
 using EvvoLio.Models;
 using EvvoLio.Models.Contents;
-using EvvoLio.Web.Controller;
 using Kooboo.CMS.Sites.View;
 using System.Web.Mvc;
 using System.Web;
 using System.Threading.Tasks;
-using EvvoLio.Services.FinanceCalculators;
 using Kooboo.CMS.Common.Persistence.Non_Relational;
-using Kooboo.Data.Models;
 using Kooboo.CMS.Content.Models;
-using Kooboo.CMS.Common.Diagnostic;
 
 namespace EvvoLio.Services
 {

@@ -1,7 +1,6 @@
-using Elvavex;
+using System;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Kooboo.CMS.Content.Persistence;
-using Kooboo.CMS.Content.Persistence.Providers;
 using Kooboo.CMS.Content.Query;
 using Kooboo.CMS.Sites.Models;
 

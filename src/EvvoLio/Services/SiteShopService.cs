@@ -5,8 +5,6 @@ using System.Web;
 using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Sites.Models;
 using EvvoLio.Cms.Config;
-using Kooboo.Events;
-using Elvavex.Events.Eshop;
 using EvvoLio.Models.Contents;
 using EvvoLio.Models;
 using Elvavex.Models.Contents;

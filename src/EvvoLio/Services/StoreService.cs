@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Kooboo.Search;
 using Kooboo.CMS.Content.Query.Expressions;
 using EvvoLio.Models;
-using Kooboo.Data.Models;
 using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Common.Runtime.Dependency;
-using Elvavex.ViewModel;
 using Elvavex.Helpers;
 using System.Web.Mvc;
 

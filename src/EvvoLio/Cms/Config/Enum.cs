@@ -1,7 +1,5 @@
 using System.ComponentModel.DataAnnotations;
-using Kooboo.ComponentModel.Localization;
 using Kooboo.Web.Mvc;
-using Kooboo.ComponentModel;
 
 namespace EvvoLio.Cms.Config
 {

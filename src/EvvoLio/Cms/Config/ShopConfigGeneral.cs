@@ -1,4 +1,3 @@
-using Elvavex.Common;
 using Elvavex.Helpers;
 using Elvavex.Models.Contents;
 using Elvavex.Services;

@@ -1,6 +1,5 @@
 #region usings
 
-using Elvavex.Common.Migration.Metadata;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -14,16 +13,12 @@ using Kooboo.CMS.Content.Models;
 using Elvavex.Utils;
 using Elvavex.Models.Metadata;
 using Elvavex.Helpers;
-using ElvavexResources;
 using Elvavex.Models.Contents;
 using Elvavex.Services;
-using Elvavex.Common.Grid;
 using GridMvc.DataAnnotations;
 using Kooboo.Web.Mvc.Grid2;
 using Kooboo.Web;
 using Kooboo.CMS.Sites.Models;
-using Kooboo.CMS.Sites.View.Binder;
-using Elvavex.Models.Grid;
 
 #endregion
 

@@ -14,7 +14,6 @@ using System.ComponentModel.DataAnnotations;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using System.Linq.Expressions;
 using Elvavex.Models.Metadata;
-using Grid.Attributes.Definitions;
 using GridMvc.DataAnnotations;
 
 
@@ -285,7 +284,7 @@ namespace EvvoLio.Models.Contents
         /// Per-instance link whose selector returns the item's ProductUUID; the item itself is
         /// passed to GetValue on each read, so the selector is applied to the current instance.
         /// </summary>
-        LazyLink<Product, InvoiceItem> product = new Utils.LazyLink<Product, InvoiceItem>(it => it.ProductUUID);
+        LazyLink<Product, InvoiceItem> product = new LazyLink<Product, InvoiceItem>(it => it.ProductUUID);
         /// <summary>
         /// Read-only: to point the line at another product, set ProductUUID.
         /// </summary>
@@ -300,7 +299,7 @@ namespace EvvoLio.Models.Contents
         /// <summary>
         /// Same pattern as product, keyed by ProductVariantUUID.
         /// </summary>
-        LazyLink<ProductVariant, InvoiceItem> productVariant = new Utils.LazyLink<ProductVariant, InvoiceItem>(it => it.ProductVariantUUID);
+        LazyLink<ProductVariant, InvoiceItem> productVariant = new LazyLink<ProductVariant, InvoiceItem>(it => it.ProductVariantUUID);
         public ProductVariant ProductVariant
         {
             get

@@ -11,7 +11,6 @@ using System.ComponentModel.DataAnnotations;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using System.Linq.Expressions;
 using Elvavex.Models.Metadata;
-using Grid.Attributes.Definitions;
 using GridMvc.DataAnnotations;
 
 

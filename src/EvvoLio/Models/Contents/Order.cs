@@ -7,6 +7,7 @@ using Elvavex.Utils;
 using EvvoLio.Cms.Config;
 using EvvoLio.Services;
 using GridMvc.DataAnnotations;
+using GridColumnAttribute = GridMvc.DataAnnotations.GridColumnAttribute;
 using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Content.Query.Expressions;
 using Kooboo.CMS.Sites.Models;
@@ -614,7 +615,7 @@ namespace EvvoLio.Models.Contents
         {
             get
             {
-                return ServiceFactory.ShopService.FormatFrontPrice(OrderSite, Currency,PriceWithVat ?? 0M,useUserLocale:true, useTemplate: true);
+                return ServiceFactory.ShopService.FormatFrontPrice(OrderSite, Currency,PriceWithVat ?? 0M,true, true);
             }
         }
 
@@ -622,7 +623,7 @@ namespace EvvoLio.Models.Contents
         {
             get
             {
-                return ServiceFactory.ShopService.FormatFrontPrice(OrderSite, Currency, PriceTotal ?? 0M, useUserLocale: true, useTemplate: true);
+                return ServiceFactory.ShopService.FormatFrontPrice(OrderSite, Currency, PriceTotal ?? 0M, true, true);
             }
         }
 

@@ -11,7 +11,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Elvavex.Models.Contents;
-using Elvavex.Models.Contents.Extension;
 using Kooboo.CMS.Content.Models;
 using Elvavex.Models.Metadata;
 using Elvavex.Utils;

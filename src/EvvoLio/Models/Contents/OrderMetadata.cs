@@ -6,14 +6,10 @@
  */
 using EvvoLio.Models.Contents;
 using EvvoLio.Services;
-using Elvavex.Cms.Alert;
-using Elvavex.Cms.Plugin;
 using Elvavex.Helpers;
 using Elvavex.Models.Contents;
 using Elvavex.Models.DataSources;
 using Elvavex.Models.Metadata;
-using Elvavex.SystemOverride.Controls.Select;
-using Elvavex.SystemOverride.Schema;
 using GridMvc.DataAnnotations;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Kooboo.CMS.Content.Models;

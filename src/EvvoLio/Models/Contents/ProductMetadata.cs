@@ -121,7 +121,7 @@ namespace EvvoLio.Models.Contents
         public string ProductAction { get; set; }
 
         /// <summary>
-        /// Read-only here. ProductVariant uses this rate, as a percentage, to convert between net
+        /// Read-only here. ProductVariant uses this rate, as a fraction, to convert between net
         /// and gross prices.
         /// </summary>
         [FieldDisplay(Editable = false)]

@@ -16,9 +16,6 @@ using Kooboo.CMS.Common.Runtime.Dependency;
 using Kooboo.CMS.Content.Models;
 using Elvavex.Services;
 using Elvavex.Helpers;
-using Elvavex.Configuration;
-using Kooboo.CMS.Content.Schema;
-using Elvavex.Environment;
 using GridMvc.DataAnnotations;
 
 namespace EvvoLio.Models.Contents

@@ -8,6 +8,7 @@
  * or the shop default. Save writes the variant-product link before the variant itself.
  */
 using Elvavex.Models.Contents;
+using Elvavex.Models.Metadata;
 using Elvavex.Utils;
 using Elvavex.Helpers;
 using EvvoLio.Services;
@@ -15,7 +16,6 @@ using GridMvc.DataAnnotations;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Content.Persistence;
-using Kooboo.Data.Exceptions;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
@@ -317,9 +317,9 @@ namespace EvvoLio.Models.Contents
                     return result;
                 }
 
-                // The rate is a percentage: the product's VatRate, or the shop default when the
-                // product or its rate is missing. A rate of 21 gives 0.21.
-                var vat = (Product?.VatRate ?? ServiceFactory.ShopService.DefaultVatRate) / 100;
+                // The rate is a fraction: the product's VatRate, or the shop default when the
+                // product or its rate is missing, such as 0.21.
+                var vat = Product?.VatRate ?? (decimal)ServiceFactory.ShopService.DefaultVatRate;
 
                 result = GetValue<decimal?>("PriceWithVat", default(decimal?));
 
@@ -348,7 +348,7 @@ namespace EvvoLio.Models.Contents
                     return result;
                 }
 
-                var vat = (Product?.VatRate ?? ServiceFactory.ShopService.DefaultVatRate) / 100;
+                var vat = Product?.VatRate ?? (decimal)ServiceFactory.ShopService.DefaultVatRate;
 
                 result = GetValue<decimal?>("Price", default(decimal?));
 

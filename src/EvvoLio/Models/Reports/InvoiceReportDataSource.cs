@@ -1,7 +1,6 @@
 #region
 
 using Elvavex;
-using Elvavex.Constants;
 using Elvavex.Helpers;
 using Elvavex.Models;
 using Elvavex.Models.Contents;
@@ -9,7 +8,6 @@ using Elvavex.Models.Metadata;
 using Elvavex.Models.Reports;
 using Elvavex.Services;
 using Elvavex.Utils;
-using ElvavexResources;
 using EvvoLio.Models.Contents;
 using Kooboo.CMS.Common.Persistence.Non_Relational;
 using System.Linq.Expressions;

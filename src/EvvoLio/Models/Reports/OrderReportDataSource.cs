@@ -1,7 +1,6 @@
 #region
 
 using Elvavex;
-using Elvavex.Constants;
 using Elvavex.Helpers;
 using Elvavex.Models;
 using Elvavex.Models.Contents;

@@ -1,6 +1,5 @@
 using Kooboo.CMS.Sites.Models;
 using EvvoLio.Models.Contents;
-using Elvavex.Constants;
 using EvvoLio.Cms.Config;
 using EvvoLio.Services;
 using System.Collections.Generic;

@@ -5,8 +5,6 @@ using Kooboo.CMS.Content.Query.Expressions;
 using EvvoLio.Models.Contents;
 using EvvoLio.Models.Schemas;
 using System.Text;
-using dv = Elvavex.Models.Codes;
-using Elvavex.Enums;
 using System.Web;
 using Elvavex.Helpers;
 using System.Threading.Tasks;

@@ -1,10 +1,7 @@
 using Elvavex.Cms.Config.Modules;
-using Elvavex.Common;
-using Elvavex.Common.Extensions;
 using EvvoLio.Services;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Kooboo.CMS.Sites.Models;
-using Kooboo.CMS.Web.Authorizations.Directory;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;

@@ -1,9 +1,6 @@
 using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Content.Query;
 using Kooboo.CMS.Sites.Models;
-using EvvoLio.Cms.Modules.Apis;
-using EvvoLio.Cms.Persistence.Default.Apis;
-using EvvoLio.Cms.Services;
 using EvvoLio.Models;
 using EvvoLio.Models.Contents;
 using System.Web.Mvc;

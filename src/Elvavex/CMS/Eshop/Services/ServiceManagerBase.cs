@@ -1,5 +1,3 @@
-using Elvavex.Common;
-using Elvavex.Common.Extensions;
 using Elvavex.Helpers;
 using Kooboo;
 using System;

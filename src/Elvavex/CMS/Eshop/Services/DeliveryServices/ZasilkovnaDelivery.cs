@@ -1,6 +1,4 @@
-using Elvavex.Cms.Eshop.Services;
-using Elvavex.Cms.Eshop.Services.PaymentServices;
-using Elvavex.Common.Extensions;
+using Elvavex.CMS.Eshop.Services;
 using Elvavex.Services;
 using EvvoLio.Services;
 using Kooboo;

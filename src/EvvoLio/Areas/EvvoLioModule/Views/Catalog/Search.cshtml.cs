@@ -13,26 +13,15 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Catalog
     using System.Web.UI;
     using System.Web.WebPages;
     using Elvavex.SiteModules;
-    using Elvavex.HtmlBlocks;
-    using Kooboo.Cache;
-    using Kooboo.CMS.Sites.Cache;
-    using Kooboo.CMS.Sites.Commerce;
-    using Kooboo.CMS.Sites.DataRule;
     using Kooboo.CMS.Sites.Extension;
     using Kooboo.CMS.Sites.Globalization;
     using Kooboo.CMS.Sites.Models;
-    using Kooboo.CMS.Sites.Optimization;
-    using Kooboo.CMS.Sites.Persistence;
-    using Kooboo.CMS.Sites.Persistence.FileSystem;
     using Kooboo.CMS.Sites.Services;
-    using Kooboo.CMS.Sites.Services.Factory;
     using Kooboo.CMS.Sites.View;
     using Kooboo.Extensions;
     using Kooboo.Web.Mvc;
-    using Kooboo.Web.Mvc.WebPages;
     using Kooboo.Web.Url;
     using Kooboo.Web.Script.Serialization;
-    using Kooboo.Web.Script.Services;
     using System.Web.Security.AntiXss;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
@@ -42,7 +31,6 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Catalog
     
     #line 1 "..\..\Areas\EvvoLioModule\Views\Catalog\Search.cshtml"
     
-    using Microsoft.AspNet.Identity;
     
     #line default
     #line hidden

@@ -43,7 +43,6 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Manufacturer
     #line hidden
     using System.Web.WebPages.Html;
     using System.Web.Routing;
-    using GridMvc.Html;
     
     #line 1 "..\..\Areas\EvvoLioModule\Views\Manufacturer\List.cshtml"
     using Elvavex.SiteModules;
@@ -51,7 +50,6 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Manufacturer
     #line default
     #line hidden
     using Elvavex.Helpers;
-    using Elvavex.Utilities;
     
     #line 3 "..\..\Areas\EvvoLioModule\Views\Manufacturer\List.cshtml"
     using EvvoLio.Models.Contents;

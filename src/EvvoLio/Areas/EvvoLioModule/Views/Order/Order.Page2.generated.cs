@@ -64,7 +64,6 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Order
     #line default
     #line hidden
     #line 14 "..\..\Areas\EvvoLioModule\Views\Order\Order.Page2.cshtml"
-    using EvvoLio.Areas.EvvoLioModule.Controllers;
     
     #line default
     #line hidden

@@ -20,21 +20,17 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Order
     
     using EvvoLio;
     using EvvoLio.Models;
-    using EvvoLio.Areas.EvvoLioModule.Models;
     using EvvoLio.Controllers;
     using Kooboo.CMS.Membership;
     using Kooboo.CMS.Membership.Models;
 
     using Kooboo.CMS.Sites.View;
-    using Kooboo.CMS.Sites.DataRule;
     using Kooboo.CMS.Content.Models;
-    using Kooboo.CMS.Sites.Extension.ModuleArea;
     using Kooboo.CMS.Sites.Extension;
     using Kooboo.CMS.Content.Query;
     using Kooboo.CMS.Sites.Models;
     using Kooboo.Extensions;
     
-    using Kooboo.CMS.Sites.View.Razor.Helpers;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Areas/EvvoLioModule/Views/Order/Order.Page3.cshtml")]

@@ -12,17 +12,11 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Order
     using Kooboo.CMS.Content;
     using Kooboo.CMS.Content.Models;
     using Kooboo.CMS.Content.Persistence;
-    using Kooboo.CMS.Content.Persistence.Providers;
     using Kooboo.CMS.Content.Query;
-    using Kooboo.CMS.FormManager.Areas.FormManager.Controllers;
-    using Kooboo.CMS.FormManager.Areas.FormManager.Models;
-    using Kooboo.CMS.FormManager.Services;
     using Kooboo.CMS.Sites.Extension;
     using Kooboo.CMS.Sites.Models;
-    using Kooboo.CMS.Sites.Persistence.Providers;
     using Kooboo.CMS.Sites.View;
     using Kooboo.Extensions;
-    using Kooboo.Web.Mvc.Grid;
     using System.Linq;
     using EvvoLio.Models;
     using Kooboo.Web.Script.Serialization;
@@ -41,10 +35,7 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Order
     #line default
     #line hidden
     using Kooboo.CMS.Sites.View;
-    using Kooboo.Security;
     using Elvavex.CMS.Eshop;
-    using ElvavexWeb;
-    using Elvavex.CMS.API;
     using EvvoLio;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

@@ -25,7 +25,6 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
     using Kooboo.CMS.Sites.Extension;
     
     #line 2 "..\..\Areas\EvvoLioModule\Views\ShopAdmin\Categories.cshtml"
-    using Kooboo.Web.Mvc.Extensions;
     
     #line default
     #line hidden
@@ -33,13 +32,11 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
     using Kooboo.CMS.Web;
     
     #line 3 "..\..\Areas\EvvoLioModule\Views\ShopAdmin\Categories.cshtml"
-    using Kooboo.CMS.Content.Versioning;
     
     #line default
     #line hidden
     
     #line 4 "..\..\Areas\EvvoLioModule\Views\ShopAdmin\Categories.cshtml"
-    using Kooboo.CMS.Web.Authorizations.Mvc;
     
     #line default
     #line hidden
@@ -56,11 +53,7 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
     
     #line default
     #line hidden
-    using Kooboo.Web.Mvc.Grid;
     using Kooboo.CMS.Web.Areas.Contents.Models;
-    using Kooboo.CMS.Sites.Extension.PageTypes;
-    using Kooboo.CMS.Sites.Extension.ContentTypes;
-    using Kooboo.CMS.Sites.Extension.ViewModels;
     using Kooboo.Web.Mvc.Paging;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]

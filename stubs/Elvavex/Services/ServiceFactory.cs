@@ -1,0 +1,148 @@
+// Stand-in for the Elvavex platform (Elvavex.Services): the platform's services.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Web;
+using System.Web.Hosting;
+using System.Xml;
+using Elvavex.Cms.Config;
+using Elvavex.Schemas;
+using Kooboo.CMS.Content.Models;
+using Kooboo.CMS.Content.Persistence;
+using Kooboo.CMS.Sites.Models;
+
+namespace Elvavex.Services
+{
+    public static class ServiceFactory
+    {
+        static ServiceFactory()
+        {
+            ConfigManager = new ConfigManager();
+            DataRepository = new DataRepositoryService();
+            SchemaVesionManager = new SchemaVersionManager();
+            VirtualPathProvider = new VirtualPathService();
+            ImageService = new ImageService();
+        }
+
+        public static ConfigManager ConfigManager { get; private set; }
+        public static DataRepositoryService DataRepository { get; private set; }
+        public static SchemaVersionManager SchemaVesionManager { get; private set; }
+        public static VirtualPathService VirtualPathProvider { get; private set; }
+        public static ImageService ImageService { get; private set; }
+    }
+
+    public class DataRepositoryService
+    {
+        /// <summary>
+        /// The named repository; without a name the current one (the request's, then the current
+        /// site's). Null when it does not exist and createIfNotExist is false.
+        /// </summary>
+        public Repository GetRepository(string repositoryName = null, bool createIfNotExist = true)
+        {
+            if (string.IsNullOrEmpty(repositoryName))
+            {
+                if (Repository.Current != null) repositoryName = Repository.Current.Name;
+                else if (Site.Current != null) repositoryName = (Site.Current.Repository ?? (Site.Current.AsActual() ?? Site.Current).Repository);
+            }
+            if (string.IsNullOrEmpty(repositoryName)) return null;
+            if (!ContentDatabase.Exists(repositoryName))
+            {
+                if (!createIfNotExist) return null;
+                ContentDatabase.Create(repositoryName);
+            }
+            return new Repository(repositoryName);
+        }
+    }
+
+    public class ConfigManager
+    {
+        readonly Dictionary<string, ConfigBase> cache = new Dictionary<string, ConfigBase>(StringComparer.OrdinalIgnoreCase);
+
+        static string folder(Site site)
+        {
+            return Path.Combine(Kooboo.Settings.DataDirectory, "Sites", site.FullName, "Configs");
+        }
+
+        static DataContractSerializer serializer(Type type)
+        {
+            return new DataContractSerializer(type, XmlConfig.KnownTypes.Where(t => t != type));
+        }
+
+        /// <summary>The first config of type T of the site.</summary>
+        public T Get<T>(Site site) where T : ConfigBase
+        {
+            var dir = folder(site);
+            if (!Directory.Exists(dir)) return null;
+            return Directory.GetFiles(dir, "*.config").OrderBy(f => f).Select(f => Get<T>(site, Path.GetFileNameWithoutExtension(f), false, true)).FirstOrDefault(c => c != null);
+        }
+
+        /// <summary>
+        /// The site's config named key; with matchModuleKey also the one whose module key is key
+        /// ("eshop" finds "Shop.eshop"). Null when there is none.
+        /// </summary>
+        public T Get<T>(Site site, string key, bool matchModuleKey, bool useCache) where T : ConfigBase
+        {
+            if (site == null || string.IsNullOrEmpty(key)) return null;
+            var dir = folder(site);
+            var file = Path.Combine(dir, key + ".config");
+            if (!File.Exists(file) && matchModuleKey && Directory.Exists(dir))
+                file = Directory.GetFiles(dir, "*." + key + ".config").OrderBy(f => f).FirstOrDefault() ?? file;
+            if (!File.Exists(file)) return null;
+            var cacheKey = site.FullName + "/" + Path.GetFileNameWithoutExtension(file);
+            ConfigBase config;
+            lock (cache)
+            {
+                if (useCache && cache.TryGetValue(cacheKey, out config)) return config as T;
+            }
+            try
+            {
+                using (var reader = XmlReader.Create(file))
+                    config = serializer(typeof(T)).ReadObject(reader) as ConfigBase;
+            }
+            catch (SerializationException)
+            {
+                return null;
+            }
+            if (config == null) return null;
+            config.Site = site;
+            lock (cache) { cache[cacheKey] = config; }
+            return config as T;
+        }
+
+        public void Save(ConfigBase config)
+        {
+            config.OnSaving();
+            var dir = folder(config.Site);
+            Directory.CreateDirectory(dir);
+            using (var writer = XmlWriter.Create(Path.Combine(dir, config.Name + ".config"), new XmlWriterSettings { Indent = true }))
+                serializer(config.GetType()).WriteObject(writer, config);
+            lock (cache) { cache[config.Site.FullName + "/" + config.Name] = config; }
+        }
+
+        /// <summary>Forgets the loaded configs (a new data directory).</summary>
+        public void Clear()
+        {
+            lock (cache) { cache.Clear(); }
+        }
+    }
+
+    public class VirtualPathService
+    {
+        public string GetPhysicalPath(string virtualPath)
+        {
+            var root = HostingEnvironment.ApplicationPhysicalPath ?? AppDomain.CurrentDomain.BaseDirectory;
+            return Path.Combine(root, virtualPath.TrimStart('~', '/').Replace('/', Path.DirectorySeparatorChar));
+        }
+    }
+
+    /// <summary>Image URLs at a given size; this stand-in leaves scaling to the browser.</summary>
+    public class ImageService
+    {
+        public string GetCachedImageUrl(string imageUrl, int width, int height)
+        {
+            return imageUrl;
+        }
+    }
+}

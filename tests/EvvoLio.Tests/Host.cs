@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Web.Mvc;
+using System.Web.Routing;
+using EvvoLio;
+using Kooboo.CMS.Common;
+using Kooboo.CMS.Common.Runtime;
+using Xunit;
+
+namespace EvvoLio.Tests
+{
+    /// <summary>The site's start, run once for all tests on a fresh data folder.</summary>
+    public class Host
+    {
+        static readonly object gate = new object();
+        static bool started;
+
+        public static RouteCollection Routes { get; } = new RouteCollection();
+        public static string DataDirectory { get; private set; }
+
+        public static void Start()
+        {
+            lock (gate)
+            {
+                if (started) return;
+                DataDirectory = Path.Combine(Path.GetTempPath(), "evvolio-tests-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(DataDirectory);
+                Kooboo.Settings.DataDirectory = DataDirectory;
+                Kooboo.CMS.Web.MvcApplication.StartEngine(AppDomain.CurrentDomain.GetAssemblies(), null);
+                var registration = EngineContext.Current.ContainerManager.Resolve<AreaRegistrationEx>("EvvoLioAreaRegistration");
+                registration.RegisterArea(new AreaRegistrationContext(registration.AreaName, Routes));
+                started = true;
+            }
+        }
+    }
+}
