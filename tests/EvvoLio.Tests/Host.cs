@@ -29,6 +29,7 @@ namespace EvvoLio.Tests
                 Kooboo.CMS.Web.MvcApplication.StartEngine(AppDomain.CurrentDomain.GetAssemblies(), null);
                 var registration = EngineContext.Current.ContainerManager.Resolve<AreaRegistrationEx>("EvvoLioAreaRegistration");
                 registration.RegisterArea(new AreaRegistrationContext(registration.AreaName, Routes));
+                Kooboo.CMS.Web.MvcApplication.ImportSampleData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample"));
                 started = true;
             }
         }

@@ -57,7 +57,7 @@ namespace EvvoLio.Services
         /// </summary>
         public virtual void UpdateCourses(string siteName, string baseCurrency = "CZK")
         {
-            var config = ServiceFactory.ShopService.GetConfig(siteName);
+            var config = ServiceFactory.ShopService.GetConfig(new Kooboo.CMS.Sites.Models.Site(siteName).AsActual());
             foreach (var currency in config.Currencies.Where(it => it.AutomaticUpdate && it.Currency != baseCurrency))
                 currency.Rate = GetCourseFromCNB(currency.Currency, baseCurrency);
             config.Save();

@@ -62,13 +62,12 @@ namespace Kooboo.CMS.Content.Persistence
         static SqliteConnection open(string repository)
         {
             var file = GetFile(repository);
-            var connection = new SqliteConnection("Data Source=" + file + ";Version=3;Default Timeout=30");
+            var connection = new SqliteConnection("Data Source=" + file + ";Version=3;Default Timeout=30;Journal Mode=WAL");
             connection.Open();
             bool first;
             lock (opened) { first = opened.Add(repository); }
             if (first)
             {
-                using (var cmd = new SqliteCommand("PRAGMA journal_mode=WAL;", connection)) cmd.ExecuteNonQuery();
                 using (var cmd = new SqliteCommand("CREATE TABLE IF NOT EXISTS [" + repository + ".__ContentCategory] (UUID TEXT, CategoryFolder TEXT, CategoryUUID TEXT);" +
                     "CREATE TABLE IF NOT EXISTS [" + repository + ".__Folder] (FullName TEXT PRIMARY KEY, SchemaName TEXT, DisplayName TEXT, EnablePaging INTEGER);" +
                     "CREATE TABLE IF NOT EXISTS [" + repository + ".__SchemaVersion] (SchemaName TEXT PRIMARY KEY, Version INTEGER);", connection)) cmd.ExecuteNonQuery();

@@ -3,6 +3,7 @@
 // each IHttpApplicationEvents.Application_Start, and registers all areas.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Web;
@@ -21,6 +22,47 @@ namespace Kooboo.CMS.Web
         {
             StartEngine(BuildManager.GetReferencedAssemblies().Cast<Assembly>(), this);
             AreaRegistration.RegisterAllAreas();
+            var sample = System.Configuration.ConfigurationManager.AppSettings["Kooboo.SampleData"];
+            if (!string.IsNullOrEmpty(sample) && !Directory.Exists(Path.Combine(Settings.DataDirectory, "Sites")))
+                ImportSampleData(Server.MapPath("~/" + sample.TrimStart('~', '/')));
+        }
+
+        /// <summary>
+        /// Fills an empty data folder from a sample: its files are copied, except Contents/{repository}/,
+        /// whose folders.json ([{FullName, SchemaName}]), categories.json ([{UUID, CategoryFolder,
+        /// CategoryUUID}]) and {Schema}.json (arrays of content items) are stored into the repository.
+        /// </summary>
+        public static void ImportSampleData(string sampleDirectory)
+        {
+            var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+            foreach (var file in Directory.GetFiles(sampleDirectory, "*", SearchOption.AllDirectories))
+            {
+                var relative = file.Substring(sampleDirectory.Length).TrimStart(Path.DirectorySeparatorChar);
+                if (relative.StartsWith("Contents" + Path.DirectorySeparatorChar)) continue;
+                var target = Path.Combine(Settings.DataDirectory, relative);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
+            var contents = Path.Combine(sampleDirectory, "Contents");
+            if (!Directory.Exists(contents)) return;
+            foreach (var dir in Directory.GetDirectories(contents))
+            {
+                var repository = Kooboo.CMS.Content.Services.ServiceFactory.RepositoryManager.Create(Path.GetFileName(dir));
+                Func<string, List<Dictionary<string, object>>> read = name => serializer.Deserialize<List<Dictionary<string, object>>>(File.ReadAllText(Path.Combine(dir, name)));
+                if (File.Exists(Path.Combine(dir, "folders.json")))
+                    foreach (var folder in read("folders.json"))
+                        new TextFolder(repository, (string)folder["FullName"]) { SchemaName = (string)folder["SchemaName"] }.Save();
+                foreach (var file in Directory.GetFiles(dir, "*.json").Where(f => !new[] { "folders.json", "categories.json" }.Contains(Path.GetFileName(f))))
+                    foreach (var item in read(Path.GetFileName(file)))
+                    {
+                        var content = new TextContent(repository.Name, Path.GetFileNameWithoutExtension(file), null);
+                        foreach (var field in item) content[field.Key] = field.Value;
+                        SqlTextContentProvider.Save(content);
+                    }
+                if (File.Exists(Path.Combine(dir, "categories.json")))
+                    foreach (var link in read("categories.json"))
+                        SqlTextContentProvider.AddCategory(repository.Name, (string)link["UUID"], (string)link["CategoryFolder"], (string)link["CategoryUUID"]);
+            }
         }
 
         /// <summary>Builds the container and runs the modules' start events.</summary>
