@@ -26,7 +26,7 @@ namespace EvvoLio.Tests
 
         Product product(string title)
         {
-            var p = new Product("Products", repo) { Title = title, PriceWithVat = 121, Published = true };
+            var p = new Product("Archive", repo) { Title = title, PriceWithVat = 121, Published = true };
             p.Save();
             return p;
         }
@@ -45,7 +45,7 @@ namespace EvvoLio.Tests
         {
             var first = product("Varianta A");
             var second = product("Varianta B");
-            var main = new Product("Products", repo) { Title = "Hlavní", Published = true };
+            var main = new Product("Archive", repo) { Title = "Hlavní", Published = true };
             main.Variants = new List<ProductVariant>
             {
                 new ProductVariant { Title = "A", VariantProductUUID = first.UUID },

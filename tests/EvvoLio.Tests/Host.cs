@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Web.Mvc;
 using System.Web.Routing;
 using EvvoLio;
@@ -22,6 +23,10 @@ namespace EvvoLio.Tests
         {
             lock (gate)
             {
+                System.Web.HttpContext.Current = null;
+                // The application path that System.Web's configuration reads within a request
+                AppDomain.CurrentDomain.SetData(".appVPath", "/");
+                AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
                 if (started) return;
                 DataDirectory = Path.Combine(Path.GetTempPath(), "evvolio-tests-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(DataDirectory);
@@ -30,6 +35,9 @@ namespace EvvoLio.Tests
                 var registration = EngineContext.Current.ContainerManager.Resolve<AreaRegistrationEx>("EvvoLioAreaRegistration");
                 registration.RegisterArea(new AreaRegistrationContext(registration.AreaName, Routes));
                 Kooboo.CMS.Web.MvcApplication.ImportSampleData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample"));
+                // Outside a web server only the precompiled views can be found.
+                foreach (var engine in ViewEngines.Engines.Where(e => !(e is Elvavex.Cms.VirtualPath.PrecompiledViewEngine)).ToList())
+                    ViewEngines.Engines.Remove(engine);
                 started = true;
             }
         }

@@ -26,8 +26,8 @@ namespace EvvoLio.Controllers
             {
                 var site = new Site(siteName).AsActual();
                 var model = CreateModel(moduleKey, true);
-                model.Search(term);
                 model.Config.PageSize = 10;
+                model.Search(term);
                 resultData.Model = model.Items.Select(it => new { Caption = it.Title, Value = model.GetUrl(it) }).ToArray();
             });
             return Json(result);

@@ -120,7 +120,7 @@ where ISNULL(par.FilterType,0)>10 and pp.ProductUUID IN ( {0} ) order by par.Seq
 
                     if (par.TypeEnumValue == Parameter.TypeEnum.Number && items.Any())
                     {
-                        var vals = items.Select(it => it.ChangeTypeWithoutError<Nullable<decimal>>()).Where(it => it.HasValue);
+                        var vals = items.Select(it => it.Title.ChangeTypeWithoutError<Nullable<decimal>>()).Where(it => it.HasValue);
                         if (vals.Any())
                         {
                             grp.Min = vals.Min() ?? grp.Min;
@@ -241,7 +241,7 @@ where ISNULL(par.FilterType,0)>10 and pp.ProductUUID IN ( {0} ) order by par.Seq
                         filterSql.AppendFormat(" isnull(TRY_CONVERT(numeric,pp{0}.Value),-1000000) >= {1} ", p, fromValue.ToString().ReplaceDecimalSeparator("."));
                         break;
                     case postType.toValue:
-                        var toValue = post.Value.First().ReplaceDecimalSeparator().ChangeTypeWithoutError<Decimal>(grp.Min);
+                        var toValue = post.Value.First().ReplaceDecimalSeparator().ChangeTypeWithoutError<Decimal>(grp.Max);
                         filterSql.AppendFormat(" isnull(TRY_CONVERT(numeric,pp{0}.Value),1000000) <= {1} ", p, toValue.ToString().ReplaceDecimalSeparator("."));
                         break;
                 }

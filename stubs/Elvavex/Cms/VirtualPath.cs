@@ -99,7 +99,7 @@ namespace Elvavex.Cms.VirtualPath
 
         protected override bool FileExists(ControllerContext controllerContext, string virtualPath)
         {
-            return views.ContainsKey(virtualPath) || base.FileExists(controllerContext, virtualPath);
+            return views.ContainsKey(virtualPath) || (System.Web.Hosting.HostingEnvironment.IsHosted && base.FileExists(controllerContext, virtualPath));
         }
 
         protected override IView CreateView(ControllerContext controllerContext, string viewPath, string masterPath)

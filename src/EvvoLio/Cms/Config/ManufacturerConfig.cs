@@ -10,7 +10,7 @@ namespace EvvoLio.Cms.Config
             IndexModulo = 3;
             DetailUrlFormat = "/manufacturer/{UserKey}";
             PageParamName = "page";
-            DataSort = "Title";
+            DataSort = "Name";
         }
     }
 }

@@ -90,7 +90,7 @@ WriteLiteral(" produktů pro výraz: \'");
 
             
             #line 14 "..\..\Areas\EvvoLioModule\Views\Catalog\Search.cshtml"
-                                                                      Write(Url.RouteCollection["searchString"]);
+                                                                      Write(Request["searchString"]);
 
             
             #line default
