@@ -16,7 +16,7 @@ namespace EvvoLio.Tests
         static readonly object gate = new object();
         static bool started;
 
-        public static RouteCollection Routes { get; } = new RouteCollection();
+        public static RouteCollection Routes { get { return RouteTable.Routes; } }
         public static string DataDirectory { get; private set; }
 
         public static void Start()

@@ -7,7 +7,6 @@ using Elvavex.Models;
 using Kooboo.CMS.Common;
 using Kooboo.CMS.Common.Persistence.Non_Relational;
 using Kooboo.CMS.Content.Query;
-using Kooboo.CMS.Content.Services;
 using Kooboo.Globalization;
 using System;
 using System.Linq;
@@ -84,6 +83,14 @@ namespace EvvoLio.Controllers
         }
 
         [HttpPost]
+        public ActionResult GetBasket(string moduleKey = "")
+        {
+            var model = getOrder(moduleKey);
+            ServiceFactory.OrderService.UpdateOrderPrices(model);
+            return Json(model);
+        }
+
+        [HttpPost]
         public ActionResult NextPage(string moduleKey = "")
         {
             var model = getOrder(moduleKey);
@@ -149,7 +156,7 @@ namespace EvvoLio.Controllers
                 if (saveEmail)
                     model.Order.Email = email.Trim();
 
-                result.Model = new { Result = (membershipUser != null) };
+                result.Model = new { MemberExist = (membershipUser != null) };
             }
             catch (Exception ex)
             {

@@ -1,5 +1,4 @@
 using EvvoLio.Models.ViewModel;
-using Elvavex.Services;
 using Elvavex;
 using Kooboo.CMS.Common.Persistence.Non_Relational;
 using System;

@@ -121,5 +121,8 @@ namespace Elvavex.Cms.Config
         public string MailViewName { get; set; }
         [DataMember]
         public bool IsHtml { get; set; }
+        /// <summary>The subject; {0} is the order state's title and {1} the order's number.</summary>
+        [DataMember]
+        public string Subject { get; set; }
     }
 }

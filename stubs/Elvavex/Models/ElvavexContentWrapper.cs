@@ -58,6 +58,7 @@ namespace Elvavex.Models.Contents
         public bool Published { get { return Content.Published; } set { Content.Published = value; } }
         public string ParentUUID { get { return Content.ParentUUID; } set { Content.ParentUUID = value; } }
         public string UserId { get { return Content.UserId; } set { Content.UserId = value; } }
+        public DateTime UtcCreationDate { get { return GetValue("UtcCreationDate", DateTime.MinValue); } }
         [ScriptIgnore]
         public string RepositoryName { get { var r = GetRepository(); return r == null ? null : r.Name; } }
         [ScriptIgnore]
@@ -203,9 +204,9 @@ namespace Elvavex.Models.Contents
             }
         }
 
-        public static T Create<T>() where T : ElvavexContentWrapper, new()
+        public static T Create<T>() where T : ElvavexContentWrapper
         {
-            return new T();
+            return Activator.CreateInstance<T>();
         }
     }
 }

@@ -24,6 +24,7 @@ namespace Elvavex.Services
             SchemaVesionManager = new SchemaVersionManager();
             VirtualPathProvider = new VirtualPathService();
             ImageService = new ImageService();
+            MembershipUserManager = new MembershipUserManager();
         }
 
         public static ConfigManager ConfigManager { get; private set; }
@@ -31,6 +32,7 @@ namespace Elvavex.Services
         public static SchemaVersionManager SchemaVesionManager { get; private set; }
         public static VirtualPathService VirtualPathProvider { get; private set; }
         public static ImageService ImageService { get; private set; }
+        public static MembershipUserManager MembershipUserManager { get; private set; }
     }
 
     public class DataRepositoryService

@@ -195,11 +195,34 @@ namespace Kooboo.Globalization
 
 namespace Kooboo.HealthMonitoring
 {
+    /// <summary>Exceptions are appended to Cms_Data/Logs/{date}.log.</summary>
     public static class Log
     {
         public static void LogException(Exception e)
         {
-            System.Diagnostics.Trace.TraceError(e.ToString());
+            var dir = System.IO.Path.Combine(Kooboo.Settings.DataDirectory, "Logs");
+            System.IO.Directory.CreateDirectory(dir);
+            lock (typeof(Log))
+                System.IO.File.AppendAllText(System.IO.Path.Combine(dir, DateTime.Now.ToString("yyyy-MM-dd") + ".log"), DateTime.Now.ToString("s") + " " + e + Environment.NewLine);
+        }
+    }
+}
+
+namespace Kooboo.Web.Mvc.Html
+{
+    public static class ValidationExtensions
+    {
+        /// <summary>The unobtrusive validation attributes (data-val-*) of the rules.</summary>
+        public static HtmlString GenerateHtmlAttributes(this IEnumerable<ModelClientValidationRule> clientRules)
+        {
+            var attributes = new Dictionary<string, object>();
+            UnobtrusiveValidationAttributesGenerator.GetValidationAttributes(clientRules, attributes);
+            return new HtmlString(string.Join(" ", attributes.Select(a => a.Key + "=\"" + HttpUtility.HtmlAttributeEncode(System.Convert.ToString(a.Value)) + "\"")));
+        }
+
+        public static IHtmlString ValidationMessageForInput(this HtmlHelper htmlHelper, string inputName)
+        {
+            return System.Web.Mvc.Html.ValidationExtensions.ValidationMessage(htmlHelper, inputName) ?? new HtmlString("");
         }
     }
 }

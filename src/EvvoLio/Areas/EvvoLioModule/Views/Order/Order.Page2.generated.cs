@@ -73,17 +73,14 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.Order
     #line default
     #line hidden
     #line 16 "..\..\Areas\EvvoLioModule\Views\Order\Order.Page2.cshtml"
-    using EvvoLio.Helpers;
     
     #line default
     #line hidden
     #line 17 "..\..\Areas\EvvoLioModule\Views\Order\Order.Page2.cshtml"
-    using EvvoLio.Helpers.Basket;
     
     #line default
     #line hidden
     #line 18 "..\..\Areas\EvvoLioModule\Views\Order\Order.Page2.cshtml"
-    using EvvoLio.Helpers.Extensions;
     
     #line default
     #line hidden

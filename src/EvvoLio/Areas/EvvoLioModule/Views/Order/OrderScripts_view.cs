@@ -108,8 +108,8 @@ Html.FrontHtml().IncludeScript("//cdnjs.cloudflare.com/ajax/libs/knockout.mappin
 "\r\n            } );\t\r\n        }\r\n        \r\n        self.checkEmail = function(em" +
 "ailInput, onSuccess) {\r\n            return function() { // ko hack for firing on" +
 " binding\r\n                var email= $(emailInput).val();\r\n                self" +
-".loading.show();\r\n                jQuery.ajax({\r\n                    url: \'/Elvavex" +
-"ShopModule/Order/CheckEmail\',\r\n                    data: { moduleKey: \'");
+".loading.show();\r\n                jQuery.ajax({\r\n                    url: \'/EvvoLio" +
+"Module/Order/CheckEmail\',\r\n                    data: { moduleKey: \'");
             
             #line 75 "..\..\Areas\EvvoLioModule\Views\Order\_OrderScripts.cshtml"
                                   Write(Model.ModuleKey);
@@ -171,15 +171,15 @@ Html.FrontHtml().IncludeScript("//cdnjs.cloudflare.com/ajax/libs/knockout.mappin
 "\t}\r\n\t\t}\r\n\t\t\r\n\t\t\r\n\t\tself.postOrder = function() {\r\n\t\t\treturn function(" +
 ") { // ko hack for firing on binding\r\n\t\t\t\r\n\t\t\t\t//dodelat validaci\r\n\t\t\t" +
 "\tvar form = self.container.find(\'form\');\r\n\t\t\t\tif (form.valid()) \r\n\t\t\t\t{\r\n" +
-"\t\t\t\t\t$(\'.loading\').show();\r\n\t\t\t\t\tjQuery.ajax({\r\n\t\t\t\t        url: \'/ElvavexSho" +
-"pModule/Order/AjaxSave?moduleKey=");
+"\t\t\t\t\t$(\'.loading\').show();\r\n\t\t\t\t\tjQuery.ajax({\r\n\t\t\t\t        url: \'/EvvoLioMo" +
+"dule/Order/AjaxSave?moduleKey=");
             
             #line 225 "..\..\Areas\EvvoLioModule\Views\Order\_OrderScripts.cshtml"
                         Write(Model.ModuleKey);
             
             #line default
             #line hidden
-            WriteLiteral("&");
+            WriteLiteral("&repositoryName=");
             
             #line 225 "..\..\Areas\EvvoLioModule\Views\Order\_OrderScripts.cshtml"
                                            Write(Repository.Current.Name);
