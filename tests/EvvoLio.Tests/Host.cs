@@ -23,11 +23,15 @@ namespace EvvoLio.Tests
         {
             lock (gate)
             {
-                System.Web.HttpContext.Current = null;
-                // The application path that System.Web's configuration reads within a request
-                AppDomain.CurrentDomain.SetData(".appVPath", "/");
-                AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
-                if (started) return;
+                if (started)
+                {
+                    System.Web.HttpContext.Current = null;
+                    return;
+                }
+                // Outside a web server System.Web reads no application config: the tests' settings are set in
+                new System.Web.HttpContext(new System.Web.HttpRequest("", "http://127.0.0.1/", ""), new System.Web.HttpResponse(TextWriter.Null));
+                foreach (var setting in System.Xml.Linq.XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Descendants("add"))
+                    System.Configuration.ConfigurationManager.AppSettings.Set((string)setting.Attribute("key"), (string)setting.Attribute("value"));
                 DataDirectory = Path.Combine(Path.GetTempPath(), "evvolio-tests-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(DataDirectory);
                 Kooboo.Settings.DataDirectory = DataDirectory;
@@ -35,6 +39,9 @@ namespace EvvoLio.Tests
                 var registration = EngineContext.Current.ContainerManager.Resolve<AreaRegistrationEx>("EvvoLioAreaRegistration");
                 registration.RegisterArea(new AreaRegistrationContext(registration.AreaName, Routes));
                 Kooboo.CMS.Web.MvcApplication.ImportSampleData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample"));
+                // The application path that System.Web's configuration reads within a request
+                AppDomain.CurrentDomain.SetData(".appVPath", "/");
+                AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
                 // Outside a web server only the precompiled views can be found.
                 foreach (var engine in ViewEngines.Engines.Where(e => !(e is Elvavex.Cms.VirtualPath.PrecompiledViewEngine)).ToList())
                     ViewEngines.Engines.Remove(engine);

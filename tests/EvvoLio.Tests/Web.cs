@@ -11,11 +11,12 @@ namespace EvvoLio.Tests
     /// <summary>Requests to the module's controllers, in one session, on the sample site.</summary>
     public class Web
     {
-        readonly HttpSessionStateContainer session = new HttpSessionStateContainer("test", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+        readonly HttpSessionStateContainer session;
 
         public Web()
         {
             Host.Start();
+            session = new HttpSessionStateContainer("test", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
         }
 
         /// <summary>The controller, in a request whose query string is query.</summary>

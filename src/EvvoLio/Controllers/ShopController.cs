@@ -13,7 +13,6 @@ using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Content.Persistence;
 using Kooboo.CMS.Content.Query;
 using Kooboo.CMS.Sites.Models;
-using Kooboo.CMS.Sites.Services;
 using Kooboo.CMS.Common;
 using Kooboo.CMS.Common.Persistence.Non_Relational;
 using Kooboo.CMS.Web.Authorizations;

@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Linq;
 using Elvavex.CMS.Eshop.Services.DeliveryServices;
 using EvvoLio.Services;
+using EvvoLio.Services.PaymentServices;
 using Kooboo.CMS.Common;
 using Kooboo.CMS.Common.Runtime.Dependency;
 
@@ -27,7 +28,20 @@ public class SampleShop : HttpApplicationEvents
         base.Application_Start(sender, e);
         var deliveries = ServiceFactory.DeliveryServiceManager;
         deliveries.RegisterService("zasilkovna", new ZasilkovnaDelivery("zasilkovna", setting("Zasilkovna.ApiKey"), ids("Zasilkovna.DeliveryIds")));
-        deliveries.RegisterService("balikovna", new BalikovnaDelivery("balikovna", ids("Balikovna.DeliveryIds")));
-        deliveries.RegisterService("napostu", new NaPostuDelivery("napostu", ids("NaPostu.DeliveryIds")));
+        deliveries.RegisterService("balikovna", new ZasilkovnaDelivery("balikovna") { PartialView = "Balikovna", DeliveryIds = ids("Balikovna.DeliveryIds") });
+        deliveries.RegisterService("napostu", new ZasilkovnaDelivery("napostu") { PartialView = "NaPostu", DeliveryIds = ids("NaPostu.DeliveryIds") });
+
+        var payments = ServiceFactory.PaymentServiceManager;
+        payments.RegisterService("cetelem", new Cetelem("cetelem")
+        {
+            PartnerId = setting("Cetelem.PartnerId"),
+            PaymentId = int.Parse(setting("Cetelem.PaymentId")),
+            ElvavexMode = setting("Cetelem.TestMode") != "false"
+        });
+        payments.RegisterService("heureka", new HeurekaOvereno("heureka")
+        {
+            SecretKey = setting("Heureka.SecretKey"),
+            QuestionnaireUrl = setting("Heureka.Url")
+        });
     }
 }

@@ -18,7 +18,7 @@ namespace Elvavex.Models.DataSources
         public IEnumerable<SelectListItem> GetSelectListItems(RequestContext requestContext, string filter = null)
         {
             var config = ServiceFactory.ConfigManager.Get<ShopConfig>(Site.Current, "eshop", true, true);
-            return config.deliveries.Select(it => new SelectListItem() { Text = it.Value.Title, Value = it.Value.Id.ToString() });
+            return System.Enum.GetValues(typeof(EvvoLio.Models.Contents.Order.PayStateEnum)).Cast<EvvoLio.Models.Contents.Order.PayStateEnum>().Select(it => new SelectListItem() { Text = it.ToString().Replace('_', ' '), Value = ((int)it).ToString() });
         }
     }
 }

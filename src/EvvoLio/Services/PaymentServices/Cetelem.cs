@@ -3,7 +3,6 @@ using Kooboo.CMS.Common.Persistence.Non_Relational;
 using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Content.Query.Expressions;
 using EvvoLio.Models.Contents;
-using EvvoLio.Models.Schemas;
 using System.Text;
 using System.Web;
 using Elvavex.Helpers;
@@ -14,7 +13,7 @@ using Kooboo.Globalization;
 namespace EvvoLio.Services.PaymentServices
 {
 
-    public class Cetelem : IPaymentService
+    public class Cetelem : IPaymentService, IAsyncPaymentService
 	{
 		private const string releaseUrl = "https://www.cetelem.cz/cetelem2_webshop.php/zadost-o-pujcku/on-line-zadost-o-pujcku";
 		private const string develUrl = "https://www.cetelem.cz:8654/cetelem2_webshop.php/zadost-o-pujcku/on-line-zadost-o-pujcku";
@@ -79,6 +78,13 @@ namespace EvvoLio.Services.PaymentServices
 </script>", RedirectTimeout);
 			form.AppendLine();
             return new HtmlString(form.ToString());
+		}
+
+		/// <summary>The loan application's address with the order's values, when the order's payment is Cetelem's.</summary>
+		public Task<string> NewOrderAsync(Order objednavka)
+		{
+			if (objednavka == null || objednavka.PaymentId != PaymentId) return Task.FromResult("");
+			return Task.FromResult(string.Format("{0}?kodProdejce={1}&cenaZbozi={2:F0}&calc=1&obj={3}", getUrl(), HttpUtility.UrlEncode(getPartnerId()), objednavka.PriceTotal, HttpUtility.UrlEncode(objednavka.Number)));
 		}
 
 		public async Task<ActionResult> CallAction(ControllerContext context, string actionName)

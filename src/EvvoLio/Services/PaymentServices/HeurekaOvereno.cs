@@ -13,15 +13,19 @@ namespace EvvoLio.Services.PaymentServices
 	{
 		public string SecretKey { get; set; }
 
+		/// <summary>The address of Heureka's questionnaire request.</summary>
+		public string QuestionnaireUrl { get; set; }
+
 		public HeurekaOvereno(string serviceKey)
 		{
 			ServiceKey = serviceKey;
+			QuestionnaireUrl = "http://www.heureka.cz/direct/dotaznik/objednavka.php";
 		}
 
 		public IHtmlString NewOrder(ControllerContext context, Order order)
 		{
 			StringBuilder requestStr = new StringBuilder();
-			requestStr.AppendFormat("http://www.heureka.cz/direct/dotaznik/objednavka.php?id={0}&email={1}&orderid={2}", SecretKey, (order.Email ?? "").Trim(), order.Number);
+			requestStr.AppendFormat("{3}?id={0}&email={1}&orderid={2}", SecretKey, (order.Email ?? "").Trim(), order.Number, QuestionnaireUrl);
 			foreach (var it in order.OrderItems)
 			{
 				if (!String.IsNullOrEmpty(it.ProductUUID))

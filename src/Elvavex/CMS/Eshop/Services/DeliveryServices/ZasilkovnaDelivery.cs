@@ -28,7 +28,7 @@ namespace Elvavex.CMS.Eshop.Services.DeliveryServices
         public ZasilkovnaDelivery(string key, string apiKey, params int[] deliveryIds)
             : this(key)
         {
-            Key = Key;
+            Key = key;
             ApiKey = apiKey;
             DeliveryIds = deliveryIds;
         }
