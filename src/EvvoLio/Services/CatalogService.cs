@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Elvavex.Models.DataSources;
+using Elvavex.Models.Metadata;
 using EvvoLio.Models.Contents;
 using Kooboo.CMS.Common.Runtime.Dependency;
 
@@ -20,6 +24,25 @@ namespace EvvoLio.Services
             var views = ServiceFactory.ShopService.GetVariantsListViewModel(product.UUID, product.RepositoryName);
             if (views == null) return new[] { product };
             return views.Select(it => it.Product).Where(it => it != null);
+        }
+
+        /// <summary>
+        /// The feed's category text of the product: the path of the category its field (such as
+        /// HeurekaTree) names, in the field's tree; without one, the path of its catalogue category.
+        /// </summary>
+        public virtual string GetXmlCategoryText(Product product, string fieldName, string separator)
+        {
+            var text = categoryPath(product, fieldName, separator);
+            return string.IsNullOrEmpty(text) ? categoryPath(product, "TreeUUID", separator) : text;
+        }
+
+        protected virtual string categoryPath(Product product, string fieldName, string separator)
+        {
+            var uuid = product.GetValue<string>(fieldName, null);
+            var source = typeof(ProductMetadata).GetProperty(fieldName).GetCustomAttribute<DataSourceWithParamsAttribute>();
+            if (string.IsNullOrEmpty(uuid) || source == null) return "";
+            var tree = (ElvavexContentDatasource)Activator.CreateInstance(source.DataSourceType, source.Parameters.Cast<object>().ToArray());
+            return tree.GetText(product.GetRepository(), uuid, separator);
         }
     }
 }

@@ -73,12 +73,6 @@ namespace Elvavex.Helpers
             return string.Format(format, args);
         }
 
-        public static string RemoveHtml(this string html)
-        {
-            if (html == null) return null;
-            return HttpUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", " ")).Trim();
-        }
-
         /// <summary>Downloads the URL and returns the body.</summary>
         public static string RecieveUrl(this string url)
         {
@@ -153,6 +147,19 @@ namespace Elvavex.Helpers
         public static T GetItem<T>(string key)
         {
             return HttpContext.Current == null ? default(T) : HttpContext.Current.Session.GetValue<T>(key);
+        }
+    }
+}
+
+namespace Elvavex.Extensions
+{
+    public static class StringExtensions
+    {
+        /// <summary>The text without its HTML tags, entities decoded.</summary>
+        public static string RemoveHtml(this string html)
+        {
+            if (html == null) return null;
+            return HttpUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", " ")).Trim();
         }
     }
 }

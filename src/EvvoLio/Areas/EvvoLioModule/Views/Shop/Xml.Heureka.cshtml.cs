@@ -153,7 +153,7 @@ WriteLiteral("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>\r\n");
             #line 11 "C:\Elvavex\ElvavexCMS\EvvoLio\Areas\EvvoLioModule\Views\Shop\Xml.Heureka.cshtml"
   
     
-    string site_url = "https://www.shop.example";
+    string site_url = Request.Url.GetLeftPart(UriPartial.Authority);
     var catalogService = ServiceFactory.CatalogService;
 
     var config = Model.GetConfig();
@@ -179,7 +179,7 @@ WriteLiteral("<SHOP>\r\n");
         if (product.Published)
         {
             var textProductVariants = Model.GetTextVariants(product);
-            foreach (var variant in textProductVariants.Where(it => it != null))
+            foreach (var variant in textProductVariants)
             {
 
             
@@ -424,7 +424,7 @@ WriteLiteral("</EAN>\r\n");
             
             #line 172 "C:\Elvavex\ElvavexCMS\EvvoLio\Areas\EvvoLioModule\Views\Shop\Xml.Heureka.cshtml"
                         }
-                        if (variant.Image != "")
+                        if (!string.IsNullOrEmpty(variant.Image))
                         {
 
             
@@ -523,7 +523,7 @@ WriteLiteral("                        <PRICE_VAT>");
 
             
             #line 183 "C:\Elvavex\ElvavexCMS\EvvoLio\Areas\EvvoLioModule\Views\Shop\Xml.Heureka.cshtml"
-                             Write(variant.PriceWithVat.ToString("F1"));
+                             Write((product.PriceWithVat ?? 0).ToString("F1"));
 
             
             #line default

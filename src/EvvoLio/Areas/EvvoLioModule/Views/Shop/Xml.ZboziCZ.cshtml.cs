@@ -152,7 +152,7 @@ WriteLiteral("<?xml version=\"1.0\" encoding=\"UTF-8\" ?>\r\n");
   
 
     
-    string site_url = "https://www.shop.example";
+    string site_url = Request.Url.GetLeftPart(UriPartial.Authority);
     
     var catalogService = ServiceFactory.CatalogService;
     var config = Model.GetConfig();
@@ -221,7 +221,7 @@ WriteLiteral("</PRODUCT>\r\n");
 
             
             #line 134 "C:\Elvavex\ElvavexCMS\EvvoLio\Areas\EvvoLioModule\Views\Shop\Xml.ZboziCZ.cshtml"
-                     var descriptionText = product.Text;
+                     var descriptionText = product.Text ?? "";
                     descriptionText = descriptionText.RemoveHtml();
 
             
@@ -404,7 +404,7 @@ WriteLiteral("                        <PRICE_VAT>");
 
             
             #line 172 "C:\Elvavex\ElvavexCMS\EvvoLio\Areas\EvvoLioModule\Views\Shop\Xml.ZboziCZ.cshtml"
-                             Write(product.PriceWithVat.ToString("F1"));
+                             Write((product.PriceWithVat ?? 0).ToString("F1"));
 
             
             #line default
