@@ -349,7 +349,7 @@ namespace EvvoLio.Services
             var sessionKey = @"FrontCurrency_{0}".FormatWith(siteName);
             HttpContext.Current.Items.SetValue(sessionKey, currentCurrency);
             HttpContext.Current.Session.SetValue<Cms.Config.FrontCurrency>(sessionKey, currentCurrency);
-            if (HttpContext.Current.Request != null) HttpContext.Current.Request.Cookies.Add(new HttpCookie(sessionKey, currencyKey) { Expires = DateTime.Now.AddDays(30)});
+            if (HttpContext.Current.Request != null) HttpContext.Current.Response.Cookies.Add(new HttpCookie(sessionKey, currencyKey) { Expires = DateTime.Now.AddDays(30)});
             return currentCurrency;
         }
 
