@@ -267,8 +267,8 @@ namespace EvvoLio.Controllers
                     priceWithNoTax = priceWithNoTax,
                     priceWithTax = priceWithTax,
                     vatRate_Text = vatRate.ToString(textformat),
-                    priceWithoutTax_Text = priceWithTax.ToString(textformat),
-                    priceWithTax_Text = priceWithNoTax.ToString(textformat)
+                    priceWithoutTaxText = priceWithNoTax.ToString(textformat),
+                    priceWithTaxText = priceWithTax.ToString(textformat)
                 };
             });
 
@@ -293,8 +293,8 @@ namespace EvvoLio.Controllers
                     priceWithNoTax = priceWithoutVat,
                     priceWithTax = priceWithTax,
                     vatRate_Text = vatRate.ToString(textformat),
-                    priceWithoutTax_Text = priceWithTax.ToString(textformat),
-                    priceWithTax_Text = priceWithoutVat.ToString(textformat)
+                    priceWithoutTaxText = priceWithoutVat.ToString(textformat),
+                    priceWithTaxText = priceWithTax.ToString(textformat)
                 };
             });
 

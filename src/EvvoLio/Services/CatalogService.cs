@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Elvavex.Helpers;
 using Elvavex.Models.DataSources;
+using Kooboo.CMS.Content.Models;
+using Kooboo.CMS.Content.Persistence;
 using Elvavex.Models.Metadata;
 using EvvoLio.Models.Contents;
 using Kooboo.CMS.Common.Runtime.Dependency;
@@ -24,6 +27,33 @@ namespace EvvoLio.Services
             var views = ServiceFactory.ShopService.GetVariantsListViewModel(product.UUID, product.RepositoryName);
             if (views == null) return new[] { product };
             return views.Select(it => it.Product).Where(it => it != null);
+        }
+
+        /// <summary>
+        /// A saved copy of the category (schema Tree) in its folder, titled "... kopie".
+        /// </summary>
+        public virtual TextContent CopyCategory(string repositoryName, string uuid)
+        {
+            var repository = Elvavex.Services.ServiceFactory.DataRepository.GetRepository(repositoryName, false);
+            var category = SqlTextContentProvider.Get(repository, "Tree", uuid);
+            if (category == null) throw new Exception("Kategorie '" + uuid + "' neexistuje.");
+            var copy = new TextContent(repository.Name, "Tree", category.FolderName);
+            foreach (var field in category.Where(it => !new[] { "Id", "UUID", "UserKey", "UtcCreationDate", "UtcLastModificationDate" }.Contains(it.Key)))
+                copy[field.Key] = field.Value;
+            copy["Title"] = category.GetValue<string>("Title", "") + " kopie";
+            SqlTextContentProvider.Save(copy);
+            return copy;
+        }
+
+        /// <summary>A saved copy of the product with copies of its images and parameters.</summary>
+        public virtual Product CopyProduct(string repositoryName, string uuid)
+        {
+            var repository = Elvavex.Services.ServiceFactory.DataRepository.GetRepository(repositoryName, false);
+            var product = repository.GetObject<Product>(uuid);
+            if (product == null) throw new Exception("Produkt '" + uuid + "' neexistuje.");
+            var copy = ServiceFactory.ShopService.CloneProduct(product);
+            copy.Save(repository);
+            return copy;
         }
 
         /// <summary>

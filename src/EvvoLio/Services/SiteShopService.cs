@@ -43,7 +43,7 @@ namespace EvvoLio.Services
 
 		protected virtual void addRate(double rate, string title )
 		{
-			VatRate vatRate = new VatRate("_VatRates", repo) { Title = title, Rate = (decimal)rate };
+			VatRate vatRate = new VatRate("_VatRates", repo) { Title = title, Rate = (decimal)rate, Published = true };
 			vatRate.Save();
 			vatRates.Add(rate, vatRate);
 		}

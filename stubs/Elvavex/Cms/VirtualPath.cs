@@ -54,6 +54,7 @@ namespace Elvavex.Cms.VirtualPath
             foreach (var resource in resources)
                 Extract(resource, root);
             ViewEngines.Engines.Insert(0, new PrecompiledViewEngine(resources.Select(r => r.PrecompiledViewsAssembly).Distinct()));
+            ModelMetadataProviders.Current = new Elvavex.Models.Metadata.ElvavexModelMetadataProvider();
         }
 
         public static void Extract(IVirtualPathResource resource, string root)
@@ -82,12 +83,16 @@ namespace Elvavex.Cms.VirtualPath
     {
         readonly Dictionary<string, Type> views = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
 
+        /// <summary>When two classes claim one path, the one in the namespace named like its assembly (the module's own) serves.</summary>
         public PrecompiledViewEngine(IEnumerable<Assembly> assemblies)
         {
             foreach (var type in assemblies.SelectMany(a => a.GetTypes()).Where(t => typeof(WebViewPage).IsAssignableFrom(t) && !t.IsAbstract))
             {
                 var attr = (PageVirtualPathAttribute)type.GetCustomAttributes(typeof(PageVirtualPathAttribute), false).FirstOrDefault();
-                if (attr != null) views[attr.VirtualPath] = type;
+                if (attr == null) continue;
+                Type claimed;
+                if (views.TryGetValue(attr.VirtualPath, out claimed) && claimed.Namespace.StartsWith(claimed.Assembly.GetName().Name + ".")) continue;
+                views[attr.VirtualPath] = type;
             }
         }
 

@@ -12,6 +12,26 @@ namespace Elvavex.Helpers
 {
     public static class ElvavexViewHelper
     {
+        /// <summary>A request value (route, query or form) of the view's request.</summary>
+        public static T GetParam<T>(HtmlHelper html, string name)
+        {
+            var context = html.ViewContext.RequestContext;
+            object value;
+            if (!context.RouteData.Values.TryGetValue(name, out value)) value = context.HttpContext.Request[name];
+            return value.ChangeTypeWithoutError<T>();
+        }
+
+        /// <summary>The label of a field of an editor group (labels are shown as named).</summary>
+        public static IHtmlString GetEditorLabel(this HtmlHelper html, string group, string field)
+        {
+            return new HtmlString(HttpUtility.HtmlEncode(field));
+        }
+
+        public static string IconImageClass(IconImagePredefined icon)
+        {
+            return "icon-" + icon.ToString().ToLowerInvariant();
+        }
+
         /// <summary>The URL of the image at the given size (mode: how it is fitted).</summary>
         public static string GetCachedImageUrl(string url, int width, int height, string mode = null)
         {

@@ -13,26 +13,18 @@ using Kooboo.Web.Mvc.Paging;
 namespace Elvavex.Models
 {
     [Serializable]
-    public class ListWithDetailModel<TConfig, TItem>
+    public class ListWithDetailModel<TConfig, TItem> : Kooboo.CMS.Web.Areas.Contents.Models.TextContentGrid
         where TConfig : ListWithDetailConfigBase
         where TItem : ElvavexContentWrapper, new()
     {
         PagedList<TItem> items;
         int? take;
 
-        public ListWithDetailModel()
-        {
-            PageIndex = 1;
-        }
-
         public TConfig Config { get; set; }
         public string ModuleKey { get; set; }
-        public int PageIndex { get; set; }
-
-        /// <summary>The published items of the configured folder (of all folders when none is set).</summary>
-        public IContentQuery<TextContent> ContentQuery { get; set; }
 
         /// <summary>Builds the query from the config.</summary>
+        /// <summary>Builds the query of the published items of the configured folder (of all folders when none is set).</summary>
         public virtual void InitConfig()
         {
             var repository = ConfigHelper.GetRepository(Config);

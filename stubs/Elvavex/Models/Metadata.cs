@@ -115,3 +115,49 @@ namespace Elvavex.Models.Metadata
         }
     }
 }
+
+namespace Elvavex.Models.Metadata
+{
+    /// <summary>The metadata of an item's field, which knows the item whose field it is.</summary>
+    public class ElvavexPropertyMetadata : System.Web.Mvc.DataAnnotationsModelMetadata
+    {
+        readonly Func<object> modelAccessor;
+
+        public ElvavexPropertyMetadata(System.Web.Mvc.DataAnnotationsModelMetadataProvider provider, Type containerType, Func<object> modelAccessor, Type modelType, string propertyName, System.ComponentModel.DataAnnotations.DisplayColumnAttribute displayColumnAttribute)
+            : base(provider, containerType, modelAccessor, modelType, propertyName, displayColumnAttribute)
+        {
+            this.modelAccessor = modelAccessor;
+        }
+
+        /// <summary>The item whose field this is: MVC's accessor of the field holds it (or the view data that has it).</summary>
+        public object GetContainer()
+        {
+            if (modelAccessor == null || modelAccessor.Target == null) return null;
+            foreach (var field in modelAccessor.Target.GetType().GetFields())
+            {
+                var value = field.GetValue(modelAccessor.Target);
+                var info = value as System.Web.Mvc.ViewDataInfo;
+                if (info != null) return info.Container;
+                if (value != null && ContainerType != null && ContainerType.IsInstanceOfType(value)) return value;
+            }
+            return null;
+        }
+    }
+
+    /// <summary>Gives the fields of content items metadata that knows their item.</summary>
+    public class ElvavexModelMetadataProvider : System.Web.Mvc.DataAnnotationsModelMetadataProvider
+    {
+        protected override System.Web.Mvc.ModelMetadata CreateMetadata(IEnumerable<Attribute> attributes, Type containerType, Func<object> modelAccessor, Type modelType, string propertyName)
+        {
+            var metadata = base.CreateMetadata(attributes, containerType, modelAccessor, modelType, propertyName);
+            if (containerType == null || propertyName == null) return metadata;
+            var result = new ElvavexPropertyMetadata(this, containerType, modelAccessor, modelType, propertyName, null)
+            {
+                TemplateHint = metadata.TemplateHint, DisplayName = metadata.DisplayName, IsReadOnly = metadata.IsReadOnly, DataTypeName = metadata.DataTypeName,
+                ShowForEdit = metadata.ShowForEdit, ShowForDisplay = metadata.ShowForDisplay, Order = metadata.Order, IsRequired = metadata.IsRequired
+            };
+            foreach (var item in metadata.AdditionalValues) result.AdditionalValues[item.Key] = item.Value;
+            return result;
+        }
+    }
+}

@@ -23,7 +23,7 @@ namespace Elvavex.Services
             DataRepository = new DataRepositoryService();
             SchemaVesionManager = new SchemaVersionManager();
             VirtualPathProvider = new VirtualPathService();
-            ImageService = new ImageService();
+            ImageService = new CachedImageService();
             MembershipUserManager = new MembershipUserManager();
         }
 
@@ -31,7 +31,7 @@ namespace Elvavex.Services
         public static DataRepositoryService DataRepository { get; private set; }
         public static SchemaVersionManager SchemaVesionManager { get; private set; }
         public static VirtualPathService VirtualPathProvider { get; private set; }
-        public static ImageService ImageService { get; private set; }
+        public static CachedImageService ImageService { get; private set; }
         public static MembershipUserManager MembershipUserManager { get; private set; }
     }
 
@@ -140,7 +140,7 @@ namespace Elvavex.Services
     }
 
     /// <summary>Image URLs at a given size; this stand-in leaves scaling to the browser.</summary>
-    public class ImageService
+    public class CachedImageService
     {
         public string GetCachedImageUrl(string imageUrl, int width, int height)
         {

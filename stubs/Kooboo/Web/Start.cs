@@ -25,6 +25,10 @@ namespace Kooboo.Web.Mvc.Menu
     public class MenuItem
     {
         public string Name { get; set; }
+        public string Text { get; set; }
+        public string Url { get; set; }
+        public bool Visible { get; set; }
+        public List<MenuItem> Items { get; set; }
     }
 
     public static class MenuFactory

@@ -11,7 +11,6 @@ namespace EvvoLio.Views.Shared.EditorTemplates
     using System.Web.Security;
     using System.Web.UI;
     using Elvavex.Models.Contents;
-    using Elvavex.Services.ImageService;
     using Kooboo.Web.Mvc;
     using Kooboo.Web.Script.Serialization;
     

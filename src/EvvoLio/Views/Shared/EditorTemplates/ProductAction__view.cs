@@ -15,7 +15,7 @@ using System.Web.WebPages;
 using Kooboo.CMS.Web;
 using Kooboo.Extensions;
 using Kooboo.Globalization;
-using EvvoLio.Models.Contents.Product;
+using static EvvoLio.Models.Contents.Product;
 
 namespace EvvoLio.Views.Shared.EditorTemplates
 {

@@ -64,13 +64,13 @@ WriteLiteral("\r\n");
         product = metadata.GetContainer() as Product;
     }
 
-    if (product.GetValue<int>("TypVariant", 10) == 10)
+    if (EvvoLio.Services.ServiceFactory.ShopService.GetConfig(Site.Current).VariantType != EvvoLio.Cms.Config.ShopVariantType.ProductAsVariant)
     {
         Write(Html.Partial("EditorTemplates/ListOfElvavexObjects"));
     }
     else
     {
-        List<ShopService.ProductVariantViewModel> data = EvvoLio.Services.ServiceFactory.ShopService.GetVariantsListViewModel(Site.Current.FullName, product.UUID); 
+        List<ShopService.ProductVariantViewModel> data = EvvoLio.Services.ServiceFactory.ShopService.GetVariantsListViewModel(product.UUID, product.RepositoryName); 
     
         RouteValueDictionary returnObject = this.ViewContext.RequestContext.AllRouteValues();
         returnObject.Remove("TargetToParent");

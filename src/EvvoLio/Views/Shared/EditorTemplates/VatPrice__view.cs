@@ -5,7 +5,6 @@ namespace EvvoLio.Views.Shared.EditorTemplates
     using System.Web.Mvc.Ajax;
 
     #line 2 "..\..\Views\Shared\EditorTemplates\VatPrice.cshtml"
-    using Helpers;
     
     #line default
     #line hidden
@@ -45,7 +44,6 @@ namespace EvvoLio.Views.Shared.EditorTemplates
     #line hidden
     
     #line 8 "..\..\Views\Shared\EditorTemplates\VatPrice.cshtml"
-    using static EvvoLio.Constantes;
     
     #line default
     #line hidden

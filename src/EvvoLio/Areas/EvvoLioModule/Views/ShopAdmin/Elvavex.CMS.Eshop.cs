@@ -77,7 +77,6 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
     using System.Web.Mvc;
     using System.Web.Mvc.Ajax;
     using System.Web.Mvc.Html;
-    using System.Web.Optimization;
     using System.Web.Routing;
     using System.Web.WebPages;
     using Microsoft;

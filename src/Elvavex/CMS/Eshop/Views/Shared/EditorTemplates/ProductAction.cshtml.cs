@@ -25,7 +25,7 @@ using System.Web.Routing;
     #line hidden
     
     #line 7 "..\..\Views\Shared\EditorTemplates\ProductAction.cshtml"
-using EvvoLio.Models.Contents.Product;
+using static EvvoLio.Models.Contents.Product;
     
     #line default
     #line hidden

@@ -2,6 +2,8 @@ namespace Elvavex.CMS.Eshop.Views.Shared.EditorTemplates
 {
     using System;
     using System.Collections.Generic;
+    using System.Web.Mvc.Html;
+    using Kooboo.Web.Mvc;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/Shared/EditorTemplates/ProductVariants.cshtml")]
@@ -27,7 +29,7 @@ if (sourceProduct == null)
    sourceProduct = (ViewData.ModelMetadata as Elvavex.Models.Metadata.ElvavexPropertyMetadata).GetContainer() as EvvoLio.Models.Contents.Product;
 }
 
-if (sourceProduct.GetValue<int>("TypVariant", 10) == 10)
+if (EvvoLio.Services.ServiceFactory.ShopService.GetConfig(Kooboo.CMS.Sites.Models.Site.Current).VariantType != EvvoLio.Cms.Config.ShopVariantType.ProductAsVariant)
 {
 Write(Html.Partial("EditorTemplates/ListOfElvavexObjects"));
 
@@ -35,7 +37,7 @@ Write(Html.Partial("EditorTemplates/ListOfElvavexObjects"));
 else
 {
 
-List<EvvoLio.Services.ShopService.ProductVariantViewModel> model = EvvoLio.Services.ServiceFactory.ShopService.GetVariantsListViewModel(Kooboo.CMS.Sites.Models.Site.Current.FullName, sourceProduct.UUID);
+List<EvvoLio.Services.ShopService.ProductVariantViewModel> model = EvvoLio.Services.ServiceFactory.ShopService.GetVariantsListViewModel(sourceProduct.UUID, sourceProduct.RepositoryName);
 
 System.Web.Routing.RouteValueDictionary routeValues = ViewContext.RequestContext.AllRouteValues();
 
