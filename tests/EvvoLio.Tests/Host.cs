@@ -38,6 +38,7 @@ namespace EvvoLio.Tests
                 Kooboo.CMS.Web.MvcApplication.StartEngine(AppDomain.CurrentDomain.GetAssemblies(), null);
                 var registration = EngineContext.Current.ContainerManager.Resolve<AreaRegistrationEx>("EvvoLioAreaRegistration");
                 registration.RegisterArea(new AreaRegistrationContext(registration.AreaName, Routes));
+                new Elvavex.Areas.ElvavexModule.ElvavexModuleAreaRegistration().RegisterArea(new AreaRegistrationContext("ElvavexModule", Routes));
                 Kooboo.CMS.Web.MvcApplication.ImportSampleData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample"));
                 // The application path that System.Web's configuration reads within a request
                 AppDomain.CurrentDomain.SetData(".appVPath", "/");

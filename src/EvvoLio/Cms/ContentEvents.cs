@@ -27,7 +27,7 @@ namespace EvvoLio.Cms
              
                 foreach (var varitant in relatedVariants)
                 {
-                    if(varitant.VariantProductUUID == proudct.UUID)
+                    if(proudct == null || varitant.VariantProductUUID == proudct.UUID)
                         varitant.Delete();
                     else
                     {

@@ -161,7 +161,6 @@ namespace EvvoLio.Controllers
                         }
 
 
-                        transaction.Commit();
                         progress.Index++;
                     }
                     progress.LogMessage("Commit transaction", writeLine: true);

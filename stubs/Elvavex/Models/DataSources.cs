@@ -84,5 +84,17 @@ namespace Elvavex.Cms.Grid2
             : base(gridColumn, dataItem, propertyValue)
         {
         }
+
+        /// <summary>The text of the field's value in its data source (such as a category's path).</summary>
+        public override System.Web.IHtmlString RenderItemColumn(ViewContext viewContext)
+        {
+            var content = DataItem as TextContent;
+            var type = content == null ? null : RepositoryHelper.GetWrapperType(content.SchemaName);
+            var property = type == null ? null : new System.ComponentModel.DataAnnotations.AssociatedMetadataTypeTypeDescriptionProvider(type).GetTypeDescriptor(type).GetProperties()[GridColumn.PropertyName];
+            var source = property == null ? null : property.Attributes.OfType<Elvavex.Models.Metadata.DataSourceWithParamsAttribute>().FirstOrDefault();
+            var items = source == null ? null : Activator.CreateInstance(source.DataSourceType, source.Parameters.Cast<object>().ToArray()) as Elvavex.Models.DataSources.ElvavexContentDatasource;
+            if (items == null || PropertyValue == null) return base.RenderItemColumn(viewContext);
+            return new System.Web.HtmlString(System.Web.HttpUtility.HtmlEncode(items.GetText(new Repository(content.Repository), PropertyValue.ToString())));
+        }
     }
 }

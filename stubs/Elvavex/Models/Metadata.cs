@@ -2,6 +2,7 @@
 // fields are edited and shown in the admin.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using Kooboo.CMS.Content.Models;
 
@@ -158,6 +159,21 @@ namespace Elvavex.Models.Metadata
             };
             foreach (var item in metadata.AdditionalValues) result.AdditionalValues[item.Key] = item.Value;
             return result;
+        }
+    }
+}
+
+namespace Elvavex.Models.Metadata
+{
+    public static class FieldDisplayHelper
+    {
+        /// <summary>A content class's fields that carry a FieldDisplay (on the class or its metadata class), in their order.</summary>
+        public static List<KeyValuePair<System.ComponentModel.PropertyDescriptor, FieldDisplayAttribute>> GetFields(Type type)
+        {
+            return new System.ComponentModel.DataAnnotations.AssociatedMetadataTypeTypeDescriptionProvider(type).GetTypeDescriptor(type).GetProperties()
+                .Cast<System.ComponentModel.PropertyDescriptor>()
+                .Select(p => new KeyValuePair<System.ComponentModel.PropertyDescriptor, FieldDisplayAttribute>(p, p.Attributes.OfType<FieldDisplayAttribute>().FirstOrDefault()))
+                .Where(p => p.Value != null).OrderBy(p => p.Value.Order).ToList();
         }
     }
 }

@@ -113,8 +113,24 @@ namespace Elvavex.Services
             return config as T;
         }
 
+        /// <summary>Stores the config; its data annotations and those of its lists' items must hold, else a RuleViolationException names the fields.</summary>
         public void Save(ConfigBase config)
         {
+            var issues = new List<Kooboo.CMS.Content.Models.Binder.RuleViolation>();
+            Action<object, string> validate = (item, prefix) =>
+            {
+                var results = new List<System.ComponentModel.DataAnnotations.ValidationResult>();
+                System.ComponentModel.DataAnnotations.Validator.TryValidateObject(item, new System.ComponentModel.DataAnnotations.ValidationContext(item), results, true);
+                issues.AddRange(results.Select(r => new Kooboo.CMS.Content.Models.Binder.RuleViolation(prefix + r.MemberNames.FirstOrDefault(), r.ErrorMessage)));
+            };
+            validate(config, "");
+            foreach (var property in config.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && typeof(System.Collections.IList).IsAssignableFrom(p.PropertyType)))
+            {
+                var list = (System.Collections.IList)property.GetValue(config);
+                for (int i = 0; list != null && i < list.Count; i++)
+                    if (list[i] != null && !(list[i] is string) && !list[i].GetType().IsPrimitive) validate(list[i], property.Name + "[" + i + "].");
+            }
+            if (issues.Any()) throw new Kooboo.CMS.Content.Models.Binder.RuleViolationException(issues);
             config.OnSaving();
             var dir = folder(config.Site);
             Directory.CreateDirectory(dir);

@@ -1,5 +1,5 @@
 // Stand-in for Kooboo CMS 4's admin: content grid models, top toolbar providers and the admin
-// menu's item initializers.
+// menu's item initializers, and the admin's home page.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,6 +92,19 @@ namespace Kooboo.CMS.Web.Authorizations
         {
             menuItem.Visible = AuthorizationAttribute.IsAdmin(controllerContext.HttpContext);
             return menuItem;
+        }
+    }
+}
+
+namespace Kooboo.CMS.Web.Controllers
+{
+    /// <summary>The admin's home page ("/admin"): the areas' menus.</summary>
+    [Kooboo.CMS.Web.Authorizations.Authorization]
+    public class AdminController : Controller
+    {
+        public ActionResult Index()
+        {
+            return View("~/Views/Admin/Index.cshtml");
         }
     }
 }

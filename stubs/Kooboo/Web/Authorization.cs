@@ -1,6 +1,7 @@
 // Stand-in for Kooboo CMS 4's admin sign-in (Kooboo.CMS.Web.Authorizations): the admin signs in
 // with HTTP basic authentication as the user and password of the appSettings Kooboo.AdminUser and
-// Kooboo.AdminPassword, and holds every permission a module registered.
+// Kooboo.AdminPassword, and holds every permission a module registered. Without a permission name
+// the attribute only asks for the admin, as the host's own admin pages do.
 using System;
 using System.Configuration;
 using System.Text;
@@ -38,7 +39,7 @@ namespace Kooboo.CMS.Web.Authorizations
                 filterContext.HttpContext.Response.AddHeader("WWW-Authenticate", "Basic realm=\"Kooboo CMS\"");
                 filterContext.Result = new HttpUnauthorizedResult();
             }
-            else if (!EngineContext.Current.Resolve<RoleManager>().HasPermission(AreaName, Group, Name))
+            else if (Name != null && !EngineContext.Current.Resolve<RoleManager>().HasPermission(AreaName, Group, Name))
                 filterContext.Result = new HttpStatusCodeResult(403, "Permission " + Group + "/" + Name + " is not registered.");
         }
     }

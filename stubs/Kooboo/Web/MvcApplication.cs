@@ -1,6 +1,6 @@
 // Stand-in for Kooboo CMS 4's web application (the host's Global): it builds the container from
 // the [Dependency] classes of the loaded assemblies, lets MVC create controllers through it, calls
-// each IHttpApplicationEvents.Application_Start, and registers all areas.
+// each IHttpApplicationEvents.Application_Start, and registers all areas and the admin's home.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +22,7 @@ namespace Kooboo.CMS.Web
         {
             StartEngine(BuildManager.GetReferencedAssemblies().Cast<Assembly>(), this);
             AreaRegistration.RegisterAllAreas();
+            System.Web.Routing.RouteTable.Routes.MapRoute("Kooboo_Admin", "admin", new { controller = "Admin", action = "Index" }, new[] { "Kooboo.CMS.Web.Controllers" });
             var sample = System.Configuration.ConfigurationManager.AppSettings["Kooboo.SampleData"];
             if (!string.IsNullOrEmpty(sample) && !Directory.Exists(Path.Combine(Settings.DataDirectory, "Sites")))
                 ImportSampleData(Server.MapPath("~/" + sample.TrimStart('~', '/')));

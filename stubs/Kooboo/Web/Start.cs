@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web.Hosting;
+using System.Xml.Linq;
 using Kooboo.CMS.Account.Models;
 using Kooboo.CMS.Common.Runtime.Dependency;
 
@@ -41,6 +42,35 @@ namespace Kooboo.Web.Mvc.Menu
         public static void RegisterAreaMenu(string templateName, string menuFileName)
         {
             lock (areaMenus) areaMenus[templateName] = menuFileName;
+        }
+
+        /// <summary>
+        /// The registered areas' menus, read from their menu files: &lt;menu&gt;&lt;items&gt;&lt;item text area
+        /// controller action initializer&gt; with &lt;routeValues&gt;&lt;add key value/&gt; and nested &lt;items&gt;.
+        /// An item's initializer (a type with Initialize(MenuItem, ControllerContext)) may rename or hide it.
+        /// </summary>
+        public static List<MenuItem> GetAreaMenus(System.Web.Mvc.ControllerContext context)
+        {
+            var url = new System.Web.Mvc.UrlHelper(context.RequestContext);
+            Func<System.Xml.Linq.XElement, string, string> attr = (e, name) => (string)e.Attribute(name);
+            Func<System.Xml.Linq.XElement, string, List<MenuItem>> read = null;
+            read = (parent, area) => parent.Elements("items").Elements("item").Select(e =>
+            {
+                var values = new System.Web.Routing.RouteValueDictionary { { "area", attr(e, "area") ?? area } };
+                foreach (var add in e.Elements("routeValues").Elements("add")) values[attr(add, "key")] = attr(add, "value");
+                if (context.HttpContext.Request.QueryString["siteName"] != null) values["siteName"] = context.HttpContext.Request.QueryString["siteName"];
+                var item = new MenuItem
+                {
+                    Name = attr(e, "name"), Text = attr(e, "text"), Visible = true, Items = read(e, area),
+                    Url = attr(e, "action") == null ? null : url.Action(attr(e, "action"), attr(e, "controller"), values)
+                };
+                var initializer = attr(e, "initializer") == null ? null : Activator.CreateInstance(Type.GetType(attr(e, "initializer"), true));
+                if (initializer != null)
+                    item = (MenuItem)initializer.GetType().GetMethod("Initialize").Invoke(initializer, new object[] { item, context });
+                return item;
+            }).Where(it => it.Visible).ToList();
+            lock (areaMenus)
+                return areaMenus.SelectMany(it => read(System.Xml.Linq.XElement.Load(it.Value), it.Key)).ToList();
         }
     }
 }

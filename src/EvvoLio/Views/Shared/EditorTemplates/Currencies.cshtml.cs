@@ -95,6 +95,8 @@ Write(editorId);
             WriteLiteral("            ");
 #line 44 "..\..\Views\Shared\EditorTemplates\Currencies.cshtml"
          Write(Html.TextBox("", "", htmlAttributes.Merge("data-bind", "value: $data.DecimalPoints, attr: {name: $parent.getName($index()) + '.DecimalPoints'}")));
+         Write(Html.Hidden("", "", htmlAttributes.Merge("data-bind", "value: $data.Coefficient != null ? $data.Coefficient : 1, attr: {name: $parent.getName($index()) + '.Coefficient'}")));
+         Write(Html.Hidden("", "", htmlAttributes.Merge("data-bind", "value: $data.AutomaticUpdate != null ? $data.AutomaticUpdate : true, attr: {name: $parent.getName($index()) + '.AutomaticUpdate'}")));
 
 #line default
 #line hidden

@@ -1,0 +1,161 @@
+// Stand-in for the Elvavex platform's own admin area "ElvavexModule": the content editor pages
+// that the modules' admin pages link and redirect to (create, edit and delete of a folder's
+// items), and the progress of a background task. A schema with a registered content wrapper is
+// edited through the wrapper's fields and editor templates, an Order through the module's order
+// page, any other schema through a plain form of its columns.
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using Elvavex.Models;
+using Elvavex.Models.Contents;
+using Kooboo.CMS.Common;
+using Kooboo.CMS.Content.Models;
+using Kooboo.CMS.Content.Models.Binder;
+using Kooboo.CMS.Content.Persistence;
+using Kooboo.CMS.Web.Authorizations;
+
+namespace Elvavex.Areas.ElvavexModule
+{
+    public class ElvavexModuleAreaRegistration : AreaRegistration
+    {
+        public override string AreaName
+        {
+            get { return "ElvavexModule"; }
+        }
+
+        public override void RegisterArea(AreaRegistrationContext context)
+        {
+            context.MapRoute("ElvavexModule_default", "ElvavexModule/{controller}/{action}", null, new[] { typeof(TextContentController).Namespace });
+        }
+    }
+
+    [Authorization]
+    public class TextContentController : Controller
+    {
+        TextFolder getFolder(string folderName, string parentName, string parentFolder)
+        {
+            var folder = new TextFolder(Repository.Current, folderName ?? parentName ?? parentFolder).AsActual();
+            if (folder == null) throw new HttpException(404, "Folder not found.");
+            return folder;
+        }
+
+        /// <summary>The item to edit: a new one when uuid is empty; a wrapper when the schema has one, else the content.</summary>
+        object getItem(TextFolder folder, string uuid)
+        {
+            var content = string.IsNullOrEmpty(uuid) ? new TextContent(folder.Repository.Name, folder.SchemaName, folder.FullName) : SqlTextContentProvider.Get(folder.Repository, folder.SchemaName, uuid);
+            if (content == null) throw new HttpException(404, "Item not found.");
+            var type = Elvavex.Helpers.RepositoryHelper.GetWrapperType(folder.SchemaName);
+            if (type == null) return content;
+            var item = (ElvavexContentWrapper)Activator.CreateInstance(type);
+            if (string.IsNullOrEmpty(uuid)) item.FolderName = folder.FullName;
+            else item.Attach(content);
+            return item;
+        }
+
+        ActionResult edit(TextFolder folder, object item)
+        {
+            ViewBag.Folder = folder;
+            if (folder.SchemaName == "Order" && item is ElvavexContentWrapper)
+                return View("~/Views/TextContent/Order.cshtml", item);
+            return View("Edit", item);
+        }
+
+        /// <summary>Stores the posted fields, then goes back to where the editor came from.</summary>
+        ActionResult save(TextFolder folder, object item, string @return)
+        {
+            try
+            {
+                var wrapper = item as ElvavexContentWrapper;
+                if (wrapper != null)
+                {
+                    var binding = new ModelBindingContext
+                    {
+                        ModelMetadata = ModelMetadataProviders.Current.GetMetadataForType(() => item, item.GetType()),
+                        ModelState = ModelState,
+                        ValueProvider = ValueProvider
+                    };
+                    new DefaultModelBinder().BindModel(ControllerContext, binding);
+                    if (ModelState.IsValid) wrapper.Save();
+                }
+                else
+                {
+                    var content = (TextContent)item;
+                    foreach (var column in ContentDatabase.GetColumns(folder.Repository.Name, folder.SchemaName).Except(ContentDatabase.SystemColumns).Where(c => Request.Form[c] != null))
+                        content[column] = Request.Form[column];
+                    content.Published = Request.Form["Published"] != null && Request.Form["Published"].Split(',').First() == "true";
+                    SqlTextContentProvider.Save(content);
+                }
+            }
+            catch (RuleViolationException ex)
+            {
+                foreach (var issue in ex.Issues) ModelState.AddModelError(issue.PropertyName, issue.ErrorMessage);
+            }
+            if (!ModelState.IsValid) return edit(folder, item);
+            return Redirect(string.IsNullOrEmpty(@return) ? Request.RawUrl : @return);
+        }
+
+        public ActionResult Create(string folderName, string parentName, string parentFolder, string parentUUID)
+        {
+            var folder = getFolder(folderName, parentName, parentFolder);
+            var item = getItem(folder, null);
+            var content = item is ElvavexContentWrapper ? ((ElvavexContentWrapper)item).Content : (TextContent)item;
+            content.ParentUUID = parentUUID;
+            return edit(folder, item);
+        }
+
+        [HttpPost, ActionName("Create")]
+        public ActionResult CreatePost(string folderName, string parentName, string parentFolder, string parentUUID, string @return)
+        {
+            var folder = getFolder(folderName, parentName, parentFolder);
+            var item = getItem(folder, null);
+            var content = item is ElvavexContentWrapper ? ((ElvavexContentWrapper)item).Content : (TextContent)item;
+            content.ParentUUID = parentUUID;
+            return save(folder, item, @return);
+        }
+
+        public ActionResult Edit(string folderName, string parentName, string parentFolder, string uuid)
+        {
+            var folder = getFolder(folderName, parentName, parentFolder);
+            return edit(folder, getItem(folder, uuid));
+        }
+
+        [HttpPost, ActionName("Edit")]
+        public ActionResult EditPost(string folderName, string parentName, string parentFolder, string uuid, string @return)
+        {
+            var folder = getFolder(folderName, parentName, parentFolder);
+            return save(folder, getItem(folder, uuid), @return);
+        }
+
+        /// <summary>Deletes the checked items ("docs"), firing the content events.</summary>
+        [HttpPost]
+        public ActionResult Delete(string folderName, string parentName, string parentFolder, string[] docs)
+        {
+            var data = new Kooboo.CMS.Common.JsonResultData(ModelState);
+            data.RunWithTry(result =>
+            {
+                var folder = getFolder(folderName, parentName, parentFolder);
+                foreach (var uuid in docs ?? new string[0])
+                {
+                    var item = getItem(folder, uuid);
+                    if (item is ElvavexContentWrapper) ((ElvavexContentWrapper)item).Delete();
+                    else SqlTextContentProvider.Delete((TextContent)item);
+                }
+                result.ReloadPage = true;
+            });
+            return Json(data);
+        }
+    }
+
+    [Authorization]
+    public class TaskController : Controller
+    {
+        /// <summary>A background task's progress and log.</summary>
+        public ActionResult Progress(string id)
+        {
+            var task = TaskProgressModel.Get(id);
+            if (task == null) return HttpNotFound();
+            return Json(new { task.Title, task.Index, task.Count, task.Finished, task.Log }, JsonRequestBehavior.AllowGet);
+        }
+    }
+}
