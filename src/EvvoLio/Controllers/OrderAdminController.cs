@@ -128,6 +128,64 @@ namespace EvvoLio.Controllers
 			return Json(resultData);
 		}
 		[HttpPost]
+		public ActionResult UpdateItemInOrder(string orderUUID, string moduleKey, string itemUUID, double count, double priceWithVat)
+		{
+			var resultData = new JsonResultData(ModelState);
+			resultData.RunWithTry((resultData) =>
+				orderService.UpdateItem(this.orderService.GetOrders(this.Site, moduleKey).WhereEquals("UUID", orderUUID).CastTo<Order>().First(), itemUUID, count, priceWithVat));
+			return Json(resultData);
+		}
+		[HttpPost]
+		public ActionResult ReturnItemFromOrderToStore(string orderUUID, string moduleKey, string itemUUID)
+		{
+			var resultData = new JsonResultData(ModelState);
+			resultData.RunWithTry((resultData) =>
+				orderService.ReturnItemToStore(this.orderService.GetOrders(this.Site, moduleKey).WhereEquals("UUID", orderUUID).CastTo<Order>().First(), itemUUID));
+			return Json(resultData);
+		}
+		[HttpPost]
+		public ActionResult EditOrderField(string orderUUID, string moduleKey, string field, string value)
+		{
+			var resultData = new JsonResultData(ModelState);
+			resultData.RunWithTry((resultData) =>
+			{
+				var order = this.orderService.GetOrders(this.Site, moduleKey).WhereEquals("UUID", orderUUID).CastTo<Order>().First();
+				order.SetValue(field, value);
+				order.Save();
+			});
+			return Json(resultData);
+		}
+		// šablony zpráv: položky Message (Title, Content) ve složce objednávek "MessageTemplates"
+		private TextFolder messageTemplates(string moduleKey)
+		{
+			var config = EvvoLio.Services.ServiceFactory.ShopService.GetConfig(this.Site, moduleKey);
+			var repository = Elvavex.Services.ServiceFactory.DataRepository.GetRepository(config.Repository, false);
+			RepositoryHelper.CheckFolder(repository, orderService.GetFolderName(config, "MessageTemplates"), "Message");
+			return orderService.GetFolder(config, "MessageTemplates");
+		}
+		public ActionResult GetMessageTemplates(string moduleKey)
+		{
+			var resultData = new JsonResultData(ModelState);
+			resultData.RunWithTry((resultData) =>
+				resultData.Model = messageTemplates(moduleKey).CreateQuery().ToList().Select(it => new { Title = it.GetValue<string>("Title", null), Content = it.GetValue<string>("Content", null) }).OrderBy(it => it.Title).ToList());
+			return Json(resultData, JsonRequestBehavior.AllowGet);
+		}
+		[HttpPost]
+		public ActionResult SaveMessageTemplate(string moduleKey, string title, string content)
+		{
+			var resultData = new JsonResultData(ModelState);
+			resultData.RunWithTry((resultData) =>
+			{
+				var folder = messageTemplates(moduleKey);
+				var template = folder.CreateQuery().ToList().Where(it => it.GetValue<string>("Title", null) == title).Select(it => it.CastTo<Elvavex.Models.Contents.Message>()).FirstOrDefault() ?? new Elvavex.Models.Contents.Message { FolderName = folder.FullName };
+				template.SetValue("Title", title);
+				template.SetValue("Content", content);
+				template.Save(folder.Repository);
+				resultData.Model = $"Šablona {title} uložena.";
+			});
+			return Json(resultData);
+		}
+		[HttpPost]
 		public ActionResult Edit(string moduleKey, string UUID, string @return)
 		{
 			var resultData = new JsonResultData(ModelState);
@@ -153,9 +211,9 @@ namespace EvvoLio.Controllers
 				if (files.Any())
 				{
 
+					item.SetFile("Documents", "", "");
 					foreach (var file in files)
 					{
-						item.SetFile("Documents", "", "");
 						item.SetFile("Documents", file.InputStream, Path.GetFileName(file.FileName));
 					}
 
@@ -269,7 +327,7 @@ namespace EvvoLio.Controllers
 				SessionHelper.SetValue<IOrderModel>(System.Web.HttpContext.Current.Session, "order_{0}_{1}".FormatWith(orderModel.SiteName, orderModel.ModuleKey.FormatAsClassname()), null);
 				SessionHelper.SetValue<IOrderModel>(System.Web.HttpContext.Current.Session, "order_base_{0}".FormatWith(orderModel.ModuleKey.FormatAsClassname()), null);
 
-				resultData.RedirectUrl = "/EvvoLioModule/shopadmin/orders?ModuleKey=catalog&SiteName=base";
+				resultData.RedirectUrl = "/EvvoLioModule/shopadmin/orders?ModuleKey=eshop&SiteName=base";
 
 
 			});

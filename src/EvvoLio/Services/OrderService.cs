@@ -14,6 +14,7 @@ using EvvoLio.Models.Contents;
 using Kooboo.CMS.Common.Runtime;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Kooboo.CMS.Content.Models;
+using Kooboo.CMS.Content.Query;
 using Kooboo.CMS.Sites.Models;
 
 namespace EvvoLio.Services
@@ -205,12 +206,16 @@ namespace EvvoLio.Services
             return prefix + (last + 1).ToString().PadLeft(config.OrderNumberLength, '0') + suffix;
         }
 
-        /// <summary>Changes the stored amount by the order's items, as the config's OrderStoreAction says.</summary>
+        /// <summary>
+        /// Changes the stored amount by the order's items, as the config's OrderStoreAction says;
+        /// what an order takes from the stock stays blocked by its item (BlockedAmount).
+        /// </summary>
         protected virtual void updateStore(ShopConfig config, Repository repository, IEnumerable<OrderItem> items, int sign)
         {
             if (config.OrderStoreAction == OrderStoreActionType.None) return;
             foreach (var item in items)
             {
+                if (sign < 0) item.BlockedAmount = item.Amount;
                 ElvavexContentWrapper target = repository.GetObject<ProductVariant>(item.ProductVariantUUID);
                 if (target == null) target = repository.GetObject<Product>(item.ProductUUID);
                 if (target == null) continue;
@@ -310,24 +315,10 @@ namespace EvvoLio.Services
             order.SetValue("Repository", repository.Name);
             order.Save();
 
-            var items = basket.Items.Select(it => new OrderItem(GetFolderName(config, "Items"), repository)
-            {
-                OrderUUID = order.UUID,
-                Title = it.Title,
-                ProductUUID = it.ProductUUID,
-                ProductVariantUUID = string.IsNullOrEmpty(it.VariantUUID) ? null : it.VariantUUID,
-                Code = it.ProductVariant != null && !string.IsNullOrEmpty(it.ProductVariant.Code) ? it.ProductVariant.Code : it.Product.Code,
-                CodeEan = it.ProductVariant != null && !string.IsNullOrEmpty(it.ProductVariant.CodeEan) ? it.ProductVariant.CodeEan : it.Product.CodeEan,
-                Amount = (decimal)it.Count,
-                ItemPrice = (decimal)it.ItemPrice,
-                ItemPriceWithVat = (decimal)it.ItemPriceWithVat,
-                PriceTotal = (decimal)it.PriceWithVat,
-                VatRate = (decimal)it.VatRate,
-                StoreAmount = it.StoreAmount
-            }).ToList();
+            var items = basket.Items.Select(it => newOrderItem(config, repository, order, it)).ToList();
+            if (model.UpdateStoreAmount) updateStore(config, repository, items, -1);
             foreach (var item in items) item.Save();
 
-            if (model.UpdateStoreAmount) updateStore(config, repository, items, -1);
             if (model.RegisterUser && !string.IsNullOrEmpty(order.Email))
             {
                 var membership = site.GetMembership();
@@ -341,14 +332,171 @@ namespace EvvoLio.Services
             model.RedirectUrl = (config.AfterSaveOrderUrl ?? "").Replace("{UUID}", order.UUID);
         }
 
+        /// <summary>An order's line for a basket item, unsaved.</summary>
+        protected virtual OrderItem newOrderItem(ShopConfig config, Repository repository, Order order, BasketItem it)
+        {
+            return new OrderItem(GetFolderName(config, "Items"), repository)
+            {
+                OrderUUID = order.UUID,
+                Title = it.Title,
+                ProductUUID = it.ProductUUID,
+                ProductVariantUUID = string.IsNullOrEmpty(it.VariantUUID) ? null : it.VariantUUID,
+                Code = it.ProductVariant != null && !string.IsNullOrEmpty(it.ProductVariant.Code) ? it.ProductVariant.Code : it.Product.Code,
+                CodeEan = it.ProductVariant != null && !string.IsNullOrEmpty(it.ProductVariant.CodeEan) ? it.ProductVariant.CodeEan : it.Product.CodeEan,
+                Amount = (decimal)it.Count,
+                ItemPrice = (decimal)it.ItemPrice,
+                ItemPriceWithVat = (decimal)it.ItemPriceWithVat,
+                PriceTotal = (decimal)it.PriceWithVat,
+                VatRate = (decimal)it.VatRate,
+                StoreAmount = it.StoreAmount
+            };
+        }
+
+        /// <summary>The orders' folder of the shop config, or its sub-folder.</summary>
+        public virtual TextFolder GetFolder(ShopConfig config, string sub)
+        {
+            var repository = Elvavex.Services.ServiceFactory.DataRepository.GetRepository(config.Repository, false);
+            return new TextFolder(repository, GetFolderName(config, sub)).AsActual();
+        }
+
+        /// <summary>The orders of the site's shop config.</summary>
+        public virtual IContentQuery<TextContent> GetOrders(Site site, string moduleKey)
+        {
+            return GetFolder(ServiceFactory.ShopService.GetConfig(site, moduleKey), "").CreateQuery();
+        }
+
+        static ShopConfig configOf(Order order)
+        {
+            return order.GetConfig() ?? ServiceFactory.ShopService.GetConfig(order.OrderSite ?? Site.Current.FullName);
+        }
+
+        /// <summary>
+        /// Sets the order's state. A state that returns the store amount gives the items' blocked
+        /// amounts back to the stock (once: they are then no longer blocked); with sendMails the
+        /// state's mails are sent. Returns the new state.
+        /// </summary>
+        public virtual object ChangeOrderState(Order order, string orderStateUUID, bool sendMails)
+        {
+            var state = configOf(order).GetOrderState(orderStateUUID);
+            if (state == null) throw new Exception(string.Format("Stav objednávky '{0}' neexistuje.", orderStateUUID));
+            order.OrderState = state.UUID;
+            order.Save();
+            if (state.ReturnStoreAmount) returnToStore(order.GetRepository(), orderItems(order));
+            if (sendMails) this.sendMails(order, state);
+            return state;
+        }
+
+        /// <summary>Gives the items' blocked amounts back to the stock, and unblocks them.</summary>
+        protected virtual void returnToStore(Repository repository, IEnumerable<OrderItem> items)
+        {
+            foreach (var item in items.Where(it => (it.BlockedAmount ?? 0) > 0))
+            {
+                ElvavexContentWrapper target = repository.GetObject<ProductVariant>(item.ProductVariantUUID);
+                if (target == null) target = repository.GetObject<Product>(item.ProductUUID);
+                if (target != null)
+                {
+                    target.SetValue("Amount", (target.GetValue<decimal?>("Amount", null) ?? 0) + item.BlockedAmount.Value);
+                    target.Save();
+                }
+                item.BlockedAmount = 0;
+                item.Save();
+            }
+        }
+
+        IEnumerable<OrderItem> orderItems(Order order)
+        {
+            return order.GetRepository().GetQueryForSchema("OrderItem").WhereEquals("OrderUUID", order.UUID).CastTo<OrderItem>().ToList();
+        }
+
+        /// <summary>The order's prices from its items (and its delivery and payment); saves the order.</summary>
+        protected virtual void updateTotals(Order order, IEnumerable<OrderItem> items)
+        {
+            order.Price = items.Sum(it => (it.ItemPrice ?? 0) * (it.Amount ?? 0));
+            order.PriceWithVat = items.Sum(it => it.PriceTotal ?? 0);
+            order.PriceTotal = order.PriceWithVat + (order.DeliveryPrice ?? 0) + (order.PaymentPrice ?? 0);
+            order.Save();
+        }
+
+        /// <summary>Products and variants whose title or code contains the term, for adding to an order.</summary>
+        public virtual IEnumerable<QuickFindResult> QuickFindTerm(Repository repository, string term, int max)
+        {
+            return EngineContext.Current.Resolve<StoreService>().QuickFind(term, repository.Name).Take(max).ToList();
+        }
+
+        /// <summary>
+        /// A new line of the order for count pieces of the product (or variant), priced as in the
+        /// basket and taken from the stock as the config says; the order's prices include it. The
+        /// caller saves the line.
+        /// </summary>
+        public virtual OrderItem AddProduct(Order order, string productUUID, string variantUUID, double count)
+        {
+            var config = configOf(order);
+            var repository = order.GetRepository();
+            var basket = EngineContext.Current.Resolve<Basket>();
+            basket.DataRepository = repository;
+            ServiceFactory.BasketService.AddToBasket(basket, productUUID, count, variantUUID, "");
+            var item = newOrderItem(config, repository, order, basket.Items.Single());
+            updateStore(config, repository, new[] { item }, -1);
+            updateTotals(order, orderItems(order).Concat(new[] { item }));
+            return item;
+        }
+
+        /// <summary>A new free-text line of the order: its total with VAT and its VAT rate (a fraction). The caller saves it.</summary>
+        public virtual OrderItem AddTextItem(Order order, string title, string code, double amount, double priceTotalWithVat, double vatRate, double storeAmount)
+        {
+            var itemPriceWithVat = amount == 0 ? 0 : priceTotalWithVat / amount;
+            var item = new OrderItem(GetFolderName(configOf(order), "Items"), order.GetRepository())
+            {
+                OrderUUID = order.UUID,
+                Title = title,
+                Code = code,
+                Amount = (decimal)amount,
+                ItemPriceWithVat = (decimal)itemPriceWithVat,
+                ItemPrice = (decimal)(itemPriceWithVat / (1 + vatRate)),
+                PriceTotal = (decimal)priceTotalWithVat,
+                VatRate = (decimal)vatRate,
+                StoreAmount = (decimal)storeAmount
+            };
+            updateTotals(order, orderItems(order).Concat(new[] { item }));
+            return item;
+        }
+
+        /// <summary>Removes the line from the order, giving its blocked amount back to the stock.</summary>
+        public virtual void RemoveItem(Order order, string itemUUID)
+        {
+            var items = orderItems(order);
+            var item = items.First(it => it.UUID == itemUUID);
+            returnToStore(order.GetRepository(), new[] { item });
+            item.Delete();
+            updateTotals(order, items.Where(it => it.UUID != itemUUID));
+        }
+
+        /// <summary>Sets the line's count and price with VAT (its price without VAT follows its VAT rate).</summary>
+        public virtual void UpdateItem(Order order, string itemUUID, double count, double priceWithVat)
+        {
+            var items = orderItems(order);
+            var item = items.First(it => it.UUID == itemUUID);
+            item.Amount = (decimal)count;
+            item.ItemPriceWithVat = (decimal)priceWithVat;
+            item.ItemPrice = (decimal)priceWithVat / (1 + (item.VatRate ?? 0));
+            item.PriceTotal = (decimal)(count * priceWithVat);
+            item.Save();
+            updateTotals(order, items);
+        }
+
+        /// <summary>Gives the line's blocked amount back to the stock.</summary>
+        public virtual void ReturnItemToStore(Order order, string itemUUID)
+        {
+            returnToStore(order.GetRepository(), orderItems(order).Where(it => it.UUID == itemUUID));
+        }
+
         /// <summary>
         /// The state of the order in the shop config it was made with, or null when the config has
         /// no such state.
         /// </summary>
         public virtual OrderState GetOrderState(Order order)
         {
-            var config = order.GetConfig() ?? ServiceFactory.ShopService.GetConfig(order.OrderSite ?? Site.Current.FullName);
-            return config.GetOrderState(order.OrderState);
+            return configOf(order).GetOrderState(order.OrderState);
         }
 
         public virtual ShopConfig.DeliveryDefinition GetOrderDelivery(string siteName, int deliveryId)

@@ -2,7 +2,7 @@
 // that the modules' admin pages link and redirect to (create, edit and delete of a folder's
 // items), and the progress of a background task. A schema with a registered content wrapper is
 // edited through the wrapper's fields and editor templates, an Order through the module's order
-// page, any other schema through a plain form of its columns.
+// page, any other schema through a plain form of its columns. Reports print through the report page.
 using System;
 using System.Linq;
 using System.Web;
@@ -127,23 +127,54 @@ namespace Elvavex.Areas.ElvavexModule
             return save(folder, getItem(folder, uuid), @return);
         }
 
-        /// <summary>Deletes the checked items ("docs"), firing the content events.</summary>
+        /// <summary>Deletes the checked items ("docs") of the folder (folderName, or folder), firing the content events.</summary>
         [HttpPost]
-        public ActionResult Delete(string folderName, string parentName, string parentFolder, string[] docs)
+        public ActionResult Delete(string folderName, string parentName, string parentFolder, string folder, string[] docs)
         {
             var data = new Kooboo.CMS.Common.JsonResultData(ModelState);
             data.RunWithTry(result =>
             {
-                var folder = getFolder(folderName, parentName, parentFolder);
+                var textFolder = getFolder(folderName ?? folder, parentName, parentFolder);
                 foreach (var uuid in docs ?? new string[0])
                 {
-                    var item = getItem(folder, uuid);
+                    var item = getItem(textFolder, uuid);
                     if (item is ElvavexContentWrapper) ((ElvavexContentWrapper)item).Delete();
                     else SqlTextContentProvider.Delete((TextContent)item);
                 }
                 result.ReloadPage = true;
             });
             return Json(data);
+        }
+    }
+
+    [Authorization]
+    public class ReportController : Controller
+    {
+        /// <summary>
+        /// A report (stand-in for the host's report renderer): the rows of the data source
+        /// "{reportName}ReportDataSource" for the items, as an HTML table of their labelled fields
+        /// (through the fields' grid renderers).
+        /// </summary>
+        public ActionResult Show(string siteName, string reportName, string uuids)
+        {
+            var sourceType = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => a.GetExportedTypes())
+                .FirstOrDefault(t => t.Name == reportName + "ReportDataSource" && typeof(Elvavex.Models.Reports.IReportDataSource).IsAssignableFrom(t));
+            if (sourceType == null) return HttpNotFound();
+            var source = (Elvavex.Models.Reports.IReportDataSource)Activator.CreateInstance(sourceType);
+            var repository = new Repository(new Kooboo.CMS.Sites.Models.Site(siteName).AsActual().Repository);
+            var fields = Elvavex.Models.Metadata.FieldDisplayHelper.GetFields(source.ItemType).Where(f => !string.IsNullOrEmpty(f.Value.Name)).ToList();
+            var html = new System.Text.StringBuilder("<!DOCTYPE html><html><head><meta charset=\"utf-8\" /><title>" + HttpUtility.HtmlEncode(reportName) + "</title></head><body><table><tr>");
+            foreach (var field in fields) html.Append("<th>").Append(HttpUtility.HtmlEncode(field.Value.Name)).Append("</th>");
+            html.Append("</tr>");
+            foreach (var item in source.GetItems(repository, (uuids ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)))
+            {
+                html.Append("<tr>");
+                foreach (var field in fields)
+                    html.Append("<td>").Append(field.Value.GridRenderType == null ? HttpUtility.HtmlEncode(field.Key.GetValue(item))
+                        : ((Elvavex.Models.Metadata.IGridColumnRenderer)Activator.CreateInstance(field.Value.GridRenderType)).RenderValue(((ElvavexContentWrapper)item).Content, field.Key.GetValue(item), field.Key.Name).ToHtmlString()).Append("</td>");
+                html.Append("</tr>");
+            }
+            return Content(html.Append("</table></body></html>").ToString(), "text/html");
         }
     }
 

@@ -92,6 +92,12 @@ namespace Elvavex.Helpers
             return Edit(item);
         }
 
+        /// <summary>The target attribute of an admin page's back link; this host's admin has no frames, so it is empty.</summary>
+        public static IHtmlString BackTarget(this HtmlHelper html)
+        {
+            return new HtmlString("");
+        }
+
         /// <summary>Links to the pages of the list, by the config's page parameter.</summary>
         public static IHtmlString CreatePages<T>(this HtmlHelper html, ListWithDetailConfigBase config, PagedList<T> items)
         {

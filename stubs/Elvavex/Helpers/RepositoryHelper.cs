@@ -66,7 +66,8 @@ namespace Elvavex.Helpers
         public static IEnumerable<Dictionary<string, object>> ExecuteQuery(this Repository repo, string sql, params object[] args)
         {
             sql = Regex.Replace(ContentDatabase.ToSqliteDialect(sql), @"\{(\d+)\}", "@p$1");
-            return ContentDatabase.Query(repo.Name, sql, args);
+            // numbers come back as decimal, as SQL Server gives the shop's decimal fields
+            return ContentDatabase.Query(repo.Name, sql, args).Select(row => row.ToDictionary(c => c.Key, c => c.Value != null && c.Value.GetType().IsPrimitive && !(c.Value is bool) ? (object)Convert.ToDecimal(c.Value) : c.Value, StringComparer.OrdinalIgnoreCase)).ToList();
         }
 
         public static Schema CheckSchema(Repository repo, string schemaName)

@@ -166,10 +166,11 @@ namespace Elvavex.Models.Contents
             SetFile(field, folder + "/" + Path.GetFileName(fileName), fileName);
         }
 
-        /// <summary>Writes a file URL into the field; an empty URL clears it.</summary>
+        /// <summary>Adds a file URL to the field's files ("|"-separated); an empty URL clears them.</summary>
         public void SetFile(string field, string url, string fileName)
         {
-            SetValue(field, string.IsNullOrEmpty(url) ? null : url);
+            var files = GetValue<string>(field, null);
+            SetValue(field, string.IsNullOrEmpty(url) ? null : string.IsNullOrEmpty(files) ? url : files + "|" + url);
         }
 
         protected virtual void initDefaultValues()

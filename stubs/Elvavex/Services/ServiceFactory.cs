@@ -25,6 +25,8 @@ namespace Elvavex.Services
             VirtualPathProvider = new VirtualPathService();
             ImageService = new CachedImageService();
             MembershipUserManager = new MembershipUserManager();
+            ReportManager = new ReportManager();
+            AuthHelper = new AuthHelper();
         }
 
         public static ConfigManager ConfigManager { get; private set; }
@@ -33,6 +35,33 @@ namespace Elvavex.Services
         public static VirtualPathService VirtualPathProvider { get; private set; }
         public static CachedImageService ImageService { get; private set; }
         public static MembershipUserManager MembershipUserManager { get; private set; }
+        public static ReportManager ReportManager { get; private set; }
+        public static AuthHelper AuthHelper { get; private set; }
+    }
+
+    /// <summary>Printed reports: the platform's report page over a report data source.</summary>
+    public class ReportManager
+    {
+        /// <summary>The report page of the items (UUIDs joined by ';') through the data source "{reportName}ReportDataSource".</summary>
+        public string GetReportUrl(Site site, string reportName, string uuids, string format)
+        {
+            return "/ElvavexModule/Report/Show?siteName=" + HttpUtility.UrlEncode(site.FullName) + "&reportName=" + HttpUtility.UrlEncode(reportName)
+                + "&uuids=" + HttpUtility.UrlEncode(uuids) + (string.IsNullOrEmpty(format) ? "" : "&format=" + HttpUtility.UrlEncode(format));
+        }
+    }
+
+    /// <summary>The signed-in admin.</summary>
+    public class AuthHelper
+    {
+        public string userName
+        {
+            get
+            {
+                var context = HttpContext.Current;
+                return context != null && Kooboo.CMS.Web.Authorizations.AuthorizationAttribute.IsAdmin(new HttpContextWrapper(context))
+                    ? System.Configuration.ConfigurationManager.AppSettings["Kooboo.AdminUser"] : "";
+            }
+        }
     }
 
     public class DataRepositoryService

@@ -57,6 +57,7 @@ namespace Kooboo.CMS.Content.Persistence
         static ContentDatabase()
         {
             SqliteFunction.RegisterFunction(typeof(TryNumber));
+            SqliteFunction.RegisterFunction(typeof(Concat));
         }
 
         static SqliteConnection open(string repository)
@@ -132,6 +133,16 @@ namespace Kooboo.CMS.Content.Persistence
         {
             sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
             return Regex.Replace(sql, @"\bTRY_CONVERT\s*\(\s*(numeric|decimal|float|int|money)(\s*\([^)]*\))?\s*,", "TRY_NUMBER(", RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>CONCAT(a, b, ...): the texts joined, NULL counting as empty (SQLite before 3.44 has no CONCAT).</summary>
+        [SqliteFunction(Name = "CONCAT", Arguments = -1, FuncType = FunctionType.Scalar)]
+        class Concat : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                return string.Concat(args.Select(a => a is DBNull ? "" : Convert.ToString(a, System.Globalization.CultureInfo.InvariantCulture)));
+            }
         }
 
         /// <summary>TRY_CONVERT(numeric, x): the number in x, or NULL when x is not one.</summary>

@@ -1401,7 +1401,7 @@ WriteLiteral("\' == \'False\')\r\n\t\t{\r\n\t\t\t$(\'input\').not(\'.resend-mail
 
             
             #line 598 "../../Views/TextContent/Order.cshtml"
-             Write(Html.Raw(Url.Action("GetMessageTemplates")));
+             Write(Html.Raw(Url.Action("GetMessageTemplates", queryDictionary)));
 
             
             #line default
@@ -1427,7 +1427,7 @@ WriteLiteral("\', \r\n\t        type: \'get\',\r\n\t        success: function (d
 
             
             #line 651 "../../Views/TextContent/Order.cshtml"
-                             Write(Html.Raw(Url.Action("SaveMessageTemplate")));
+                             Write(Html.Raw(Url.Action("SaveMessageTemplate", queryDictionary)));
 
             
             #line default
@@ -1441,7 +1441,7 @@ WriteLiteral("\', \r\n\t\t\t        type: \'post\',\r\n\t\t\t        data: {\r\n
 
             
             #line 664 "../../Views/TextContent/Order.cshtml"
-                             Write(Html.Raw(Url.Action("SaveMessageTemplate")));
+                             Write(Html.Raw(Url.Action("SaveMessageTemplate", queryDictionary)));
 
             
             #line default
