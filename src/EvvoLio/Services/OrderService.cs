@@ -207,24 +207,29 @@ namespace EvvoLio.Services
         }
 
         /// <summary>
-        /// Changes the stored amount by the order's items, as the config's OrderStoreAction says;
-        /// what an order takes from the stock stays blocked by its item (BlockedAmount).
+        /// Takes the order's items from the stock, as the config's OrderStoreAction says; what an
+        /// order takes from the stock stays blocked by its item (BlockedAmount).
         /// </summary>
-        protected virtual void updateStore(ShopConfig config, Repository repository, IEnumerable<OrderItem> items, int sign)
+        protected virtual void updateStore(ShopConfig config, Repository repository, IEnumerable<OrderItem> items)
         {
             if (config.OrderStoreAction == OrderStoreActionType.None) return;
             foreach (var item in items)
             {
-                if (sign < 0) item.BlockedAmount = item.Amount;
-                ElvavexContentWrapper target = repository.GetObject<ProductVariant>(item.ProductVariantUUID);
-                if (target == null) target = repository.GetObject<Product>(item.ProductUUID);
+                item.BlockedAmount = item.Amount;
+                var target = stockOf(repository, item);
                 if (target == null) continue;
                 var amount = target.GetValue<decimal?>("Amount", null) ?? 0;
-                amount += sign * (item.Amount ?? 0);
+                amount -= item.Amount ?? 0;
                 if (config.OrderStoreAction == OrderStoreActionType.DecreaseStore && amount < 0) amount = 0;
                 target.SetValue("Amount", amount);
                 target.Save();
             }
+        }
+
+        /// <summary>What holds the stock of an item: its variant, else its product.</summary>
+        static ElvavexContentWrapper stockOf(Repository repository, OrderItem item)
+        {
+            return (ElvavexContentWrapper)repository.GetObject<ProductVariant>(item.ProductVariantUUID) ?? repository.GetObject<Product>(item.ProductUUID);
         }
 
         /// <summary>Renders the mails of the order state into the site's mail (pickup folder); a failed mail is logged.</summary>
@@ -316,7 +321,7 @@ namespace EvvoLio.Services
             order.Save();
 
             var items = basket.Items.Select(it => newOrderItem(config, repository, order, it)).ToList();
-            if (model.UpdateStoreAmount) updateStore(config, repository, items, -1);
+            if (model.UpdateStoreAmount) updateStore(config, repository, items);
             foreach (var item in items) item.Save();
 
             if (model.RegisterUser && !string.IsNullOrEmpty(order.Email))
@@ -391,8 +396,7 @@ namespace EvvoLio.Services
         {
             foreach (var item in items.Where(it => (it.BlockedAmount ?? 0) > 0))
             {
-                ElvavexContentWrapper target = repository.GetObject<ProductVariant>(item.ProductVariantUUID);
-                if (target == null) target = repository.GetObject<Product>(item.ProductUUID);
+                var target = stockOf(repository, item);
                 if (target != null)
                 {
                     target.SetValue("Amount", (target.GetValue<decimal?>("Amount", null) ?? 0) + item.BlockedAmount.Value);
@@ -436,7 +440,7 @@ namespace EvvoLio.Services
             basket.DataRepository = repository;
             ServiceFactory.BasketService.AddToBasket(basket, productUUID, count, variantUUID, "");
             var item = newOrderItem(config, repository, order, basket.Items.Single());
-            updateStore(config, repository, new[] { item }, -1);
+            updateStore(config, repository, new[] { item });
             updateTotals(order, orderItems(order).Concat(new[] { item }));
             return item;
         }

@@ -53,6 +53,14 @@ namespace Elvavex.Areas.ElvavexModule
             return item;
         }
 
+        /// <summary>A new item of the folder, under the parent item.</summary>
+        object newItem(TextFolder folder, string parentUUID)
+        {
+            var item = getItem(folder, null);
+            (item is ElvavexContentWrapper ? ((ElvavexContentWrapper)item).Content : (TextContent)item).ParentUUID = parentUUID;
+            return item;
+        }
+
         ActionResult edit(TextFolder folder, object item)
         {
             ViewBag.Folder = folder;
@@ -98,20 +106,14 @@ namespace Elvavex.Areas.ElvavexModule
         public ActionResult Create(string folderName, string parentName, string parentFolder, string parentUUID)
         {
             var folder = getFolder(folderName, parentName, parentFolder);
-            var item = getItem(folder, null);
-            var content = item is ElvavexContentWrapper ? ((ElvavexContentWrapper)item).Content : (TextContent)item;
-            content.ParentUUID = parentUUID;
-            return edit(folder, item);
+            return edit(folder, newItem(folder, parentUUID));
         }
 
         [HttpPost, ActionName("Create")]
         public ActionResult CreatePost(string folderName, string parentName, string parentFolder, string parentUUID, string @return)
         {
             var folder = getFolder(folderName, parentName, parentFolder);
-            var item = getItem(folder, null);
-            var content = item is ElvavexContentWrapper ? ((ElvavexContentWrapper)item).Content : (TextContent)item;
-            content.ParentUUID = parentUUID;
-            return save(folder, item, @return);
+            return save(folder, newItem(folder, parentUUID), @return);
         }
 
         public ActionResult Edit(string folderName, string parentName, string parentFolder, string uuid)

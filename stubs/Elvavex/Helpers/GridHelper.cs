@@ -103,8 +103,7 @@ namespace Elvavex.Helpers
             var type = itemType(html.ViewData.Model);
             var columns = ContentDatabase.GetColumns(folder.Repository.Name, folder.SchemaName);
             var titleField = new[] { "Title", "Name", "Number" }.FirstOrDefault(columns.Contains) ?? "UserKey";
-            var fields = type == null ? new List<System.ComponentModel.PropertyDescriptor>() : new System.ComponentModel.DataAnnotations.AssociatedMetadataTypeTypeDescriptionProvider(type).GetTypeDescriptor(type)
-                .GetProperties().Cast<System.ComponentModel.PropertyDescriptor>()
+            var fields = type == null ? new List<System.ComponentModel.PropertyDescriptor>() : FieldDisplayHelper.GetProperties(type).Cast<System.ComponentModel.PropertyDescriptor>()
                 .Where(p => p.Name != titleField && (p.Attributes.OfType<FieldDisplayAttribute>().Any(d => d.ShowInGrid) || p.Attributes.OfType<Kooboo.Web.Mvc.Grid2.Design.GridColumnAttribute>().Any()))
                 .OrderBy(p => p.Attributes.OfType<FieldDisplayAttribute>().Select(d => d.Order).FirstOrDefault()).ToList();
             Func<string, string, string> header = (field, text) =>

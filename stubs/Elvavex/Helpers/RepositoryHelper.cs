@@ -31,10 +31,7 @@ namespace Elvavex.Helpers
         /// <summary>The content wrapper class registered for a schema (its [Dependency] key), or null.</summary>
         public static Type GetWrapperType(string schemaName)
         {
-            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .Where(t => typeof(ElvavexContentWrapper).IsAssignableFrom(t) && !t.IsAbstract)
-                .Select(t => new { t, d = t.GetCustomAttributes(typeof(Kooboo.CMS.Common.Runtime.Dependency.DependencyAttribute), false).Cast<Kooboo.CMS.Common.Runtime.Dependency.DependencyAttribute>().FirstOrDefault(d => d.Key == schemaName) })
-                .Where(x => x.d != null).OrderByDescending(x => x.d.Order).Select(x => x.t).FirstOrDefault();
+            return Kooboo.CMS.Common.Runtime.EngineContext.Current.ContainerManager.GetImplementation(typeof(ElvavexContentWrapper), schemaName);
         }
 
         public static T GetObject<T>(this Repository repo, string uuid) where T : ElvavexContentWrapper, new()

@@ -90,7 +90,7 @@ namespace Elvavex.Cms.Grid2
         {
             var content = DataItem as TextContent;
             var type = content == null ? null : RepositoryHelper.GetWrapperType(content.SchemaName);
-            var property = type == null ? null : new System.ComponentModel.DataAnnotations.AssociatedMetadataTypeTypeDescriptionProvider(type).GetTypeDescriptor(type).GetProperties()[GridColumn.PropertyName];
+            var property = type == null ? null : Elvavex.Models.Metadata.FieldDisplayHelper.GetProperties(type)[GridColumn.PropertyName];
             var source = property == null ? null : property.Attributes.OfType<Elvavex.Models.Metadata.DataSourceWithParamsAttribute>().FirstOrDefault();
             var items = source == null ? null : Activator.CreateInstance(source.DataSourceType, source.Parameters.Cast<object>().ToArray()) as Elvavex.Models.DataSources.ElvavexContentDatasource;
             if (items == null || PropertyValue == null) return base.RenderItemColumn(viewContext);

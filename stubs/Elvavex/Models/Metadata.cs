@@ -167,11 +167,16 @@ namespace Elvavex.Models.Metadata
 {
     public static class FieldDisplayHelper
     {
+        /// <summary>A class's properties, with the attributes of its metadata class ([MetadataType]) too.</summary>
+        public static System.ComponentModel.PropertyDescriptorCollection GetProperties(Type type)
+        {
+            return new System.ComponentModel.DataAnnotations.AssociatedMetadataTypeTypeDescriptionProvider(type).GetTypeDescriptor(type).GetProperties();
+        }
+
         /// <summary>A content class's fields that carry a FieldDisplay (on the class or its metadata class), in their order.</summary>
         public static List<KeyValuePair<System.ComponentModel.PropertyDescriptor, FieldDisplayAttribute>> GetFields(Type type)
         {
-            return new System.ComponentModel.DataAnnotations.AssociatedMetadataTypeTypeDescriptionProvider(type).GetTypeDescriptor(type).GetProperties()
-                .Cast<System.ComponentModel.PropertyDescriptor>()
+            return GetProperties(type).Cast<System.ComponentModel.PropertyDescriptor>()
                 .Select(p => new KeyValuePair<System.ComponentModel.PropertyDescriptor, FieldDisplayAttribute>(p, p.Attributes.OfType<FieldDisplayAttribute>().FirstOrDefault()))
                 .Where(p => p.Value != null).OrderBy(p => p.Value.Order).ToList();
         }

@@ -51,6 +51,7 @@ namespace Kooboo.CMS.Common.Runtime
         T Resolve<T>(string key = "", params Parameter[] parameters) where T : class;
         object Resolve(Type type, string key = "", params Parameter[] parameters);
         IEnumerable<T> ResolveAll<T>() where T : class;
+        Type GetImplementation(Type service, string key);
     }
 
     public interface IEngine
@@ -142,6 +143,17 @@ namespace Kooboo.CMS.Common.Runtime
         public T Resolve<T>(string key = "", params Parameter[] parameters) where T : class
         {
             return (T)Resolve(typeof(T), key, parameters);
+        }
+
+        /// <summary>The class registered for the service under the key, or null.</summary>
+        public Type GetImplementation(Type service, string key)
+        {
+            lock (registrations)
+            {
+                Dictionary<string, Registration> byKey;
+                Registration registration;
+                return registrations.TryGetValue(service, out byKey) && byKey.TryGetValue(key ?? "", out registration) ? registration.Implementation : null;
+            }
         }
 
         public IEnumerable<T> ResolveAll<T>() where T : class
