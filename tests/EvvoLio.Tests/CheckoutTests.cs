@@ -84,6 +84,7 @@ namespace EvvoLio.Tests
             Assert.Equal("Nová objednávka", saved.GetConfig().GetOrderState(saved.OrderState).Title);
             Assert.Equal("Eva", saved.Address.Name);
             Assert.Equal(new[] { "Mikina Hoodie" }, saved.OrderItems.Select(it => it.Title));
+            Assert.Equal(0.21M, repo.GetObject<Product>("prod-mikina").VatRate);
             Assert.Empty(ServiceFactory.BasketService.GetBasket("", true).Items);
         }
 
@@ -106,6 +107,7 @@ namespace EvvoLio.Tests
             config.OrderNumberPrefix = "E{0:yy}-";
             config.OrderNumberLength = 3;
             config.OrderNumberSuffix = "/W";
+            config.Save();
             try
             {
                 foreach (var i in new[] { 1, 2 })
@@ -122,6 +124,7 @@ namespace EvvoLio.Tests
                 config.OrderNumberPrefix = "{0:yyyy}";
                 config.OrderNumberLength = 4;
                 config.OrderNumberSuffix = "";
+                config.Save();
             }
         }
 
@@ -135,23 +138,28 @@ namespace EvvoLio.Tests
             var product = new Product("Archive", repo) { Title = "Sklad " + action, PriceWithVat = 10, Amount = 5, Published = true };
             product.Save();
             config.OrderStoreAction = action;
+            config.Save();
             try
             {
                 add(product.UUID, 7);
                 change(4, 2);
                 save();
                 Assert.Equal(expected, repo.GetObject<Product>(product.UUID).Amount);
+                // a cancelled order gives back only what it took
+                var order = repo.GetQueryForSchema("OrderItem").WhereEquals("ProductUUID", product.UUID).CastTo<OrderItem>().Single().Order;
+                ServiceFactory.OrderService.ChangeOrderState(order, "Canceled", false);
+                Assert.Equal(5M, repo.GetObject<Product>(product.UUID).Amount);
             }
             finally
             {
                 config.OrderStoreAction = OrderStoreActionType.DecreaseStore;
+                config.Save();
             }
         }
 
         [Fact]
         public void EmptyBasketGoesBackToTheBasket()
         {
-            order();
             Assert.Contains("reason=SessionTimeout", save().RedirectUrl);
             Assert.Contains("reason=SessionTimeout", ((RedirectResult)web.Request(new OrderController()).Index("", "")).Url);
         }

@@ -49,6 +49,7 @@ namespace EvvoLio.Tests
                 web.Request(new ShopController()).SetCurrency("base", "EUR");
                 Assert.Equal("Updated.", ((ContentResult)web.Request(new CourseController(ServiceFactory.CourseService)).UpdateCourses("base")).Content);
                 var basket = (Basket)((JsonResult)web.Request(new BasketController()).GetBasket()).Data;
+                config = ServiceFactory.ShopService.GetConfig(new Site("base").AsActual());
                 Assert.Equal(20M, config.Currencies.Single(it => it.Currency == "EUR").Rate);
                 Assert.Equal(1M, config.Currencies.Single(it => it.Currency == "CZK").Rate);
                 Assert.Equal(ServiceFactory.ShopService.FormatFrontPrice("base", "EUR", 1290 / 20M, true, false), basket.FormatedPriceWithVat);
@@ -56,6 +57,7 @@ namespace EvvoLio.Tests
             finally
             {
                 config.Currencies.Single(it => it.Currency == "EUR").Rate = saved;
+                config.Save();
             }
         }
     }

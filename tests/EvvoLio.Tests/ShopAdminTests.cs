@@ -62,22 +62,23 @@ namespace EvvoLio.Tests
         [Fact]
         public void ConfigIsSavedAndARuleViolationShowsInModelState()
         {
-            var config = ServiceFactory.ShopService.GetConfig(new Site("base").AsActual());
             var result = (JsonResultData)((JsonResult)posted(web.Request(new ShopController()), new NameValueCollection { { "OrderNumberSuffix", "/E" } }).SaveConfig()).Data;
             Assert.True(result.Success);
             Assert.Equal("/E", ((ShopConfig)((ViewResult)web.Request(new ShopController()).Config()).Model).OrderNumberSuffix);
-
-            config.OrderStates.Add(new OrderState { Title = "Bez kódu" });
             try
             {
-                var controller = posted(web.Request(new ShopController()), new NameValueCollection { { "OrderNumberSuffix", "" } });
+                var controller = posted(web.Request(new ShopController()), new NameValueCollection { { "OrderNumberSuffix", "" }, { "OrderStates[0].Title", "Bez kódu" } });
                 result = (JsonResultData)((JsonResult)controller.SaveConfig()).Data;
                 Assert.False(result.Success);
-                Assert.False(controller.ModelState.IsValidField("OrderStates[3].UUID"));
+                Assert.False(controller.ModelState.IsValidField("OrderStates[0].UUID"));
+                // a refused save leaves the settings as they were
+                var config = ServiceFactory.ShopService.GetConfig(new Site("base").AsActual());
+                Assert.Equal(new[] { "New", "Completed", "Canceled" }, config.OrderStates.Select(it => it.UUID));
+                Assert.Equal("/E", config.OrderNumberSuffix);
             }
             finally
             {
-                config.OrderStates.RemoveAt(3);
+                var config = ServiceFactory.ShopService.GetConfig(new Site("base").AsActual());
                 config.OrderNumberSuffix = "";
                 config.Save();
             }

@@ -28,7 +28,7 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
-        public void DetailHidesVariantProductsWhenVariantsAreProducts()
+        public void ListHidesVariantProductsWhenVariantsAreProducts()
         {
             var detail = (ViewResult)web.Request(new CatalogController()).Detail("catalog", "tricko-basic", null);
             Assert.Equal(new[] { "S", "M" }, ((Product)detail.Model).Variants.Select(it => it.Title));
@@ -38,14 +38,16 @@ namespace EvvoLio.Tests
             var variant = new ProductVariant("Products~Variants") { ProductUUID = "prod-mikina", VariantProductUUID = telefon.UUID, Title = "Telefon" };
             variant.Save();
             config.VariantType = ShopVariantType.ProductAsVariant;
+            config.Save();
             try
             {
                 Assert.DoesNotContain("Telefon X", titles(web.Request(new CatalogController()).List("catalog", null)));
-                Assert.IsType<HttpNotFoundResult>(web.Request(new CatalogController()).Detail("catalog", "telefon-x", null));
+                Assert.Equal(telefon.UUID, ((Product)((ViewResult)web.Request(new CatalogController()).Detail("catalog", "telefon-x", null)).Model).UUID);
             }
             finally
             {
                 config.VariantType = ShopVariantType.Variants;
+                config.Save();
                 variant.Delete();
             }
         }
@@ -83,8 +85,8 @@ namespace EvvoLio.Tests
         [Fact]
         public void PriceAndTextFiltersNarrowTheCatalogue()
         {
-            web.Request(new FiltrationController(), "category=obleceni").Index(new FilterModel { PriceFrom = 500 }, null);
-            Assert.Equal(new[] { "Mikina Hoodie" }, titles(web.Request(new CatalogController()).List("catalog", null)));
+            web.Request(new FiltrationController(), "category=obleceni").Index(new FilterModel { PriceFrom = 420 }, null);
+            Assert.Equal(new[] { "Tričko Basic", "Mikina Hoodie" }, titles(web.Request(new CatalogController()).List("catalog", null)));
             web.Request(new FiltrationController(), "category=obleceni").Index(new FilterModel { t = "Tri" }, null);
             Assert.Equal(new[] { "Tričko Basic" }, titles(web.Request(new CatalogController()).List("catalog", null)));
             web.Request(new FiltrationController(), "category=obleceni").Index(new FilterModel(), null);

@@ -36,14 +36,14 @@ namespace EvvoLio.Services
             return "order_{0}_{1}".FormatWith(siteName, moduleKey.FormatAsClassname());
         }
 
-        /// <summary>The checkout model of the session; a new one when there is none and createNewIfNotExist.</summary>
+        /// <summary>The checkout model of the session; when there is none, a new one, kept in the session when createNewIfNotExist.</summary>
         public virtual T GetOrderModel<T>(string siteName, string moduleKey, bool createNewIfNotExist) where T : class, IOrderModel
         {
             var model = session == null ? null : session[sessionKey(siteName, moduleKey)] as T;
-            if (model == null && createNewIfNotExist)
+            if (model == null)
             {
                 model = (T)CreateOrderModel(siteName, moduleKey, 1);
-                StoreOrderModel(model);
+                if (createNewIfNotExist) StoreOrderModel(model);
             }
             return model;
         }
@@ -215,12 +215,12 @@ namespace EvvoLio.Services
             if (config.OrderStoreAction == OrderStoreActionType.None) return;
             foreach (var item in items)
             {
-                item.BlockedAmount = item.Amount;
                 var target = stockOf(repository, item);
                 if (target == null) continue;
-                var amount = target.GetValue<decimal?>("Amount", null) ?? 0;
-                amount -= item.Amount ?? 0;
+                var stock = target.GetValue<decimal?>("Amount", null) ?? 0;
+                var amount = stock - (item.Amount ?? 0);
                 if (config.OrderStoreAction == OrderStoreActionType.DecreaseStore && amount < 0) amount = 0;
+                item.BlockedAmount = Math.Max(stock - amount, 0);
                 target.SetValue("Amount", amount);
                 target.Save();
             }

@@ -49,7 +49,7 @@ namespace Elvavex.Controllers
             public string ToSql(IList<object> parameters)
             {
                 var first = parameters.Count;
-                foreach (var arg in args) parameters.Add(arg);
+                foreach (var arg in args) parameters.Add(ContentDatabase.ToQueryValue(arg));
                 return "(" + Regex.Replace(ContentDatabase.ToSqliteDialect(sql), @"\{(\d+)\}", m => "@p" + (first + int.Parse(m.Groups[1].Value))) + ")";
             }
         }
@@ -131,11 +131,10 @@ namespace Elvavex.Controllers
             return ModelView(model, viewName, model.Config.ViewName ?? "List");
         }
 
-        /// <summary>One item of the list, by its UserKey.</summary>
+        /// <summary>One item of the module's folder, by its UserKey (the model filters narrow lists only).</summary>
         public virtual ActionResult Detail(string moduleKey, string userKey, string viewName)
         {
             var model = CreateModel(moduleKey, true);
-            InitModel(model, true, false);
             var item = model.ContentQuery.WhereEquals("UserKey", userKey).CastTo<TItem>().FirstOrDefault();
             if (item == null) return HttpNotFound();
             ViewBag.Model = model;

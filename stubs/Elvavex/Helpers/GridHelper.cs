@@ -108,6 +108,7 @@ namespace Elvavex.Helpers
                 .OrderBy(p => p.Attributes.OfType<FieldDisplayAttribute>().Select(d => d.Order).FirstOrDefault()).ToList();
             Func<string, string, string> header = (field, text) =>
             {
+                if (!columns.Contains(field)) return "<th>" + HttpUtility.HtmlEncode(text) + "</th>";
                 var query = HttpUtility.ParseQueryString(request.QueryString.ToString());
                 query["sortDir"] = query["sortField"] == field && query["sortDir"] != "desc" ? "desc" : "asc";
                 query["sortField"] = field;

@@ -64,7 +64,7 @@ namespace Elvavex.Helpers
         {
             sql = Regex.Replace(ContentDatabase.ToSqliteDialect(sql), @"\{(\d+)\}", "@p$1");
             // numbers come back as decimal, as SQL Server gives the shop's decimal fields
-            return ContentDatabase.Query(repo.Name, sql, args).Select(row => row.ToDictionary(c => c.Key, c => c.Value != null && c.Value.GetType().IsPrimitive && !(c.Value is bool) ? (object)Convert.ToDecimal(c.Value) : c.Value, StringComparer.OrdinalIgnoreCase)).ToList();
+            return ContentDatabase.Query(repo.Name, sql, args.Select(ContentDatabase.ToQueryValue).ToArray()).Select(row => row.ToDictionary(c => c.Key, c => c.Value != null && c.Value.GetType().IsPrimitive && !(c.Value is bool) ? (object)Convert.ToDecimal(c.Value) : c.Value, StringComparer.OrdinalIgnoreCase)).ToList();
         }
 
         public static Schema CheckSchema(Repository repo, string schemaName)

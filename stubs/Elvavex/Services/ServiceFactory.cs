@@ -89,7 +89,10 @@ namespace Elvavex.Services
 
     public class ConfigManager
     {
-        readonly Dictionary<string, ConfigBase> cache = new Dictionary<string, ConfigBase>(StringComparer.OrdinalIgnoreCase);
+        // the configs' XML: each read makes its own object, so that a change to it stays its reader's until saved
+        readonly Dictionary<string, string> cache = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        // the objects read of each config, which a save brings up to date
+        readonly Dictionary<string, List<WeakReference>> readers = new Dictionary<string, List<WeakReference>>(StringComparer.OrdinalIgnoreCase);
 
         static string folder(Site site)
         {
@@ -122,24 +125,37 @@ namespace Elvavex.Services
                 file = Directory.GetFiles(dir, "*." + key + ".config").OrderBy(f => f).FirstOrDefault() ?? file;
             if (!File.Exists(file)) return null;
             var cacheKey = site.FullName + "/" + Path.GetFileNameWithoutExtension(file);
-            ConfigBase config;
+            string xml;
             lock (cache)
             {
-                if (useCache && cache.TryGetValue(cacheKey, out config)) return config as T;
+                if (!useCache || !cache.TryGetValue(cacheKey, out xml)) cache[cacheKey] = xml = File.ReadAllText(file);
             }
+            var config = read(typeof(T), xml, site);
+            if (config == null) return null;
+            lock (cache)
+            {
+                List<WeakReference> list;
+                if (!readers.TryGetValue(cacheKey, out list)) readers[cacheKey] = list = new List<WeakReference>();
+                list.RemoveAll(it => !it.IsAlive);
+                list.Add(new WeakReference(config));
+            }
+            return config as T;
+        }
+
+        static ConfigBase read(Type type, string xml, Site site)
+        {
+            ConfigBase config;
             try
             {
-                using (var reader = XmlReader.Create(file))
-                    config = serializer(typeof(T)).ReadObject(reader) as ConfigBase;
+                using (var reader = XmlReader.Create(new StringReader(xml)))
+                    config = serializer(type).ReadObject(reader) as ConfigBase;
             }
             catch (SerializationException)
             {
                 return null;
             }
-            if (config == null) return null;
-            config.Site = site;
-            lock (cache) { cache[cacheKey] = config; }
-            return config as T;
+            if (config != null) config.Site = site;
+            return config;
         }
 
         /// <summary>Stores the config; its data annotations and those of its lists' items must hold, else a RuleViolationException names the fields.</summary>
@@ -165,14 +181,52 @@ namespace Elvavex.Services
             Directory.CreateDirectory(dir);
             using (var writer = XmlWriter.Create(Path.Combine(dir, config.Name + ".config"), new XmlWriterSettings { Indent = true }))
                 serializer(config.GetType()).WriteObject(writer, config);
-            lock (cache) { cache[config.Site.FullName + "/" + config.Name] = config; }
+            var key = config.Site.FullName + "/" + config.Name;
+            var xml = File.ReadAllText(Path.Combine(dir, config.Name + ".config"));
+            List<WeakReference> objects;
+            lock (cache)
+            {
+                cache[key] = xml;
+                if (!readers.TryGetValue(key, out objects)) return;
+                objects = objects.ToList();
+            }
+            foreach (var reader in objects.Select(it => it.Target as ConfigBase).Where(it => it != null && it != config))
+            {
+                var saved = read(reader.GetType(), xml, config.Site);
+                if (saved != null) update(reader, saved);
+            }
         }
 
-        /// <summary>Forgets the loaded configs (a new data directory).</summary>
-        public void Clear()
+        /// <summary>
+        /// Gives target the values of source, keeping target's lists and its members that are data
+        /// contracts (such as a currency that a session holds) as the same objects.
+        /// </summary>
+        static void update(object target, object source)
         {
-            lock (cache) { cache.Clear(); }
+            for (var type = target.GetType(); type != typeof(object); type = type.BaseType)
+                foreach (var field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    object now = field.GetValue(target), saved = field.GetValue(source);
+                    var list = now as System.Collections.IList;
+                    var savedList = saved as System.Collections.IList;
+                    if (list != null && savedList != null && !list.IsFixedSize)
+                    {
+                        for (int i = 0; i < savedList.Count; i++)
+                            if (i >= list.Count) list.Add(savedList[i]);
+                            else if (isContract(list[i], savedList[i])) update(list[i], savedList[i]);
+                            else list[i] = savedList[i];
+                        while (list.Count > savedList.Count) list.RemoveAt(list.Count - 1);
+                    }
+                    else if (isContract(now, saved)) update(now, saved);
+                    else field.SetValue(target, saved);
+                }
         }
+
+        static bool isContract(object now, object saved)
+        {
+            return now != null && saved != null && now.GetType() == saved.GetType() && now.GetType().IsDefined(typeof(DataContractAttribute), false);
+        }
+
     }
 
     public class VirtualPathService

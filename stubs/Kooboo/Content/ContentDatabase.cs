@@ -118,7 +118,7 @@ namespace Kooboo.CMS.Content.Persistence
                         var row = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                         for (int i = 0; i < reader.FieldCount; i++)
                         {
-                            var v = reader.GetValue(i);
+                            var v = reader.GetFieldType(i) == typeof(float) && !reader.IsDBNull(i) ? reader.GetDouble(i) : reader.GetValue(i);
                             row[reader.GetName(i)] = v is DBNull ? null : v;
                         }
                         rows.Add(row);
@@ -126,6 +126,20 @@ namespace Kooboo.CMS.Content.Persistence
                 }
                 return rows;
             });
+        }
+
+        /// <summary>
+        /// A value of the module's SQL: a text that is a number (written as SQL Server reads one)
+        /// is bound as that number, so that it compares with numbers as a number.
+        /// </summary>
+        public static object ToQueryValue(object value)
+        {
+            var text = value as string;
+            long whole;
+            double number;
+            if (text != null && long.TryParse(text, System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture, out whole) && whole.ToString(System.Globalization.CultureInfo.InvariantCulture) == text) return whole;
+            if (text != null && double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number) && number.ToString(System.Globalization.CultureInfo.InvariantCulture) == text) return number;
+            return value;
         }
 
         /// <summary>SQLite takes the module's T-SQL as written, but for ISNULL and TRY_CONVERT.</summary>

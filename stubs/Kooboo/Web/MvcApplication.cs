@@ -22,6 +22,9 @@ namespace Kooboo.CMS.Web
         {
             StartEngine(BuildManager.GetReferencedAssemblies().Cast<Assembly>(), this);
             AreaRegistration.RegisterAllAreas();
+            GlobalFilters.Filters.Add(new Kooboo.CMS.Web.Authorizations.AdminCultureFilter());
+            foreach (var area in System.Web.Routing.RouteTable.Routes.OfType<System.Web.Routing.Route>().Select(it => it.DataTokens == null ? null : it.DataTokens["area"] as string).Where(it => it != null).Distinct().ToList())
+                System.Web.Routing.RouteTable.Routes.Insert(0, new ModuleUrlRoute(area));
             System.Web.Routing.RouteTable.Routes.MapRoute("Kooboo_Admin", "admin", new { controller = "Admin", action = "Index" }, new[] { "Kooboo.CMS.Web.Controllers" });
             var sample = System.Configuration.ConfigurationManager.AppSettings["Kooboo.SampleData"];
             if (!string.IsNullOrEmpty(sample) && !Directory.Exists(Path.Combine(Settings.DataDirectory, "Sites")))
@@ -91,6 +94,37 @@ namespace Kooboo.CMS.Web
             var repositoryName = request.QueryString["repositoryName"] ?? request.Unvalidated.Form["repositoryName"] ?? (site == null ? null : site.Repository);
             if (!string.IsNullOrEmpty(repositoryName) && ContentDatabase.Exists(repositoryName))
                 Repository.Current = new Repository(repositoryName);
+        }
+    }
+
+    /// <summary>
+    /// From a page of the area, a URL whose values name a module (moduleName) goes to that
+    /// module's area, by the module's own routes.
+    /// </summary>
+    public class ModuleUrlRoute : System.Web.Routing.RouteBase, IRouteWithArea
+    {
+        public ModuleUrlRoute(string area)
+        {
+            Area = area;
+        }
+
+        public string Area { get; private set; }
+
+        public override System.Web.Routing.RouteData GetRouteData(HttpContextBase httpContext)
+        {
+            return null;
+        }
+
+        public override System.Web.Routing.VirtualPathData GetVirtualPath(System.Web.Routing.RequestContext requestContext, System.Web.Routing.RouteValueDictionary values)
+        {
+            object module;
+            if (!values.TryGetValue("moduleName", out module) || module == null) return null;
+            var moduleValues = new System.Web.Routing.RouteValueDictionary(values);
+            moduleValues.Remove("moduleName");
+            moduleValues.Remove("area");
+            return System.Web.Routing.RouteTable.Routes.OfType<System.Web.Routing.Route>()
+                .Where(it => it.DataTokens != null && string.Equals(it.DataTokens["area"] as string, module.ToString(), StringComparison.OrdinalIgnoreCase))
+                .Select(it => it.GetVirtualPath(requestContext, moduleValues)).FirstOrDefault(it => it != null);
         }
     }
 

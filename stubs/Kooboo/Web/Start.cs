@@ -58,7 +58,8 @@ namespace Kooboo.Web.Mvc.Menu
             {
                 var values = new System.Web.Routing.RouteValueDictionary { { "area", attr(e, "area") ?? area } };
                 foreach (var add in e.Elements("routeValues").Elements("add")) values[attr(add, "key")] = attr(add, "value");
-                if (context.HttpContext.Request.QueryString["siteName"] != null) values["siteName"] = context.HttpContext.Request.QueryString["siteName"];
+                var site = context.HttpContext.Request.QueryString["siteName"] ?? (Kooboo.CMS.Sites.Models.Site.Current == null ? null : Kooboo.CMS.Sites.Models.Site.Current.FullName);
+                if (site != null) values["siteName"] = site;
                 var item = new MenuItem
                 {
                     Name = attr(e, "name"), Text = attr(e, "text"), Visible = true, Items = read(e, area),

@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using System.Web.Script.Serialization;
 using Kooboo.CMS.Common.Runtime.Dependency;
 using Kooboo.CMS.Content.Models;
 
@@ -12,11 +13,13 @@ namespace Elvavex.Models.Contents
     [DataContract]
     public class Parameter : ElvavexContentWrapper
     {
+        /// <summary>The kinds of value, as the ProductParameters editor draws them: a text, a number, one of Values.</summary>
         public enum TypeEnum
         {
             Invalid = 0,
-            Text = 1,
-            Number = 2
+            Text = 10,
+            Number = 20,
+            List = 30
         }
 
         public Parameter() : base("Parameter") { }
@@ -28,14 +31,77 @@ namespace Elvavex.Models.Contents
         }
 
         [DataMember]
-        public string Title { get { return GetValue<string>("Title", null); } set { SetValue("Title", value); } }
+        public virtual string Title
+        {
+            get
+            {
+                return this.GetValue<string>("Title", null);
+            }
+            set
+            {
+                this.SetValue("Title", value);
+            }
+        }
+
         [DataMember]
-        public string Unit { get { return GetValue<string>("Unit", null); } set { SetValue("Unit", value); } }
+        public virtual string Unit
+        {
+            get
+            {
+                return this.GetValue<string>("Unit", null);
+            }
+            set
+            {
+                this.SetValue("Unit", value);
+            }
+        }
+
         [DataMember]
-        public string Values { get { return GetValue<string>("Values", null); } set { SetValue("Values", value); } }
+        public virtual string Values
+        {
+            get
+            {
+                return this.GetValue<string>("Values", null);
+            }
+            set
+            {
+                this.SetValue("Values", value);
+            }
+        }
+
         [DataMember]
-        public int? FilterType { get { return GetValue<int?>("FilterType", null); } set { SetValue("FilterType", value); } }
+        public virtual int? FilterType
+        {
+            get
+            {
+                return this.GetValue<int?>("FilterType", null);
+            }
+            set
+            {
+                this.SetValue("FilterType", value);
+            }
+        }
+
         [DataMember]
-        public TypeEnum TypeEnumValue { get { return GetValue("Type", TypeEnum.Text); } set { SetValue("Type", (int)value); } }
+        public virtual TypeEnum Type
+        {
+            get
+            {
+                return this.GetValue("Type", TypeEnum.Text);
+            }
+            set
+            {
+                this.SetValue("Type", (int)value);
+            }
+        }
+
+        [ScriptIgnore]
+        public TypeEnum TypeEnumValue
+        {
+            get
+            {
+                return Type;
+            }
+        }
     }
 }
