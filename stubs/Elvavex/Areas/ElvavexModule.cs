@@ -1,12 +1,16 @@
 // Stand-in for the Elvavex platform's own admin area "ElvavexModule": the content editor pages
 // that the modules' admin pages link and redirect to (create, edit and delete of a folder's
 // items), and the progress of a background task. A schema with a registered content wrapper is
-// edited through the wrapper's fields and editor templates, an Order through the module's order
-// page, any other schema through a plain form of its columns. Reports print through the report page.
+// edited through its schema's columns and the wrapper's fields and editor templates, an Order
+// through the module's order page, any other schema through a plain form of its columns. HTML is
+// taken as written. Reports print through the report page; an item's images are kept through the
+// gallery pages.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using Elvavex.Helpers;
 using Elvavex.Models;
 using Elvavex.Models.Contents;
 using Kooboo.CMS.Common;
@@ -30,7 +34,7 @@ namespace Elvavex.Areas.ElvavexModule
         }
     }
 
-    [Authorization]
+    [Authorization, ValidateInput(false)]
     public class TextContentController : Controller
     {
         TextFolder getFolder(string folderName, string parentName, string parentFolder)
@@ -84,6 +88,8 @@ namespace Elvavex.Areas.ElvavexModule
                         ValueProvider = ValueProvider
                     };
                     new DefaultModelBinder().BindModel(ControllerContext, binding);
+                    foreach (var column in Kooboo.CMS.Content.Services.SchemaManager.GetDefinition(folder.SchemaName).Select(c => c.Name).Where(c => !item.GetType().GetProperties().Any(p => p.Name == c) && Request.Unvalidated.Form[c] != null))
+                        wrapper.SetValue(column, Request.Unvalidated.Form[column]);
                     if (ModelState.IsValid) wrapper.Save();
                 }
                 else
@@ -177,6 +183,96 @@ namespace Elvavex.Areas.ElvavexModule
                 html.Append("</tr>");
             }
             return Content(html.Append("</table></body></html>").ToString(), "text/html");
+        }
+    }
+
+    /// <summary>
+    /// The gallery of an item (ElvavexModelId, of the request's folder): its GalleryImage contents in
+    /// the item's images folder, by ParentUUID. AdminList is the page of the editor's dialog, where
+    /// images are uploaded and removed; UpdateList answers the images as JSON; RemoveList deletes
+    /// them all. The files are kept with the repository's files, which the site serves.
+    /// </summary>
+    [Authorization]
+    public class GalleryController : Controller
+    {
+        ElvavexContentWrapper item(string folderName, string elvavexModelId)
+        {
+            var folder = new TextFolder(Repository.Current, folderName).AsActual();
+            var type = Elvavex.Helpers.RepositoryHelper.GetWrapperType(folder.SchemaName);
+            var content = SqlTextContentProvider.Get(folder.Repository, folder.SchemaName, elvavexModelId);
+            if (type == null || content == null) throw new HttpException(404, "Item not found.");
+            var wrapper = (ElvavexContentWrapper)Activator.CreateInstance(type);
+            wrapper.Attach(content);
+            return wrapper;
+        }
+
+        static string imagesFolder(ElvavexContentWrapper item)
+        {
+            var property = item.GetType().GetProperty("ImagesFolder");
+            return (property == null ? null : property.GetValue(item) as string) ?? item.FolderName + "~Images";
+        }
+
+        static List<GalleryImage> images(ElvavexContentWrapper item)
+        {
+            return Elvavex.Helpers.RepositoryHelper.GetQuery(item.GetRepository(), imagesFolder(item), "GalleryImage").WhereEquals("ParentUUID", item.UUID).CastTo<GalleryImage>().OrderBy(it => it.Sequence).ToList();
+        }
+
+        static void delete(GalleryImage image)
+        {
+            var file = System.Web.HttpContext.Current.Server.MapPath(image.Image ?? "");
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
+            image.Delete();
+        }
+
+        /// <summary>The dialog's page: the images with a remove button each, an upload of files, and the close button.</summary>
+        public ActionResult AdminList(string folderName, string elvavexModelId)
+        {
+            var target = item(folderName, elvavexModelId);
+            var html = new System.Text.StringBuilder("<!DOCTYPE html><html><head><meta charset=\"utf-8\" /><title>Galerie</title></head><body><ul>");
+            foreach (var image in images(target))
+                html.AppendFormat("<li><img src=\"{0}\" height=\"100\" /> {1} <form method=\"post\" style=\"display:inline\"><input type=\"hidden\" name=\"remove\" value=\"{2}\" /><button type=\"submit\">Odebrat</button></form></li>",
+                    HttpUtility.HtmlAttributeEncode(image.Image), HttpUtility.HtmlEncode(image.Title), HttpUtility.HtmlAttributeEncode(image.UUID));
+            html.Append("</ul><form method=\"post\" enctype=\"multipart/form-data\"><input type=\"file\" name=\"files\" multiple=\"multiple\" accept=\"image/*\" /> <button type=\"submit\">Nahrát</button></form>");
+            return Content(html.Append("<button type=\"button\" class=\"close\">Zavřít</button></body></html>").ToString(), "text/html");
+        }
+
+        [HttpPost, ActionName("AdminList")]
+        public ActionResult AdminListPost(string folderName, string elvavexModelId, string remove)
+        {
+            var target = item(folderName, elvavexModelId);
+            var existing = images(target);
+            foreach (var image in existing.Where(it => it.UUID == remove)) delete(image);
+            for (int i = 0; i < Request.Files.Count; i++)
+            {
+                var file = Request.Files[i];
+                if (file == null || file.ContentLength == 0) continue;
+                var image = new GalleryImage { Title = System.IO.Path.GetFileName(file.FileName), Sequence = existing.Count + i };
+                image.FolderName = imagesFolder(target);
+                image.ParentUUID = target.UUID;
+                image.SetFile("Image", file.InputStream, file.FileName);
+                image.Save(target.GetRepository());
+            }
+            return Redirect(Request.RawUrl);
+        }
+
+        /// <summary>The images as the editor shows them.</summary>
+        [HttpPost]
+        public ActionResult UpdateList(string folderName, string elvavexModelId)
+        {
+            var data = new Kooboo.CMS.Common.JsonResultData(ModelState);
+            data.RunWithTry(result => result.Model = images(item(folderName, elvavexModelId)).Select(it => new { it.UUID, it.Title, it.Image, previewUrl = Elvavex.Helpers.ElvavexViewHelper.GetCachedImageUrl(it.Image ?? "", 250, 250) }).ToList());
+            return Json(data);
+        }
+
+        [HttpPost]
+        public ActionResult RemoveList(string folderName, string elvavexModelId)
+        {
+            var data = new Kooboo.CMS.Common.JsonResultData(ModelState);
+            data.RunWithTry(result =>
+            {
+                foreach (var image in images(item(folderName, elvavexModelId))) delete(image);
+            });
+            return Json(data);
         }
     }
 

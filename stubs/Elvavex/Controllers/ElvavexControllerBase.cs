@@ -8,6 +8,13 @@ namespace Elvavex.Controllers
 {
     public class ElvavexControllerBase : Controller
     {
+        /// <summary>The platform's admin controllers run in the host admin's culture.</summary>
+        protected override void OnAuthorization(AuthorizationContext filterContext)
+        {
+            base.OnAuthorization(filterContext);
+            Kooboo.CMS.Web.Authorizations.AuthorizationAttribute.UseAdminCulture();
+        }
+
         /// <summary>The request's site.</summary>
         public Site Site
         {

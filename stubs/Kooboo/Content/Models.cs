@@ -61,6 +61,8 @@ namespace Kooboo.CMS.Content.Models
         public string Name { get; set; }
         /// <summary>String, Int, Decimal, DateTime or Bool.</summary>
         public string DataType { get; set; }
+        /// <summary>The editor's control: TextBox, or TextArea for a text of several lines.</summary>
+        public string ControlType { get; set; }
         public Kooboo.CMS.Form.SelectListItem[] SelectionItems { get; set; }
     }
 

@@ -40,7 +40,7 @@ namespace Kooboo.CMS.Content.Services
 
         /// <summary>
         /// The columns of a schema from the embedded resource "{prefix}{schemaName}.config":
-        /// &lt;Schema&gt;&lt;Column Name="" DataType="String|Int|Decimal|DateTime|Bool"&gt;&lt;Item Value="" Text=""/&gt;...
+        /// &lt;Schema&gt;&lt;Column Name="" DataType="String|Int|Decimal|DateTime|Bool" ControlType="TextBox|TextArea"&gt;&lt;Item Value="" Text=""/&gt;...
         /// </summary>
         public static IEnumerable<Column> GetDefinition(string schemaName)
         {
@@ -53,6 +53,7 @@ namespace Kooboo.CMS.Content.Services
                     {
                         Name = (string)e.Attribute("Name"),
                         DataType = (string)e.Attribute("DataType") ?? "String",
+                        ControlType = (string)e.Attribute("ControlType") ?? "TextBox",
                         SelectionItems = e.Elements("Item").Select(i => new Kooboo.CMS.Form.SelectListItem { Value = (string)i.Attribute("Value"), Text = (string)i.Attribute("Text") ?? (string)i.Attribute("Value") }).ToArray()
                     }).ToList();
                 }

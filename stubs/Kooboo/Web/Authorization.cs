@@ -41,19 +41,17 @@ namespace Kooboo.CMS.Web.Authorizations
             }
             else if (Name != null && !EngineContext.Current.Resolve<RoleManager>().HasPermission(AreaName, Group, Name))
                 filterContext.Result = new HttpStatusCodeResult(403, "Permission " + Group + "/" + Name + " is not registered.");
+            else
+                UseAdminCulture();
         }
-    }
 
-    /// <summary>
-    /// The admin's requests run in the host admin's culture, the invariant one (the site's pages
-    /// run in the site's culture): the admin pages write and read numbers such as 24.5.
-    /// </summary>
-    public class AdminCultureFilter : IAuthorizationFilter
-    {
-        public void OnAuthorization(AuthorizationContext filterContext)
+        /// <summary>
+        /// The admin's requests run in the host admin's culture, the invariant one (the site's pages
+        /// run in the site's culture): the admin pages write and read numbers such as 24.5.
+        /// </summary>
+        public static void UseAdminCulture()
         {
-            if (AuthorizationAttribute.IsAdmin(filterContext.HttpContext))
-                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
         }
     }
 }

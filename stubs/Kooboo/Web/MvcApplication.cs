@@ -22,7 +22,6 @@ namespace Kooboo.CMS.Web
         {
             StartEngine(BuildManager.GetReferencedAssemblies().Cast<Assembly>(), this);
             AreaRegistration.RegisterAllAreas();
-            GlobalFilters.Filters.Add(new Kooboo.CMS.Web.Authorizations.AdminCultureFilter());
             foreach (var area in System.Web.Routing.RouteTable.Routes.OfType<System.Web.Routing.Route>().Select(it => it.DataTokens == null ? null : it.DataTokens["area"] as string).Where(it => it != null).Distinct().ToList())
                 System.Web.Routing.RouteTable.Routes.Insert(0, new ModuleUrlRoute(area));
             System.Web.Routing.RouteTable.Routes.MapRoute("Kooboo_Admin", "admin", new { controller = "Admin", action = "Index" }, new[] { "Kooboo.CMS.Web.Controllers" });

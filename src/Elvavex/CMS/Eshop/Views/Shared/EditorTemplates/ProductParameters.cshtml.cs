@@ -276,7 +276,7 @@ WriteLiteral("            ");
             #line hidden
 WriteLiteral("\r\n            <!-- /ko -->\r\n            \r\n            <!-- ko if: (ParameterType() === 30) -->\r\n            <select");
 
-WriteLiteral(" data-bind=\"value: $data.Value, attr: {name: $parent.getName($index()) + \'.Value\'}" +
+WriteLiteral(" data-bind=\"value: $data.Value, valueAllowUnset: true, attr: {name: $parent.getName($index()) + \'.Value\'}" +
             "\"");
 
 WriteLiteral(">\r\n                <!-- ko foreach: $root.getParamValues(ParameterUUID()) -->\r\n " +
