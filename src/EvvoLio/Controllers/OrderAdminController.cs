@@ -155,7 +155,7 @@ namespace EvvoLio.Controllers
 			});
 			return Json(resultData);
 		}
-		// šablony zpráv: položky Message (Title, Content) ve složce objednávek "MessageTemplates"
+		// message templates: Message items (Title, Content) in the orders' folder "MessageTemplates"
 		private TextFolder messageTemplates(string moduleKey)
 		{
 			var config = EvvoLio.Services.ServiceFactory.ShopService.GetConfig(this.Site, moduleKey);

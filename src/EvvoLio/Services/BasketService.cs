@@ -29,14 +29,9 @@ namespace EvvoLio.Services
             return "Basket_" + key(basketKey).FormatAsClassname();
         }
 
-        static HttpSessionStateBase session
-        {
-            get { return HttpContext.Current == null || HttpContext.Current.Session == null ? null : new HttpSessionStateWrapper(HttpContext.Current.Session); }
-        }
-
         public virtual Basket GetBasket(string basketKey, bool createIfNotExist)
         {
-            var basket = session == null ? null : session[sessionKey(basketKey)] as Basket;
+            var basket = Session.GetItem<Basket>(sessionKey(basketKey));
             if (basket == null && createIfNotExist)
             {
                 basket = EngineContext.Current.Resolve<Basket>();
@@ -49,12 +44,12 @@ namespace EvvoLio.Services
 
         public virtual void StoreBasket(Basket basket)
         {
-            if (session != null) session[sessionKey(basket.BasketKey)] = basket;
+            HttpContext.Current.Session.SetValue(sessionKey(basket.BasketKey), basket);
         }
 
         public virtual void ClearBasket(string basketKey)
         {
-            if (session != null) session.Remove(sessionKey(basketKey));
+            HttpContext.Current.Session.SetValue<Basket>(sessionKey(basketKey), null);
         }
 
         /// <summary>

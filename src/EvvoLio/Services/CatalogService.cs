@@ -38,8 +38,7 @@ namespace EvvoLio.Services
             var category = SqlTextContentProvider.Get(repository, "Tree", uuid);
             if (category == null) throw new Exception("Kategorie '" + uuid + "' neexistuje.");
             var copy = new TextContent(repository.Name, "Tree", category.FolderName);
-            foreach (var field in category.Where(it => !new[] { "Id", "UUID", "UserKey", "UtcCreationDate", "UtcLastModificationDate" }.Contains(it.Key)))
-                copy[field.Key] = field.Value;
+            Elvavex.Models.Contents.ElvavexContentWrapper.CopyFields(category, copy);
             copy["Title"] = category.GetValue<string>("Title", "") + " kopie";
             SqlTextContentProvider.Save(copy);
             return copy;

@@ -46,8 +46,8 @@ namespace EvvoLio.Services
         {
             var rates = parseRates(RatesUrl.RecieveUrl());
             decimal from, to;
-            if (!rates.TryGetValue(fromCurrency ?? "", out from)) throw new KeyNotFoundException("Currency '" + fromCurrency + "' is not in the CNB rate list.");
-            if (!rates.TryGetValue(toCurrency ?? "", out to)) throw new KeyNotFoundException("Currency '" + toCurrency + "' is not in the CNB rate list.");
+            if (!rates.TryGetValue(fromCurrency ?? "", out from)) throw new KeyNotFoundException("Měna '" + fromCurrency + "' není v kurzovním lístku ČNB.");
+            if (!rates.TryGetValue(toCurrency ?? "", out to)) throw new KeyNotFoundException("Měna '" + toCurrency + "' není v kurzovním lístku ČNB.");
             return from / to;
         }
 

@@ -26,11 +26,6 @@ namespace EvvoLio.Services
     [Dependency(typeof(OrderService), ComponentLifeStyle.Singleton, Order = 1)]
     public class OrderService
     {
-        static HttpSessionStateBase session
-        {
-            get { return HttpContext.Current == null || HttpContext.Current.Session == null ? null : new HttpSessionStateWrapper(HttpContext.Current.Session); }
-        }
-
         static string sessionKey(string siteName, string moduleKey)
         {
             return "order_{0}_{1}".FormatWith(siteName, moduleKey.FormatAsClassname());
@@ -39,7 +34,7 @@ namespace EvvoLio.Services
         /// <summary>The checkout model of the session; when there is none, a new one, kept in the session when createNewIfNotExist.</summary>
         public virtual T GetOrderModel<T>(string siteName, string moduleKey, bool createNewIfNotExist) where T : class, IOrderModel
         {
-            var model = session == null ? null : session[sessionKey(siteName, moduleKey)] as T;
+            var model = Session.GetItem<T>(sessionKey(siteName, moduleKey));
             if (model == null)
             {
                 model = (T)CreateOrderModel(siteName, moduleKey, 1);
@@ -56,7 +51,7 @@ namespace EvvoLio.Services
 
         public virtual void StoreOrderModel(IOrderModel model)
         {
-            if (session != null) session[sessionKey(model.SiteName, model.ModuleKey)] = model;
+            HttpContext.Current.Session.SetValue(sessionKey(model.SiteName, model.ModuleKey), model);
         }
 
         protected virtual ShopConfig.DeliveryDefinition getDelivery(IOrderModel model, int deliveryId)
@@ -281,7 +276,7 @@ namespace EvvoLio.Services
             route.DataTokens["area"] = ModuleAreaRegistration.ModuleName;
             var context = new ControllerContext(new HttpContextWrapper(HttpContext.Current), route, new MailController());
             var view = ViewEngines.Engines.FindView(context, viewName, null).View;
-            if (view == null) throw new Exception("View '" + viewName + "' was not found.");
+            if (view == null) throw new Exception("Šablona '" + viewName + "' nebyla nalezena.");
             using (var writer = new StringWriter())
             {
                 view.Render(new ViewContext(context, view, new ViewDataDictionary(model), new TempDataDictionary(), writer), writer);
@@ -333,7 +328,7 @@ namespace EvvoLio.Services
             sendMails(order, config.GetOrderState(order.OrderState));
 
             ServiceFactory.BasketService.ClearBasket(model.ModuleKey);
-            if (session != null) session.Remove(sessionKey(model.SiteName, model.ModuleKey));
+            HttpContext.Current.Session.SetValue<IOrderModel>(sessionKey(model.SiteName, model.ModuleKey), null);
             model.RedirectUrl = (config.AfterSaveOrderUrl ?? "").Replace("{UUID}", order.UUID);
         }
 

@@ -28,7 +28,7 @@ namespace Elvavex.Models.Contents
         public Message() : base("Message") { }
     }
 
-    /// <summary>The SEO record of an item: page title, description and keywords.</summary>
+    /// <summary>The SEO record of an item: page title and description.</summary>
     [DataContract]
     public class Seo : ElvavexContentWrapper
     {
@@ -38,8 +38,6 @@ namespace Elvavex.Models.Contents
         public string Title { get { return GetValue<string>("Title", null); } set { SetValue("Title", value); } }
         [DataMember]
         public string Description { get { return GetValue<string>("Description", null); } set { SetValue("Description", value); } }
-        [DataMember]
-        public string Keywords { get { return GetValue<string>("Keywords", null); } set { SetValue("Keywords", value); } }
     }
 
     /// <summary>Holds an item's SEO record until the item is saved.</summary>

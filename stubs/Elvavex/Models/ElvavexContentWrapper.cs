@@ -120,6 +120,13 @@ namespace Elvavex.Models.Contents
             stored = false;
         }
 
+        /// <summary>The fields of an item into another, but for the ones that make it itself (its keys and dates).</summary>
+        public static void CopyFields(TextContent source, TextContent target)
+        {
+            foreach (var item in source.Where(it => !new[] { "UUID", "Id", "UserKey", "UtcCreationDate", "UtcLastModificationDate" }.Contains(it.Key, StringComparer.OrdinalIgnoreCase)))
+                target[item.Key] = item.Value;
+        }
+
         /// <summary>
         /// A new, unsaved item with this item's fields. With deep, the linked lists named in
         /// exceptions (such as "Images") are cloned item by item too.
@@ -128,8 +135,7 @@ namespace Elvavex.Models.Contents
         {
             var clone = (T)Activator.CreateInstance(typeof(T));
             clone.repository = repository;
-            foreach (var item in Content.Where(it => !new[] { "UUID", "Id", "UserKey", "UtcCreationDate", "UtcLastModificationDate" }.Contains(it.Key, StringComparer.OrdinalIgnoreCase)))
-                clone.Content[item.Key] = item.Value;
+            CopyFields(Content, clone.Content);
             if (deep)
             {
                 foreach (var name in exceptions ?? new string[0])

@@ -37,11 +37,6 @@ namespace Elvavex.Models
         }
 
         /// <summary>The average weighted towards the mean of all items while there are few ratings.</summary>
-        public decimal BayesianRate
-        {
-            get { return getBayesianRate(); }
-        }
-
         protected virtual decimal getBayesianRate()
         {
             return UserRate ?? 0;

@@ -70,12 +70,6 @@ namespace Kooboo.CMS.Common
             while (e.InnerException != null && (e is AggregateException || e is System.Reflection.TargetInvocationException)) e = e.InnerException;
             Messages.Add(e.Message);
         }
-
-        public void AddErrorMessage(string message)
-        {
-            Success = false;
-            Messages.Add(message);
-        }
     }
 
     public static class JsonResultEntryExtensions

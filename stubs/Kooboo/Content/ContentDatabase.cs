@@ -47,13 +47,6 @@ namespace Kooboo.CMS.Content.Persistence
             using (var c = open(repository)) { }
         }
 
-        /// <summary>Forgets what this process knows about the databases (a new data directory).</summary>
-        public static void Reset()
-        {
-            lock (opened) { opened.Clear(); }
-            lock (columnCache) { columnCache.Clear(); }
-        }
-
         static ContentDatabase()
         {
             SqliteFunction.RegisterFunction(typeof(TryNumber));
@@ -215,11 +208,6 @@ namespace Kooboo.CMS.Content.Persistence
                 Execute(repository, "ALTER TABLE [" + table + "] ADD COLUMN [" + column.Key + "] " + (column.Value ?? ""));
                 lock (columnCache) existing.Add(column.Key);
             }
-        }
-
-        public static bool InTransaction(string repository)
-        {
-            return transactions != null && transactions.ContainsKey(repository);
         }
 
         public static void BeginTransaction(string repository)

@@ -36,9 +36,6 @@ namespace Kooboo.Web.Mvc.Menu
     {
         static readonly Dictionary<string, string> areaMenus = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
-        /// <summary>The menu file registered for each area.</summary>
-        public static IDictionary<string, string> AreaMenus { get { return areaMenus; } }
-
         public static void RegisterAreaMenu(string templateName, string menuFileName)
         {
             lock (areaMenus) areaMenus[templateName] = menuFileName;
@@ -81,9 +78,6 @@ namespace Kooboo.Web.Mvc.WebResourceLoader
     public static class ConfigurationManager
     {
         static readonly Dictionary<string, string> sections = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-
-        /// <summary>The web-resource file registered for each area.</summary>
-        public static IDictionary<string, string> Sections { get { return sections; } }
 
         public static void RegisterSection(string area, string configFile)
         {

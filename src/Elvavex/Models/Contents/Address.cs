@@ -20,23 +20,121 @@ namespace Elvavex.Models.Contents
         }
 
         [DataMember]
-        public string Name { get { return GetValue<string>("Name", null); } set { SetValue("Name", value); } }
+        public virtual string Name
+        {
+            get
+            {
+                return this.GetValue<string>("Name", null);
+            }
+            set
+            {
+                this.SetValue("Name", value);
+            }
+        }
+
         [DataMember]
-        public string Surname { get { return GetValue<string>("Surname", null); } set { SetValue("Surname", value); } }
+        public virtual string Surname
+        {
+            get
+            {
+                return this.GetValue<string>("Surname", null);
+            }
+            set
+            {
+                this.SetValue("Surname", value);
+            }
+        }
+
         [DataMember]
-        public string Company { get { return GetValue<string>("Company", null); } set { SetValue("Company", value); } }
+        public virtual string Company
+        {
+            get
+            {
+                return this.GetValue<string>("Company", null);
+            }
+            set
+            {
+                this.SetValue("Company", value);
+            }
+        }
+
         [DataMember]
-        public string Street { get { return GetValue<string>("Street", null); } set { SetValue("Street", value); } }
+        public virtual string Street
+        {
+            get
+            {
+                return this.GetValue<string>("Street", null);
+            }
+            set
+            {
+                this.SetValue("Street", value);
+            }
+        }
+
         [DataMember]
-        public string HouseNumber { get { return GetValue<string>("HouseNumber", null); } set { SetValue("HouseNumber", value); } }
+        public virtual string HouseNumber
+        {
+            get
+            {
+                return this.GetValue<string>("HouseNumber", null);
+            }
+            set
+            {
+                this.SetValue("HouseNumber", value);
+            }
+        }
+
         [DataMember]
-        public string City { get { return GetValue<string>("City", null); } set { SetValue("City", value); } }
+        public virtual string City
+        {
+            get
+            {
+                return this.GetValue<string>("City", null);
+            }
+            set
+            {
+                this.SetValue("City", value);
+            }
+        }
+
         [DataMember]
-        public string PostCode { get { return GetValue<string>("PostCode", null); } set { SetValue("PostCode", value); } }
+        public virtual string PostCode
+        {
+            get
+            {
+                return this.GetValue<string>("PostCode", null);
+            }
+            set
+            {
+                this.SetValue("PostCode", value);
+            }
+        }
+
         [DataMember]
-        public string Country { get { return GetValue<string>("Country", null); } set { SetValue("Country", value); } }
+        public virtual string Country
+        {
+            get
+            {
+                return this.GetValue<string>("Country", null);
+            }
+            set
+            {
+                this.SetValue("Country", value);
+            }
+        }
+
         [DataMember]
-        public string Phone { get { return GetValue<string>("Phone", null); } set { SetValue("Phone", value); } }
+        public virtual string Phone
+        {
+            get
+            {
+                return this.GetValue<string>("Phone", null);
+            }
+            set
+            {
+                this.SetValue("Phone", value);
+            }
+        }
 
         /// <summary>True when no address field is filled in.</summary>
         public bool IsEmpty

@@ -21,9 +21,30 @@ namespace EvvoLio.Models.Contents
         }
 
         [DataMember]
-        public string Title { get { return GetValue<string>("Title", null); } set { SetValue("Title", value); } }
+        public virtual string Title
+        {
+            get
+            {
+                return this.GetValue<string>("Title", null);
+            }
+            set
+            {
+                this.SetValue("Title", value);
+            }
+        }
 
         [DataMember]
-        public decimal Rate { get { return GetValue<decimal>("Rate", 0); } set { SetValue("Rate", value); } }
+        public virtual decimal Rate
+        {
+            get
+            {
+                return this.GetValue<decimal>("Rate", 0);
+            }
+            set
+            {
+                this.SetValue("Rate", value);
+            }
+        }
+
     }
 }
