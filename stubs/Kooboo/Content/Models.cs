@@ -166,7 +166,6 @@ namespace Kooboo.CMS.Content.Models
         public string ParentUUID { get { return get<string>("ParentUUID"); } set { this["ParentUUID"] = value; } }
         public string UserId { get { return get<string>("UserId"); } set { this["UserId"] = value; } }
         public bool Published { get { return get<bool>("Published"); } set { this["Published"] = value; } }
-        public long Id { get { return get<long>("Id"); } }
     }
 
     public class TextContent : ContentBase

@@ -106,7 +106,6 @@ namespace Kooboo.CMS.Content.Query
         IContentQuery<T> Where(string whereClause);
         IContentQuery<T> WhereEquals(string fieldName, object value);
         IContentQuery<T> WhereContains(string fieldName, object value);
-        IContentQuery<T> WhereIn(string fieldName, params object[] values);
         IContentQuery<T> WhereGreaterThanOrEqual(string fieldName, object value);
         IContentQuery<T> WhereLessThanOrEqual(string fieldName, object value);
         IContentQuery<T> WhereIsNullOrEmpty(string fieldName);
@@ -149,7 +148,6 @@ namespace Kooboo.CMS.Content.Query
         public IContentQuery<TextContent> Where(string whereClause) { return Where(new WhereClauseExpression(whereClause)); }
         public IContentQuery<TextContent> WhereEquals(string fieldName, object value) { return Where(new WhereEqualsExpression(fieldName, value)); }
         public IContentQuery<TextContent> WhereContains(string fieldName, object value) { return Where(new WhereContainsExpression(fieldName, value)); }
-        public IContentQuery<TextContent> WhereIn(string fieldName, params object[] values) { return Where(new WhereInExpression(fieldName, values)); }
         public IContentQuery<TextContent> WhereGreaterThanOrEqual(string fieldName, object value) { return Where(new WhereCompareExpression(fieldName, ">=", value)); }
         public IContentQuery<TextContent> WhereLessThanOrEqual(string fieldName, object value) { return Where(new WhereCompareExpression(fieldName, "<=", value)); }
         public IContentQuery<TextContent> WhereIsNullOrEmpty(string fieldName) { return Where(new WhereIsNullOrEmptyExpression(fieldName)); }

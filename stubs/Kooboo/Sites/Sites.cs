@@ -54,14 +54,6 @@ namespace Kooboo.CMS.Sites.Models
             return site;
         }
 
-        public void Save()
-        {
-            var file = GetSettingFile(FullName);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            new XElement("Site", new XAttribute("Repository", Repository ?? ""),
-                CustomFields.Select(it => new XElement("CustomField", new XAttribute("Key", it.Key), new XAttribute("Value", it.Value ?? "")))).Save(file);
-        }
-
         public override string ToString()
         {
             return FullName;
