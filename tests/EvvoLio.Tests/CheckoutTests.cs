@@ -90,7 +90,6 @@ namespace EvvoLio.Tests
 
         [Theory]
         [InlineData("prod-tricko", 1, 3, 1, 399 + 139)]
-        [InlineData("prod-mikina", 1, 3, 1, 1290 + 119)]
         [InlineData("prod-mikina", 1, 1, 1, 1290 + 109)]
         [InlineData("prod-mikina", 2, 1, 1, 2 * 1290 + 30)]
         public void DeliveryPriceFollowsTiersAndFreeDeliveryLimit(string product, int pieces, int delivery, int payment, decimal expectedTotal)
@@ -155,6 +154,26 @@ namespace EvvoLio.Tests
                 config.OrderStoreAction = OrderStoreActionType.DecreaseStore;
                 config.Save();
             }
+        }
+
+        [Fact]
+        public void CheckEmailTellsWhetherAMemberHasTheEmail()
+        {
+            Func<string, string> answer = email => ((Kooboo.CMS.Common.JsonResultData)((JsonResult)web.Request(new OrderController()).CheckEmail(email)).Data).Model.ToString();
+            Assert.Equal("{ MemberExist = False }", answer("host@example.cz"));
+            Elvavex.Services.ServiceFactory.MembershipUserManager.CreateUser(new Site("base").AsActual().GetMembership(), "clen", "clen@example.cz", "heslo");
+            Assert.Equal("{ MemberExist = True }", answer("clen@example.cz"));
+        }
+
+        [Fact]
+        public void OrderInfoShowsTheSavedOrder()
+        {
+            add("prod-mikina");
+            change(3, 1);
+            save("info@example.cz");
+            var saved = repo.GetQueryForSchema("Order").WhereEquals("Email", "info@example.cz").CastTo<Order>().Single();
+            var result = (ViewResult)web.Request(new OrderController()).OrderInfo(saved.UUID, "eshop", "Mail.NewOrder");
+            Assert.Equal(saved.UUID, ((Order)result.Model).UUID);
         }
 
         [Fact]

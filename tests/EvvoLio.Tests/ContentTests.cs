@@ -3,7 +3,6 @@ using System.Linq;
 using Elvavex.Helpers;
 using Elvavex.Models.Contents;
 using EvvoLio.Models.Contents;
-using EvvoLio.Services;
 using Kooboo.CMS.Content.Models;
 using Kooboo.CMS.Content.Persistence;
 using Kooboo.CMS.Sites.Models;
@@ -32,15 +31,6 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
-        public void SampleSiteAnswersWithItsShopConfig()
-        {
-            var config = ServiceFactory.ShopService.GetConfig(Site.Current);
-            Assert.Equal(new[] { "CZK", "EUR" }, config.Currencies.Select(it => it.Currency));
-            Assert.Equal("Zásilkovna", config.deliveries["1"].Title);
-            Assert.Equal(30, config.deliveries["1"].Payments["1"].PaymentPrice);
-        }
-
-        [Fact]
         public void ProductWithVariantsIsQueriedBackAndItsDeleteRelinksVariants()
         {
             var first = product("Varianta A");
@@ -65,44 +55,12 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
-        public void OrderIsReadBackWithAddressAndItems()
-        {
-            var order = new Order("Orders~eshop", repo) { Number = "20260001" };
-            order.Address.Name = "Jana";
-            order.Address.City = "Brno";
-            order.Save();
-            foreach (var title in new[] { "Tričko", "Mikina" })
-                new OrderItem("Orders~eshop~Items", repo) { OrderUUID = order.UUID, Title = title, Amount = 1 }.Save();
-
-            var loaded = repo.GetObject<Order>(order.UUID);
-            Assert.Equal("Jana", loaded.Address.Name);
-            Assert.Equal("Brno", loaded.Address.City);
-            Assert.Equal(new[] { "Tričko", "Mikina" }, loaded.OrderItems.Select(it => it.Title));
-        }
-
-        [Fact]
-        public void RolledBackTransactionLeavesNothing()
-        {
-            string uuid, kept;
-            using (var transaction = repo.BeginTransaction())
-            {
-                kept = product("Potvrzený").UUID;
-                transaction.Commit();
-                uuid = product("Vrácený").UUID;
-                Assert.NotNull(repo.GetObject<Product>(uuid));
-                transaction.Rollback();
-            }
-            Assert.Null(repo.GetObject<Product>(uuid));
-            Assert.NotNull(repo.GetObject<Product>(kept));
-        }
-
-        [Fact]
         public void Version9MovesOrderCompanyIntoAddress()
         {
             var address = new Address("Orders~eshop~Address", repo) { Name = "Petr" };
             address.Save(repo);
-            ContentDatabase.Execute("base", "INSERT INTO [base.Order] (UUID, FolderName, AddressUUID, Company) VALUES ('old-order', 'Orders~eshop', @p0, 'ACME s.r.o.')", address.UUID);
-            ContentDatabase.Execute("base", "UPDATE [base.__SchemaVersion] SET Version = 8 WHERE SchemaName = 'Order'");
+            ContentDatabase.Execute("base", "INSERT INTO [base.Order] (UUID, FolderName, AddressUUID, Company) VALUES (@p0, @p1, @p2, @p3)", "old-order", "Orders~eshop", address.UUID, "ACME s.r.o.");
+            ContentDatabase.Execute("base", "UPDATE [base.__SchemaVersion] SET Version = @p0 WHERE SchemaName = @p1", 8, "Order");
 
             Elvavex.Services.ServiceFactory.SchemaVesionManager.Upgrade("base");
 

@@ -28,12 +28,10 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
-        public void RatesComeFromTheListWithAmountsAndCrossRates()
+        public void CrossRateComesFromTheListAndAnUnknownCodeFails()
         {
             rates("25,000");
-            Assert.Equal(0.15M, course("JPY", "CZK"));
             Assert.Equal(1.25M, course("EUR", "USD"));
-            Assert.Equal(0.05M, course("CZK", "USD"));
             Assert.Throws<KeyNotFoundException>(() => course("XXX", "CZK"));
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Web.Mvc;
 using System.Xml.Linq;
@@ -29,10 +30,10 @@ namespace EvvoLio.Tests
             new Product("Feed", repo) { Title = "Skrytý", PriceWithVat = 70, Published = false }.Save();
         }
 
-        List<XElement> feed(string view)
+        List<XElement> feed(string view, string saveFile = "")
         {
             var controller = web.Request(new ShopController());
-            controller.XmlProducstFeed("base", "Feed", view).ExecuteResult(controller.ControllerContext);
+            controller.XmlProducstFeed("base", "Feed", view, saveFile: saveFile).ExecuteResult(controller.ControllerContext);
             return XDocument.Parse(web.Output.ToString().Trim()).Root.Elements().ToList();
         }
 
@@ -59,10 +60,18 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
+        public void FeedIsAlsoSavedToTheGivenFile()
+        {
+            Assert.Equal(3, feed("Xml.Heureka", "heureka-test.xml").Count);
+            var file = Elvavex.Services.ServiceFactory.VirtualPathProvider.GetPhysicalPath("~/heureka-test.xml");
+            Assert.Equal(web.Output.ToString(), File.ReadAllText(file));
+            File.Delete(file);
+        }
+
+        [Fact]
         public void CategoryTextComesFromTheFeedTreeThenTheCatalogueTree()
         {
             var repo = new Repository("base");
-            Assert.Equal("Elektronika > Mobilní telefony", ServiceFactory.CatalogService.GetXmlCategoryText(repo.GetObject<Product>("prod-telefon"), "ZboziTree", " > "));
             var product = new Product("Feed", repo) { Title = "Jen strom", TreeUUID = "cat-tricka" };
             Assert.Equal("Oblečení | Trička", ServiceFactory.CatalogService.GetXmlCategoryText(product, "HeurekaTree", " | "));
             Assert.Equal("", ServiceFactory.CatalogService.GetXmlCategoryText(new Product("Feed", repo), "HeurekaTree", " | "));

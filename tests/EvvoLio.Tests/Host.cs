@@ -18,6 +18,7 @@ namespace EvvoLio.Tests
 
         public static RouteCollection Routes { get { return RouteTable.Routes; } }
         public static string DataDirectory { get; private set; }
+        public static string MailDirectory { get; private set; }
 
         public static void Start()
         {
@@ -30,7 +31,8 @@ namespace EvvoLio.Tests
                 }
                 // Outside a web server System.Web reads no application config: the tests' settings are set in
                 new System.Web.HttpContext(new System.Web.HttpRequest("", "http://127.0.0.1/", ""), new System.Web.HttpResponse(TextWriter.Null));
-                foreach (var setting in System.Xml.Linq.XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Descendants("add"))
+                var config = System.Xml.Linq.XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+                foreach (var setting in config.Descendants("add"))
                     System.Configuration.ConfigurationManager.AppSettings.Set((string)setting.Attribute("key"), (string)setting.Attribute("value"));
                 DataDirectory = Path.Combine(Path.GetTempPath(), "evvolio-tests-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(DataDirectory);
@@ -43,6 +45,13 @@ namespace EvvoLio.Tests
                 // The application path that System.Web's configuration reads within a request
                 AppDomain.CurrentDomain.SetData(".appVPath", "/");
                 AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+                // Nor does its configuration hold the tests' mail settings: the order service reads them from its section, with the mail landing in a folder of the data folder
+                var smtp = (System.Net.Configuration.SmtpSection)System.Configuration.ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                var mail = config.Descendants("smtp").Single();
+                smtp.From = (string)mail.Attribute("from");
+                smtp.DeliveryMethod = (System.Net.Mail.SmtpDeliveryMethod)Enum.Parse(typeof(System.Net.Mail.SmtpDeliveryMethod), (string)mail.Attribute("deliveryMethod"));
+                MailDirectory = Directory.CreateDirectory(Path.Combine(DataDirectory, "mail")).FullName;
+                smtp.SpecifiedPickupDirectory.PickupDirectoryLocation = MailDirectory;
                 // Outside a web server only the precompiled views can be found.
                 foreach (var engine in ViewEngines.Engines.Where(e => !(e is Elvavex.Cms.VirtualPath.PrecompiledViewEngine)).ToList())
                     ViewEngines.Engines.Remove(engine);

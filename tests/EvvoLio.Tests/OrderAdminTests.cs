@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Mail;
 using System.Web;
 using System.Web.Mvc;
 using Elvavex.Helpers;
@@ -19,28 +18,12 @@ namespace EvvoLio.Tests
 {
     public class OrderAdminTests
     {
-        /// <summary>The order service with its mail going to a folder, and the mail text standing for its view.</summary>
+        /// <summary>The order service with the mail text standing for its view.</summary>
         class PickupOrderService : OrderService
         {
-            public readonly string Folder = Path.Combine(Host.DataDirectory, "mail-" + Guid.NewGuid().ToString("N"));
-
-            protected override SmtpClient newSmtpClient()
-            {
-                Directory.CreateDirectory(Folder);
-                var client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = Folder };
-                // the site's sender (its mail settings' "from"), which the test process does not read
-                typeof(SmtpClient).GetField("defaultFrom", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(client, new MailAddress("eshop@shop.example"));
-                return client;
-            }
-
             protected override string renderView(string viewName, object model)
             {
                 return viewName + " " + ((Order)model).Number;
-            }
-
-            public string[] Mails
-            {
-                get { return Directory.Exists(Folder) ? Directory.GetFiles(Folder).Select(File.ReadAllText).ToArray() : new string[0]; }
             }
         }
 
@@ -72,6 +55,12 @@ namespace EvvoLio.Tests
         Order reload(Order order)
         {
             return repo.GetObject<Order>(order.UUID);
+        }
+
+        /// <summary>The mails in the site's mail folder (its mail settings' pickup folder) that hold the text.</summary>
+        static string[] mails(string text)
+        {
+            return Directory.GetFiles(Host.MailDirectory).Select(File.ReadAllText).Where(it => it.Contains(text)).ToArray();
         }
 
         decimal stock(string productUUID)
@@ -106,13 +95,11 @@ namespace EvvoLio.Tests
 
             json(admin().ChangeOrderState("base", "eshop", "Canceled", order.UUID, false));
             Assert.Equal(before, stock("prod-mikina"));
-            Assert.Empty(service.Mails);
+            Assert.Empty(mails("Mail.OrderCanceled " + order.Number));
 
             json(admin().ChangeOrderState("base", "eshop", "Canceled", order.UUID, true));
             Assert.Equal(before, stock("prod-mikina"));
-            var mail = service.Mails.Single();
-            Assert.Contains("To: state@example.cz", mail);
-            Assert.Contains("Mail.OrderCanceled " + order.Number, mail);
+            Assert.Contains("To: state@example.cz", mails("Mail.OrderCanceled " + order.Number).Single());
 
             var other = place("state2@example.cz");
             Assert.True(json(admin().ChangeMultiOrderState("base", "eshop", "Completed", new[] { order.UUID, other.UUID })).Success);
@@ -199,11 +186,27 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
+        public void BackOfficeOrderItemIsChangedAndRemoved()
+        {
+            admin().CreateNewOrder("base", true);
+            json(admin().AddToNewOrder(null, "prod-tricko", null));
+            Func<List<BasketItem>> items = () => ((IOrderModel)((ViewResult)admin().CreateNewOrder("base")).Model).Basket.Items;
+            var guid = items().Single().Guid.ToString();
+
+            Assert.True(json(admin().AjaxSaveOrderItem(guid, 3, "var-tricko-m")).Success);
+            Assert.Equal(new[] { "Tričko Basic (M):3" }, items().Select(it => it.Title + ":" + it.Count));
+            Assert.True(json(admin().AjaxRemoveOrderItem(guid)).Success);
+            Assert.Empty(items());
+        }
+
+        [Fact]
         public void PrintGivesTheReportOfTheCheckedOrders()
         {
-            var url = json(admin().PrintOrders(new[] { "a1", "b2" })).RedirectUrl;
-            Assert.Contains("reportName=Order", url);
-            Assert.Contains("uuids=" + HttpUtility.UrlEncode("a1;b2"), url);
+            var order = place("print@example.cz");
+            var url = json(admin().PrintOrders(new[] { order.UUID })).RedirectUrl;
+            var query = HttpUtility.ParseQueryString(url.Substring(url.IndexOf('?')));
+            var report = (ContentResult)web.Request(new Elvavex.Areas.ElvavexModule.ReportController()).Show(query["siteName"], query["reportName"], query["uuids"]);
+            Assert.Contains("<tr><td>" + order.Number + "</td>", report.Content);
         }
 
         [Fact]

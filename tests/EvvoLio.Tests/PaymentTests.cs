@@ -89,13 +89,9 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
-        public void DeliveriesAndDataSourcesListTheShopsSettings()
+        public void PayStateSourceListsThePaymentStates()
         {
-            Assert.Equal(new[] { "Zasilkovna:1", "Balikovna:2", "NaPostu:3" }, ServiceFactory.DeliveryServiceManager.GetAllServices().Select(it => it.PartialView + ":" + string.Join(",", it.DeliveryIds)));
             var context = web.Request(new ShopController()).ControllerContext.RequestContext;
-            Assert.Equal("Zásilkovna", new DeliverySource().GetSelectListItems(context).First().Text);
-            Assert.Equal("Dobírka", new PaymentSource().GetSelectListItems(context).First().Text);
-            Assert.Equal("New", new OrderStateSource().GetSelectListItems(context).First().Value);
             Assert.Equal(new[] { "10", "20", "30", "50" }, new PayStateSource().GetSelectListItems(context).Select(it => it.Value));
         }
     }

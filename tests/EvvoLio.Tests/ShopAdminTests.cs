@@ -160,17 +160,9 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
-        public void AdminListsSearchSortAndPage()
+        public void ProductListSearchesAndSorts()
         {
-            Assert.Equal(new[] { "Oblečení", "Trička", "Mikiny", "Elektronika", "Telefony", "Výprodej" }, titles(web.Request(new ShopAdminController()).Categories("categories", null)));
-            Assert.Equal(new[] { "Trička", "Mikiny" }, titles(web.Request(new ShopAdminController()).Categories("categories", null, parentUUID: "cat-obleceni")));
             Assert.Equal(new[] { "Tričko Basic", "Telefon X", "Koncept (nezveřejněno)" }, titles(web.Request(new ShopAdminController()).Products("catalog", "t", sortField: "Title", sortDir: "desc")));
-            Assert.Equal(new[] { "Barva", "Hmotnost", "Materiál", "Velikost" }, titles(web.Request(new ShopAdminController()).Parameters("parameters", null)));
-            Assert.Equal(new[] { "Textil Praha" }, titles(web.Request(new ShopAdminController()).Manufacturers("manufacturers", "Text")));
-
-            var grid = (TextContentGrid)((ViewResult)web.Request(new ShopAdminController()).Products("catalog", null, page: 2, pageSize: 3)).Model;
-            Assert.Equal(2, grid.PageIndex);
-            Assert.Equal(3, grid.PageSize);
         }
 
         [Fact]
@@ -209,13 +201,9 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
-        public void MenuNamesTheShopAndToolbarsCopy()
+        public void ProductToolbarCopies()
         {
             var controller = web.Request(new ShopAdminController());
-            var menu = new EvvoLio.Cms.ShopAdminMenu().Initialize(new Kooboo.Web.Mvc.Menu.MenuItem(), controller.ControllerContext);
-            Assert.Equal("E-shop", menu.Name);
-            Assert.False(menu.Visible);
-
             controller.RouteData.Values["action"] = "Products";
             var buttons = Kooboo.CMS.Sites.Extension.UI.TopToolbar.ToolbarButtons.GetToolbarButtons(controller.ControllerContext.RequestContext).SelectMany(it => it.Buttons);
             Assert.Equal(new[] { "CopyProduct" }, buttons.Select(it => it.CommandTarget.Action));

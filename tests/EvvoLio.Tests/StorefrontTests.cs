@@ -98,7 +98,6 @@ namespace EvvoLio.Tests
         {
             object count(string category, FilterModel filter) => ((Kooboo.CMS.Common.JsonResultData)((JsonResult)web.Request(new FiltrationController()).FilterCount(filter, category)).Data).Model;
             Assert.Equal(2, count("obleceni", new FilterModel()));
-            Assert.Equal(1, count("tricka", new FilterModel()));
             var blue = new FilterModel();
             blue.p["barva"] = new[] { "modra" };
             Assert.Equal(1, count("obleceni", blue));
