@@ -226,7 +226,6 @@ namespace Elvavex.Services
         {
             return now != null && saved != null && now.GetType() == saved.GetType() && now.GetType().IsDefined(typeof(DataContractAttribute), false);
         }
-
     }
 
     public class VirtualPathService
