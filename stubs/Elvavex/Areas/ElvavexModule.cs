@@ -37,7 +37,7 @@ namespace Elvavex.Areas.ElvavexModule
     [Authorization, ValidateInput(false)]
     public class TextContentController : Controller
     {
-        TextFolder getFolder(string folderName, string parentName, string parentFolder)
+        internal static TextFolder getFolder(string folderName, string parentName, string parentFolder)
         {
             var folder = new TextFolder(Repository.Current, folderName ?? parentName ?? parentFolder).AsActual();
             if (folder == null) throw new HttpException(404, "Folder not found.");
@@ -45,7 +45,7 @@ namespace Elvavex.Areas.ElvavexModule
         }
 
         /// <summary>The item to edit: a new one when uuid is empty; a wrapper when the schema has one, else the content.</summary>
-        object getItem(TextFolder folder, string uuid)
+        internal static object getItem(TextFolder folder, string uuid)
         {
             var content = string.IsNullOrEmpty(uuid) ? new TextContent(folder.Repository.Name, folder.SchemaName, folder.FullName) : SqlTextContentProvider.Get(folder.Repository, folder.SchemaName, uuid);
             if (content == null) throw new HttpException(404, "Item not found.");
@@ -195,14 +195,10 @@ namespace Elvavex.Areas.ElvavexModule
     [Authorization]
     public class GalleryController : Controller
     {
-        ElvavexContentWrapper item(string folderName, string elvavexModelId)
+        static ElvavexContentWrapper item(string folderName, string elvavexModelId)
         {
-            var folder = new TextFolder(Repository.Current, folderName).AsActual();
-            var type = Elvavex.Helpers.RepositoryHelper.GetWrapperType(folder.SchemaName);
-            var content = SqlTextContentProvider.Get(folder.Repository, folder.SchemaName, elvavexModelId);
-            if (type == null || content == null) throw new HttpException(404, "Item not found.");
-            var wrapper = (ElvavexContentWrapper)Activator.CreateInstance(type);
-            wrapper.Attach(content);
+            var wrapper = TextContentController.getItem(TextContentController.getFolder(folderName, null, null), elvavexModelId) as ElvavexContentWrapper;
+            if (wrapper == null || string.IsNullOrEmpty(elvavexModelId)) throw new HttpException(404, "Item not found.");
             return wrapper;
         }
 
