@@ -154,6 +154,9 @@ namespace EvvoLio.Tests
             order = reload(order);
             Assert.Equal(3000M, order.PriceWithVat);
             Assert.Equal(3000M, order.OrderItems.Single().PriceTotal);
+            Assert.Equal(before - 3, stock("prod-mikina"));
+            json(admin().UpdateItemInOrder(order.UUID, "eshop", item.UUID, 2, 1000));
+            Assert.Equal(before - 2, stock("prod-mikina"));
 
             json(admin().ReturnItemFromOrderToStore(order.UUID, "eshop", item.UUID));
             json(admin().ReturnItemFromOrderToStore(order.UUID, "eshop", item.UUID));

@@ -203,7 +203,7 @@ namespace EvvoLio.Services
 
         /// <summary>
         /// Takes the order's items from the stock, as the config's OrderStoreAction says; what an
-        /// order takes from the stock stays blocked by its item (BlockedAmount).
+        /// order takes from the stock stays blocked by its item (BlockedAmount, which grows by it).
         /// </summary>
         protected virtual void updateStore(ShopConfig config, Repository repository, IEnumerable<OrderItem> items)
         {
@@ -215,7 +215,7 @@ namespace EvvoLio.Services
                 var stock = target.GetValue<decimal?>("Amount", null) ?? 0;
                 var amount = stock - (item.Amount ?? 0);
                 if (config.OrderStoreAction == OrderStoreActionType.DecreaseStore && amount < 0) amount = 0;
-                item.BlockedAmount = Math.Max(stock - amount, 0);
+                item.BlockedAmount = (item.BlockedAmount ?? 0) + Math.Max(stock - amount, 0);
                 target.SetValue("Amount", amount);
                 target.Save();
             }
@@ -277,9 +277,13 @@ namespace EvvoLio.Services
             var context = new ControllerContext(new HttpContextWrapper(HttpContext.Current), route, new MailController());
             var view = ViewEngines.Engines.FindView(context, viewName, null).View;
             if (view == null) throw new Exception("Šablona '" + viewName + "' nebyla nalezena.");
+            // a mail is written in the culture of the site's pages (the application's), whoever sends it
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo(((System.Web.Configuration.GlobalizationSection)System.Web.Configuration.WebConfigurationManager.GetSection("system.web/globalization")).Culture);
             using (var writer = new StringWriter())
             {
-                view.Render(new ViewContext(context, view, new ViewDataDictionary(model), new TempDataDictionary(), writer), writer);
+                try { view.Render(new ViewContext(context, view, new ViewDataDictionary(model), new TempDataDictionary(), writer), writer); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
                 return writer.ToString();
             }
         }
@@ -470,11 +474,29 @@ namespace EvvoLio.Services
             updateTotals(order, items.Where(it => it.UUID != itemUUID));
         }
 
-        /// <summary>Sets the line's count and price with VAT (its price without VAT follows its VAT rate).</summary>
+        /// <summary>
+        /// Sets the line's count and price with VAT (its price without VAT follows its VAT rate). A
+        /// raised count takes the difference from the stock as a new line does; a lowered one gives
+        /// back what the line blocks, up to the difference.
+        /// </summary>
         public virtual void UpdateItem(Order order, string itemUUID, double count, double priceWithVat)
         {
             var items = orderItems(order);
             var item = items.First(it => it.UUID == itemUUID);
+            var change = (decimal)count - (item.Amount ?? 0);
+            var back = Math.Min(-change, item.BlockedAmount ?? 0);
+            if (change > 0)
+            {
+                item.Amount = change;
+                updateStore(configOf(order), order.GetRepository(), new[] { item });
+            }
+            else if (back > 0)
+            {
+                var blocked = item.BlockedAmount.Value;
+                item.BlockedAmount = back;
+                returnToStore(order.GetRepository(), new[] { item });
+                item.BlockedAmount = blocked - back;
+            }
             item.Amount = (decimal)count;
             item.ItemPriceWithVat = (decimal)priceWithVat;
             item.ItemPrice = (decimal)priceWithVat / (1 + (item.VatRate ?? 0));
