@@ -197,7 +197,9 @@ namespace Elvavex.Areas.ElvavexModule
     {
         static ElvavexContentWrapper item(string folderName, string elvavexModelId)
         {
-            var wrapper = TextContentController.getItem(TextContentController.getFolder(folderName, null, null), elvavexModelId) as ElvavexContentWrapper;
+            // the editor's address names the folder as the content editor's does (parentName on the page a copy opens)
+            var request = System.Web.HttpContext.Current.Request;
+            var wrapper = TextContentController.getItem(TextContentController.getFolder(folderName, request["parentName"], request["parentFolder"]), elvavexModelId) as ElvavexContentWrapper;
             if (wrapper == null || string.IsNullOrEmpty(elvavexModelId)) throw new HttpException(404, "Item not found.");
             return wrapper;
         }
@@ -213,11 +215,12 @@ namespace Elvavex.Areas.ElvavexModule
             return Elvavex.Helpers.RepositoryHelper.GetQuery(item.GetRepository(), imagesFolder(item), "GalleryImage").WhereEquals("ParentUUID", item.UUID).CastTo<GalleryImage>().OrderBy(it => it.Sequence).ToList();
         }
 
+        /// <summary>Deletes the image, and its file when no other image (such as the original of a copy's) names it.</summary>
         static void delete(GalleryImage image)
         {
             var file = System.Web.HttpContext.Current.Server.MapPath(image.Image ?? "");
-            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             image.Delete();
+            if (System.IO.File.Exists(file) && image.GetRepository().GetQueryForSchema("GalleryImage").WhereEquals("Image", image.Image).Count() == 0) System.IO.File.Delete(file);
         }
 
         /// <summary>The dialog's page: the images with a remove button each, an upload of files, and the close button.</summary>
