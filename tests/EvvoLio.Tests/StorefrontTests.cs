@@ -70,15 +70,15 @@ namespace EvvoLio.Tests
         }
 
         [Theory]
-        [InlineData("barva", "modra", "Mikina Hoodie")]
-        [InlineData("hmotnost.f", "200", "Mikina Hoodie")]
-        [InlineData("hmotnost.t", "200", "Tričko Basic")]
+        [InlineData("Barva", "Modra", "Mikina Hoodie")]
+        [InlineData("Hmotnost.f", "200", "Mikina Hoodie")]
+        [InlineData("Hmotnost.t", "200", "Tričko Basic")]
         public void ParameterFilterNarrowsTheCatalogue(string key, string value, string expected)
         {
             var filter = new FilterModel();
             filter.p[key] = new[] { value };
             var index = (ViewResult)web.Request(new FiltrationController(), "category=obleceni").Index(filter, null);
-            Assert.Equal(new[] { "barva", "velikost", "hmotnost" }, ((IEnumerable<IFilterGroup>)index.ViewBag.Groups).Select(it => it.Key));
+            Assert.Equal(new[] { "Barva", "Velikost", "Hmotnost" }, ((IEnumerable<IFilterGroup>)index.ViewBag.Groups).Select(it => it.Key));
             Assert.Equal(new[] { expected }, titles(web.Request(new CatalogController()).List("catalog", null)));
         }
 
@@ -99,7 +99,7 @@ namespace EvvoLio.Tests
             object count(string category, FilterModel filter) => ((Kooboo.CMS.Common.JsonResultData)((JsonResult)web.Request(new FiltrationController()).FilterCount(filter, category)).Data).Model;
             Assert.Equal(2, count("obleceni", new FilterModel()));
             var blue = new FilterModel();
-            blue.p["barva"] = new[] { "modra" };
+            blue.p["Barva"] = new[] { "Modra" };
             Assert.Equal(1, count("obleceni", blue));
         }
 

@@ -121,12 +121,24 @@ namespace Elvavex.Controllers
             return null;
         }
 
-        /// <summary>The list; with "searchString" only the items whose title contains it.</summary>
+        /// <summary>
+        /// The list; of items with a title, with "searchString" only those whose title contains it;
+        /// of items with a TreeUUID, with "category" (a category's UserKey) only those of the
+        /// category and its subcategories, by their TreeUUID or their content categories.
+        /// </summary>
         public virtual ActionResult List(string moduleKey, string viewName)
         {
             var model = CreateModel(moduleKey, true);
             InitModel(model, true, true);
-            if (!string.IsNullOrEmpty(Request["searchString"])) model.Search(Request["searchString"]);
+            if (!string.IsNullOrEmpty(Request["searchString"]) && typeof(TItem).GetProperty("Title") != null) model.Search(Request["searchString"]);
+            if (!string.IsNullOrEmpty(Request["category"]) && typeof(TItem).GetProperty("TreeUUID") != null)
+            {
+                var repository = model.ContentQuery.Repository;
+                var tree = repository.ExecuteQuery("WITH SubTree AS (SELECT UUID FROM [" + repository.Name + ".Tree] WHERE UserKey = {0} UNION ALL SELECT t.UUID FROM [" + repository.Name
+                    + ".Tree] t INNER JOIN SubTree s ON s.UUID = t.ParentUUID) SELECT UUID FROM SubTree", Request["category"]).Select(it => it["UUID"]).ToArray();
+                var linked = repository.ExecuteQuery("SELECT UUID, CategoryUUID FROM [" + repository.Name + ".__ContentCategory]").Where(it => tree.Contains(it["CategoryUUID"])).Select(it => it["UUID"]).ToArray();
+                model.AddFilter(new OrElseExpression(new WhereInExpression("TreeUUID", tree), new WhereInExpression("UUID", linked)));
+            }
             SetPaging(model);
             return ModelView(model, viewName, model.Config.ViewName ?? "List");
         }

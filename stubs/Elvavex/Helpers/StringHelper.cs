@@ -19,13 +19,13 @@ namespace System
             return string.IsNullOrEmpty(value) ? fallback : value;
         }
 
-        /// <summary>A CSS class / key form of a text: "Barva Červená" gives "barva-cervena".</summary>
+        /// <summary>A CSS class / id / key form of a text, in its case: "Barva Červená" gives "Barva-Cervena", "Order.IC" gives "Order_IC".</summary>
         public static string FormatAsClassname(this string text)
         {
             if (text == null) return "";
             var decomposed = text.Normalize(NormalizationForm.FormD);
             var ascii = new string(decomposed.Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark).ToArray());
-            return Regex.Replace(ascii.ToLowerInvariant(), "[^a-z0-9_]+", "-").Trim('-');
+            return Regex.Replace(ascii.Replace('.', '_'), "[^A-Za-z0-9_]+", "-").Trim('-');
         }
     }
 }
