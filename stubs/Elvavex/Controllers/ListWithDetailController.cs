@@ -134,9 +134,9 @@ namespace Elvavex.Controllers
             if (!string.IsNullOrEmpty(Request["category"]) && typeof(TItem).GetProperty("TreeUUID") != null)
             {
                 var repository = model.ContentQuery.Repository;
-                var tree = repository.ExecuteQuery("WITH SubTree AS (SELECT UUID FROM [" + repository.Name + ".Tree] WHERE UserKey = {0} UNION ALL SELECT t.UUID FROM [" + repository.Name
-                    + ".Tree] t INNER JOIN SubTree s ON s.UUID = t.ParentUUID) SELECT UUID FROM SubTree", Request["category"]).Select(it => it["UUID"]).ToArray();
-                var linked = repository.ExecuteQuery("SELECT UUID, CategoryUUID FROM [" + repository.Name + ".__ContentCategory]").Where(it => tree.Contains(it["CategoryUUID"])).Select(it => it["UUID"]).ToArray();
+                var subTree = "WITH SubTree AS (SELECT UUID FROM [" + repository.Name + ".Tree] WHERE UserKey = {0} UNION ALL SELECT t.UUID FROM [" + repository.Name + ".Tree] t INNER JOIN SubTree s ON s.UUID = t.ParentUUID) ";
+                var tree = repository.ExecuteQuery(subTree + "SELECT UUID FROM SubTree", Request["category"]).Select(it => it["UUID"]).ToArray();
+                var linked = repository.ExecuteQuery(subTree + "SELECT c.UUID FROM [" + repository.Name + ".__ContentCategory] c INNER JOIN SubTree s ON s.UUID = c.CategoryUUID", Request["category"]).Select(it => it["UUID"]).ToArray();
                 model.AddFilter(new OrElseExpression(new WhereInExpression("TreeUUID", tree), new WhereInExpression("UUID", linked)));
             }
             SetPaging(model);
