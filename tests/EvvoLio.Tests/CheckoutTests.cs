@@ -1,6 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Web.Mvc;
+using System.Xml.Linq;
 using EvvoLio.Cms.Config;
 using EvvoLio.Controllers;
 using EvvoLio.Models;
@@ -53,6 +56,11 @@ namespace EvvoLio.Tests
             Assert.Equal(5, basket.Items[0].Count);
             basket = (Basket)((JsonResult)web.Request(new BasketController()).RemoveFromBasket(item.Guid)).Data;
             Assert.Equal(new[] { "Tričko Basic (M)" }, ((Basket)((JsonResult)web.Request(new BasketController()).GetBasket()).Data).Items.Select(it => it.Title));
+
+            // an item whose product is gone from the catalogue still shows, without a title
+            ServiceFactory.BasketService.GetBasket("", true).Items.Add(new BasketItem { ProductUUID = "prod-smazany", DataRepository = repo, Count = 1 });
+            var json = Kooboo.Web.Script.Serialization.JsonHelper.ToJSON(((JsonResult)web.Request(new BasketController()).GetBasket()).Data);
+            Assert.Contains("\"ProductUUID\":\"prod-smazany\"", json);
         }
 
         [Fact]
@@ -82,6 +90,11 @@ namespace EvvoLio.Tests
             Assert.Equal("/objednavka-dokoncena?orderUUID=" + saved.UUID, result.RedirectUrl);
             Assert.Equal(new object[] { 1290M, 99M, 20M, 1409M, "CZK", "base", "New" }, new object[] { saved.PriceWithVat, saved.DeliveryPrice, saved.PaymentPrice, saved.PriceTotal, saved.Currency, saved.OrderSite, saved.OrderState });
             Assert.Equal("Nová objednávka", saved.GetConfig().GetOrderState(saved.OrderState).Title);
+            var serializer = new DataContractSerializer(typeof(Order));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, saved);
+            stream.Position = 0;
+            Assert.Equal("Nová objednávka", ((Order)serializer.ReadObject(stream)).GetConfig().GetOrderState(saved.OrderState).Title);
             Assert.Equal("Eva", saved.Address.Name);
             Assert.Equal(new[] { "Mikina Hoodie" }, saved.OrderItems.Select(it => it.Title));
             Assert.Equal(0.21M, repo.GetObject<Product>("prod-mikina").VatRate);
@@ -97,6 +110,14 @@ namespace EvvoLio.Tests
             add(product, pieces);
             var model = change(delivery, payment);
             Assert.Equal(expectedTotal, model.Order.PriceTotal);
+        }
+
+        [Fact]
+        public void DeliveryWithoutDefaultPaymentOrDescriptionIsRead()
+        {
+            var delivery = new ShopConfig.DeliveryDefinition(XElement.Parse("<Delivery Id=\"5\" Title=\"Kurýr\" />"));
+            Assert.Equal(-1, delivery.DefaultPayment);
+            Assert.Equal("", delivery.Description);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using Elvavex.Helpers;
 using Elvavex.Models.Contents;
 using EvvoLio.Models.Contents;
@@ -52,6 +54,13 @@ namespace EvvoLio.Tests
             Assert.Null(repo.GetObject<Product>(main.UUID));
             Assert.Null(repo.GetObject<ProductVariant>(stored[0].UUID));
             Assert.Equal(first.UUID, repo.GetObject<ProductVariant>(stored[1].UUID).ProductUUID);
+
+            // a variant without a product of its own, read back through its data contract, has its own gallery
+            var serializer = new DataContractSerializer(typeof(ProductVariant));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new ProductVariant("Archive~Variants", repo) { Title = "C" });
+            stream.Position = 0;
+            Assert.Empty(((ProductVariant)serializer.ReadObject(stream)).Images);
         }
 
         [Fact]

@@ -107,6 +107,30 @@ namespace EvvoLio.Tests
         }
 
         [Fact]
+        public void OrderToolbarHasAButtonForEachStateOfTheConfig()
+        {
+            Func<string[]> states = () =>
+            {
+                var controller = web.Request(new ShopAdminController());
+                controller.RouteData.Values["action"] = "Orders";
+                return Kooboo.CMS.Sites.Extension.UI.TopToolbar.ToolbarButtons.GetToolbarButtons(controller.ControllerContext.RequestContext).SelectMany(it => it.Buttons).Where(it => it.CommandTarget.Action == "ChangeMultiOrderState").Select(it => it.CommandText).ToArray();
+            };
+            Assert.Equal(new[] { "Nová objednávka", "Dokončená", "Zrušená" }, states());
+            var config = ServiceFactory.ShopService.GetConfig(new Kooboo.CMS.Sites.Models.Site("base").AsActual());
+            config.OrderStates.Add(new EvvoLio.Cms.Config.OrderState { UUID = "Shipped", Title = "Expedovaná" });
+            config.Save();
+            try
+            {
+                Assert.Equal(new[] { "Nová objednávka", "Dokončená", "Zrušená", "Expedovaná" }, states());
+            }
+            finally
+            {
+                config.OrderStates.RemoveAll(it => it.UUID == "Shipped");
+                config.Save();
+            }
+        }
+
+        [Fact]
         public void EditSavesFieldsAndEveryUploadedFile()
         {
             var order = place("edit@example.cz");

@@ -236,7 +236,7 @@ namespace EvvoLio.Models
                 if (Kooboo.CMS.Sites.Models.Site.Current == null)
                     return "";
                 var service = EvvoLio.Services.ServiceFactory.ShopService.GetSiteService(Kooboo.CMS.Sites.Models.Site.Current.FullName);
-                if (service == null)
+                if (service == null || Product == null)
                     return "";
                 return service.GetProductUrl(Product, ProductVariant);
             }
@@ -252,8 +252,8 @@ namespace EvvoLio.Models
                 if (!string.IsNullOrEmpty(Variant))
                     variantName += (string.IsNullOrEmpty(variantName) ? "" : ", ") + Variant;
                 if (string.IsNullOrEmpty(variantName))
-                    return Product.Title;
-                return string.Format("{0} ({1})", Product.Title, variantName);
+                    return Product == null ? "" : Product.Title;
+                return string.Format("{0} ({1})", Product == null ? "" : Product.Title, variantName);
             }
         }
 
@@ -287,6 +287,8 @@ namespace EvvoLio.Models
         {
             get
             {
+                if (Product == null)
+                    return new Dictionary<string, string>();
                 return Product.Values.ToDictionary(it => it.Key, it => it.Value == null ? "" : it.Value.ToString());
             }
         }
@@ -300,7 +302,7 @@ namespace EvvoLio.Models
                 string imageUrl = "";
                 if (ProductVariant != null && !string.IsNullOrEmpty(ProductVariant.Image))
                     imageUrl = ProductVariant.Image;
-                else
+                else if (Product != null)
                     imageUrl = Product.Image ?? "";
                 return Elvavex.Helpers.ElvavexViewHelper.GetCachedImageUrl(imageUrl, imagePreviewWidth, imagePreviewHeight, "");
             }
@@ -359,7 +361,7 @@ namespace EvvoLio.Models
                 if (ProductVariant != null)
                     return ProductVariant.Amount ?? decimal.Zero;
                 else
-                    return Product.Amount ?? decimal.Zero;
+                    return Product != null ? Product.Amount ?? decimal.Zero : decimal.Zero;
             }
         }
 

@@ -96,14 +96,15 @@ namespace EvvoLio.Models
         protected OrderModelBase()
         {
             var myType = this.GetType();
-            if (!OrderModelStatic.KnownTypes.Contains(myType))
-            {
-                OrderModelStatic.KnownTypes.Add(myType);
-                if (!OrderModelStatic.KnownTypes.Contains(typeof(O)))
-                    OrderModelStatic.KnownTypes.Add(typeof(O));
-                if (!OrderModelStatic.KnownTypes.Contains(typeof(B)))
-                    OrderModelStatic.KnownTypes.Add(typeof(B));
-            }
+            lock (OrderModelStatic.KnownTypes)
+                if (!OrderModelStatic.KnownTypes.Contains(myType))
+                {
+                    OrderModelStatic.KnownTypes.Add(myType);
+                    if (!OrderModelStatic.KnownTypes.Contains(typeof(O)))
+                        OrderModelStatic.KnownTypes.Add(typeof(O));
+                    if (!OrderModelStatic.KnownTypes.Contains(typeof(B)))
+                        OrderModelStatic.KnownTypes.Add(typeof(B));
+                }
         }
 
         static OrderModelBase()
@@ -296,8 +297,9 @@ namespace EvvoLio.Models
                 this.Order = ElvavexContentWrapper.Create<O>();
                 this.Order.OrderSite = Site.Current == null ? this.SiteName : Site.Current.FullName;
 
-                if (!OrderModelStatic.KnownTypes.Contains(Order.GetType()))
-                    OrderModelStatic.KnownTypes.Add(Order.GetType());
+                lock (OrderModelStatic.KnownTypes)
+                    if (!OrderModelStatic.KnownTypes.Contains(Order.GetType()))
+                        OrderModelStatic.KnownTypes.Add(Order.GetType());
 
             }
 

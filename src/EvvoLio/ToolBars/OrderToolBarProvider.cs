@@ -11,7 +11,7 @@ using System.Collections.Generic;
 
 namespace EvvoLio.ToolBars
 {
-    [Dependency(typeof(IToolbarProvider), ComponentLifeStyle.Singleton, Key = "EvvoLio.ToolBars.OrderToolBarProvider")]
+    [Dependency(typeof(IToolbarProvider), ComponentLifeStyle.Transient, Key = "EvvoLio.ToolBars.OrderToolBarProvider")]
     public class OrderToolBarProvider : ElvavexToolBarProvider
     {
         public OrderToolBarProvider()

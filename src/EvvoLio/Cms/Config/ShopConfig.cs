@@ -184,8 +184,8 @@ namespace EvvoLio.Cms.Config
             {
                 this.Id = Convert.ToInt32(e.Attribute("Id").Value);
                 this.Title = e.Attribute("Title").Value;
-                this.Description = e.Attribute("Description").Value;
-                if (!String.IsNullOrEmpty(e.Attribute("DefaultPayment").Value))
+                this.Description = e.Attribute("Description") != null ? e.Attribute("Description").Value : "";
+                if (e.Attribute("DefaultPayment") != null && !String.IsNullOrEmpty(e.Attribute("DefaultPayment").Value))
                     this.DefaultPayment = Convert.ToInt32(e.Attribute("DefaultPayment").Value);
                 else
                     this.DefaultPayment = -1;

@@ -67,6 +67,7 @@ namespace EvvoLio.Models.Contents
 			deliveryAddress = new LazyLink<Address, Order>("DeliveryAddressUUID", false) { CreateBlankOnEmpty = true };
 			orderItems = new LazySlaves<OrderItem, Order>(par => par.OrderUUID);
 			messages = new LazySlaves<Message, Order>(par => par.ParentUUID);
+			getConfig = new LazyGet< ShopConfig,Order>(par => Elvavex.Services.ServiceFactory.ConfigManager.Get<ShopConfig>(new Site(par.OrderSite), par.ConfigUUID, true, true));
 			if (!PayState.HasValue) {
 				PayState = (int)PayStateEnum.Nova_objednavka;
 			}
@@ -710,8 +711,7 @@ namespace EvvoLio.Models.Contents
         }
 
         #region Getter methods for services
-        private LazyGet<ShopConfig, Order> getConfig
-            = new LazyGet< ShopConfig,Order>(par => Elvavex.Services.ServiceFactory.ConfigManager.Get<ShopConfig>(new Site(par.OrderSite), par.ConfigUUID, true, true));
+        private LazyGet<ShopConfig, Order> getConfig;
         public virtual ShopConfig GetConfig()
         {
             return getConfig.GetValue(this);

@@ -55,14 +55,19 @@ namespace EvvoLio.Models.Contents
         }
 
         /// <summary>
-        /// Builds the two lazy links, each keyed by a UUID property read from this variant. It must
-        /// run before Product or VariantProduct is used, or those accessors dereference null
-        /// fields.
+        /// Builds the two lazy links, each keyed by a UUID property read from this variant, and the
+        /// lazy image query. It must run before Product, VariantProduct or Images is used, or those
+        /// accessors dereference null fields.
         /// </summary>
         void init()
         {
             variantProduct = new LazyLink<Product, ProductVariant>(it => it.VariantProductUUID);
             product = new LazyLink<Product, ProductVariant>(it => it.ProductUUID);
+            images = new LazyGet<List<GalleryImage>, ProductVariant>((par) =>
+                (par.GetRepository() ?? Elvavex.Services.ServiceFactory.DataRepository.GetRepository("", false)).
+                    GetQuery(string.Concat(par.FolderName, "~Images"), "GalleryImage").
+                    WhereEquals("ParentUUID", par.UUID).Select<GalleryImage>()
+            );
         }
 
         /// <summary>
@@ -270,11 +275,7 @@ namespace EvvoLio.Models.Contents
         /// ParentUUID equals this variant's UUID. When the variant has no repository, it falls back
         /// to the repository obtained from the service factory.
         /// </summary>
-        LazyGet<List<GalleryImage>, ProductVariant> images = new LazyGet<List<GalleryImage>, ProductVariant>((par) =>
-            (par.GetRepository() ?? Elvavex.Services.ServiceFactory.DataRepository.GetRepository("", false)).
-                GetQuery(string.Concat(par.FolderName, "~Images"), "GalleryImage").
-                WhereEquals("ParentUUID", par.UUID).Select<GalleryImage>()
-        );
+        LazyGet<List<GalleryImage>, ProductVariant> images;
 
         [Display(Name = "Images", GroupName = "Images")]
         [ScriptIgnore]
@@ -373,8 +374,8 @@ namespace EvvoLio.Models.Contents
         }
 
         /// <summary>
-        /// Data-contract deserialization does not run constructors, so the LazyLink fields are
-        /// rebuilt here. Without this, Product and VariantProduct would dereference null.
+        /// Data-contract deserialization does not run constructors, so the lazy fields are
+        /// rebuilt here. Without this, Product, VariantProduct and Images would dereference null.
         /// </summary>
         [OnDeserialized]
         public void OnDeserialize(StreamingContext context)

@@ -48,7 +48,7 @@ WriteLiteral("\r\n");
     var refreshUpdatedUrl = Url.Action("UpdateList", "Gallery", collProduktAllRouteValueDictionary.Merge(new { area = "ElvavexModule", ElvavexModule = "Catalogs~Catalog~Images", ElvavexModel = "Catalogs~Catalog", ElvavexModelId = modelId }));
     var clearUrl = Url.Action("RemoveList", "Gallery", collProduktAllRouteValueDictionary.Merge(new { area = "ElvavexModule", ElvavexModule = "Catalogs~Catalog~Images", ElvavexModel = "Catalogs~Catalog", ElvavexModelId = modelId }));
    // Orders the images by Sequence & transforms it to anonymous objects used by the display
-    var jsonImages = Model == null ? "[]" : JsonHelper.ToJSON(Model.OrderBy(it => it.Sequence).Select(it => new { UUID = it.UUID, Title = it.Title, previewUrl = Elvavex.Helpers.ElvavexViewHelper.GetCachedImageUrl(it.Image ?? "", 250, 250)
+    var jsonImages = Model == null ? "[]" : JsonHelper.ToJSON(Model.OrderBy(it => it.Sequence).Select(it => new { UUID = it.UUID, Title = it.Title, Image = it.Image, previewUrl = Elvavex.Helpers.ElvavexViewHelper.GetCachedImageUrl(it.Image ?? "", 250, 250)
             }));
     var EditorId = "galleryListEditor";
 

@@ -59,7 +59,7 @@ namespace EvvoLio.Views.Shared.EditorTemplates
             WriteLiteral("\r\n\r\n<input type=\"hidden\" name=\"");
             Write(prefix + "._BlankList");
             WriteLiteral("\" value=\"");
-            Write(Model.GetType().AssemblyQualifiedName);
+            Write((Model == null ? typeof(List<ProductInAction>) : Model.GetType()).AssemblyQualifiedName);
             WriteLiteral("\" />\r\n\r\n<div id=\"");
             Write(editorId + "-Editor");
             WriteLiteral("\" class=\"mutiple-list\">\r\n    <ul data-bind=\"foreach: data\">\r\n        <li class=\"clearfix\">\r\n            \r\n            ");

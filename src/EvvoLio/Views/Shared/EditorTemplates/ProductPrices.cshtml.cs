@@ -64,7 +64,7 @@ namespace EvvoLio.Views.Shared.EditorTemplates
         WriteLiteral("\r\n<input");
         WriteLiteral(" type=\"hidden\"");
         WriteAttribute("name", Tuple.Create(" name=\"", 1523), Tuple.Create("\"", 1560), Tuple.Create(Tuple.Create("", 1530), Tuple.Create((object)contentname, 1530), false), Tuple.Create(Tuple.Create("", 1549), Tuple.Create("._BlankList", 1549), true));
-        WriteAttribute("value", Tuple.Create(" value=\"", 1561), Tuple.Create("\"", 1607), Tuple.Create(Tuple.Create("", 1569), Tuple.Create((object)Model.GetType().AssemblyQualifiedName, 1569), false));
+        WriteAttribute("value", Tuple.Create(" value=\"", 1561), Tuple.Create("\"", 1607), Tuple.Create(Tuple.Create("", 1569), Tuple.Create((object)(Model == null ? typeof(List<ProductPrice>) : Model.GetType()).AssemblyQualifiedName, 1569), false));
         WriteLiteral(" />\r\n\r\n<div");
         WriteAttribute("id", Tuple.Create(" id=\"", 1619), Tuple.Create("\"", 1641), Tuple.Create(Tuple.Create("", 1624), Tuple.Create((object)id, 1624), false), Tuple.Create(Tuple.Create("", 1634), Tuple.Create("-Editor", 1634), true));
         WriteLiteral(" class=\"mutiple-list\"");

@@ -81,7 +81,7 @@ WriteLiteral(">Nalezeno ");
 
             
             #line 14 "..\..\Areas\EvvoLioModule\Views\Catalog\Search.cshtml"
-                                    Write(Model.Items.TotalItemCount);
+                                    Write(Model.Items != null ? Model.Items.TotalItemCount : 0);
 
             
             #line default

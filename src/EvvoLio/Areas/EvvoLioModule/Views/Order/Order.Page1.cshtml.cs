@@ -404,7 +404,7 @@ WriteLiteral("\t\t\t");
 
             
             #line 188 "..\..\Views\Order\Order.Page1.cshtml"
-       Write(EditField("Order.Address.PostCode", "PSČ:", Model.Order.Address.PostCode, "PostCode", "PSČ je povinný údaj!", "text", "autocomplete=\"postal-code\" data-val-regex-pattern=\"^\\d{3} ?\\d{2}\" data-val-regex=\"Neplatný formát PSČ.\"", ""));
+       Write(EditField("Order.Address.PostCode", "PSČ:", Model.Order.Address.PostCode, "PostCode", "PSČ je povinný údaj!", "text", "autocomplete=\"postal-code\" data-val-regex-pattern=\"^\\d{3} ?\\d{2}$\" data-val-regex=\"Neplatný formát PSČ.\"", ""));
 
             
             #line default
@@ -884,7 +884,7 @@ WriteLiteral("\r\n        $(\"#nextOrderStep\").show();\r\n        $(\'#Order_Em
 
             
             #line 74 "..\..\Views\Order\Order.Page1.cshtml"
-Write(CurrentUser.Email);
+Write(Html.Raw(HttpUtility.JavaScriptStringEncode(CurrentUser.Email)));
 
             
             #line default
@@ -893,7 +893,7 @@ WriteLiteral("\");\r\n        $(\'#Email_id\').val(\"");
 
             
             #line 75 "..\..\Views\Order\Order.Page1.cshtml"
-Write(CurrentUser.Email);
+Write(Html.Raw(HttpUtility.JavaScriptStringEncode(CurrentUser.Email)));
 
             
             #line default

@@ -103,7 +103,7 @@ WriteLiteral("\r\n\r\n<div class=\"zasilkovna-box\">\r\n    <div id=\"open-packe
 " document.getElementById(\'Order_DeliveryPlace\').value = branchName;\r\n        do" +
 "cument.getElementById(\'zasilkovna-validator\').value = branchName;\r\n        docum" +
 "ent.getElementById(\'zasilkovna-validator\').setAttribute(\"data-value\", branchName);" +
-"\r\n        if (data)\r\n            $(\'.zasilkovna-selected-place\').html(data.packet" +
+"\r\n        if (data)\r\n            $(\'.zasilkovna-selected-place\').text(data.packet" +
 "aSelectedData.place + \" - \" + data.packetaSelectedData.nameStreet + \", \" + data.p" +
 "acketaSelectedData.zip);\r\n        else\r\n            $(\'.zasilkovna-selected-place" +
 "\').html(\'nevybráno\');\r\n\r\n\r\n    }\r\n\r\n    // we dynamically set URL (src attribute" +
@@ -116,7 +116,7 @@ WriteLiteral("\r\n\r\n<div class=\"zasilkovna-box\">\r\n    <div id=\"open-packe
 "// we create event listener for event of type message which widget uses to commun" +
 "icate with application\r\n    window.addEventListener(\'message\', function (e) {\r\n    " +
 "  // we check if incoming message\'s event origin is really from packeta widget u" +
-"rl\r\n      if (!packetWidgetBaseUrl.startsWith(e.origin.toLowerCase())) {\r\n        r" +
+"rl\r\n      if (!packetWidgetBaseUrl.startsWith(e.origin.toLowerCase() + \'/\')) {\r\n        r" +
 "eturn;\r\n      }\r\n\r\n      var data = e.data; // we extract data from the event pa" +
 "ram and store it in data variable\r\n\r\n      // there are several information widg" +
 "et provides\r\n      // one of them is if incoming message event was triggered by w" +
