@@ -45,6 +45,7 @@ namespace EvvoLio.Tests
                 rates("20,000");
                 web.Request(new BasketController()).AddToBasket("", "prod-mikina");
                 web.Request(new ShopController()).SetCurrency("base", "EUR");
+                Assert.Equal("EUR", System.Web.HttpContext.Current.Response.Cookies.Get("FrontCurrency_base").Value);
                 Assert.Equal("Updated.", ((ContentResult)web.Request(new CourseController(ServiceFactory.CourseService)).UpdateCourses("base")).Content);
                 var basket = (Basket)((JsonResult)web.Request(new BasketController()).GetBasket()).Data;
                 config = ServiceFactory.ShopService.GetConfig(new Site("base").AsActual());
@@ -57,6 +58,16 @@ namespace EvvoLio.Tests
                 config.Currencies.Single(it => it.Currency == "EUR").Rate = saved;
                 config.Save();
             }
+        }
+
+        [Fact]
+        public void CurrencyCookieOfACurrencyTheShopNoLongerHasGivesTheDefault()
+        {
+            web.Request(new BasketController()).AddToBasket("", "prod-mikina");
+            var controller = web.Request(new BasketController());
+            System.Web.HttpContext.Current.Request.Cookies.Add(new System.Web.HttpCookie("FrontCurrency_base", "USD"));
+            var basket = (Basket)((JsonResult)controller.GetBasket()).Data;
+            Assert.Equal(ServiceFactory.ShopService.FormatFrontPrice("base", "CZK", 1290, true, true), basket.FormatedPriceWithVat);
         }
     }
 }

@@ -30,10 +30,10 @@ namespace EvvoLio.Tests
             new Product("Feed", repo) { Title = "Skrytý", PriceWithVat = 70, Published = false }.Save();
         }
 
-        List<XElement> feed(string view, string saveFile = "")
+        List<XElement> feed(string view, string saveFile = "", string filter = "")
         {
             var controller = web.Request(new ShopController());
-            controller.XmlProducstFeed("base", "Feed", view, saveFile: saveFile).ExecuteResult(controller.ControllerContext);
+            controller.XmlProducstFeed("base", "Feed", view, filter, saveFile).ExecuteResult(controller.ControllerContext);
             return XDocument.Parse(web.Output.ToString().Trim()).Root.Elements().ToList();
         }
 
@@ -49,6 +49,7 @@ namespace EvvoLio.Tests
             Assert.Equal(new[] { "Bez obrázku", "Dvě varianty A", "Dvě varianty B" }, items.Select(it => value(it, "PRODUCTNAME")).OrderBy(it => it));
             var a = items.Single(it => value(it, "PRODUCTNAME") == "Dvě varianty A");
             Assert.Equal(new[] { "110.0", "Oblečení a móda | Mikiny", "http://127.0.0.1/images/a.jpg" }, new[] { value(a, "PRICE_VAT").Replace(',', '.'), value(a, "CATEGORYTEXT"), value(a, "IMGURL") });
+            Assert.Equal(new[] { "Dvě varianty A", "Dvě varianty B" }, feed("Xml.Heureka", filter: "Title=Dvě varianty").Select(it => value(it, "PRODUCTNAME")).OrderBy(it => it));
         }
 
         [Fact]

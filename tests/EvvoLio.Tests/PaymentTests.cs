@@ -19,9 +19,9 @@ namespace EvvoLio.Tests
         readonly Web web = new Web();
         readonly Repository repo = new Repository("base");
 
-        Order order(int paymentId)
+        Order order(int paymentId, string email = "petr@example.cz")
         {
-            var order = new Order("Orders~eshop", repo) { Number = "P" + paymentId, PaymentId = paymentId, PriceTotal = 8990, Email = "petr@example.cz" };
+            var order = new Order("Orders~eshop", repo) { Number = "P" + paymentId, PaymentId = paymentId, PriceTotal = 8990, Email = email };
             order.Save();
             new OrderItem("Orders~eshop~Items", repo) { OrderUUID = order.UUID, ProductUUID = "prod-telefon", Title = "Telefon X", Amount = 1 }.Save();
             return order;
@@ -63,10 +63,14 @@ namespace EvvoLio.Tests
                 context.Response.Close();
                 return query;
             });
-            var comment = pay("heureka", order(2));
+            var comment = pay("heureka", order(2, "petr+eshop@example.cz"));
             listener.Stop();
-            Assert.Equal("?id=sample-heureka-key&email=petr@example.cz&orderid=P2&itemId[]=prod-telefon", Uri.UnescapeDataString(received.Result));
+            Assert.Equal("?id=sample-heureka-key&email=petr+eshop@example.cz&orderid=P2&itemId[]=prod-telefon", Uri.UnescapeDataString(received.Result));
+            Assert.Equal("petr+eshop@example.cz", System.Web.HttpUtility.ParseQueryString(received.Result)["email"]);
             Assert.Contains("Result: ok", comment);
+            // the page shows neither the shop's key nor the customer's e-mail
+            Assert.DoesNotContain("sample-heureka-key", comment);
+            Assert.DoesNotContain("example.cz", comment);
 
             var comment2 = pay("heureka", order(2));
             Assert.Contains("!CHYBA!", comment2);

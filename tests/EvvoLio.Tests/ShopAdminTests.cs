@@ -143,6 +143,10 @@ namespace EvvoLio.Tests
             Assert.Null(repo.GetObject<ProductVariant>(clone.VariantUUID));
             Assert.Null(repo.GetObject<Product>(clone.VariantProductUUID));
             Assert.NotNull(repo.GetObject<ProductVariant>(variant.UUID));
+
+            // a main product that is also listed as its own variant
+            new ProductVariant(main.VariantsFolder, repo) { Title = "hlavní", ProductUUID = main.UUID, VariantProductUUID = main.UUID }.Save();
+            Assert.Equal(main.UUID, ServiceFactory.ShopService.GetVariantsListViewModel(main.UUID, "base").First(it => it.IsMainProduct).ProductUUID);
         }
 
         [Fact]

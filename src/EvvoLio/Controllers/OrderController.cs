@@ -52,7 +52,7 @@ namespace EvvoLio.Controllers
                     //zpusobi redirect na indexpage basketu
                     return Redirect(ServiceFactory.OrderService.GetBasketUrl(this.ControllerContext, new { reason = "SessionTimeout" }));
                 }
-                if (!String.IsNullOrEmpty(redirectUrl))
+                if (Url.IsLocalUrl(redirectUrl))
                     return Redirect(redirectUrl);
             }
             var viewName = String.Format("Order.Page{0}", model.CurrentPage);

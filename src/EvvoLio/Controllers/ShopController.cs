@@ -307,6 +307,8 @@ namespace EvvoLio.Controllers
         public ActionResult XmlProducstFeed(string siteName, string folderName, string viewName, string filter = "", string saveFile = "",bool publishedOnly = true, int? top = null)
         {
             var site = new Site(siteName).AsActual();
+            if (site == null)
+                return HttpNotFound();
             if (site != null && Site.Current == null)
                 Site.Current = site;
             var repository = site.GetRepository();
@@ -318,7 +320,13 @@ namespace EvvoLio.Controllers
             if (publishedOnly)
                 query = query.WhereEquals("Published", true);
             if (!string.IsNullOrEmpty(filter))
-                query = query.Where(filter);
+            {
+                // the filter is Field=Value: the value is compared as a parameter
+                var condition = filter.Split(new[] { '=' }, 2);
+                if (condition.Length < 2 || !System.Text.RegularExpressions.Regex.IsMatch(condition[0].Trim(), @"^\w+$"))
+                    return new HttpStatusCodeResult(400, "Filter is not Field=Value.");
+                query = query.WhereEquals(condition[0].Trim(), condition[1].Trim());
+            }
             if (top != null)
                 query = query.Take(top.Value);
 

@@ -97,20 +97,22 @@ namespace EvvoLio.Services
             }
 
             //Find by current repository
-            if (shopService == null && Repository.Current!=null)
-            {
-                var servicein = services.Values.FirstOrDefault(it => it.site.Repository == Repository.Current.Name);
-                if (servicein != null)
+            lock (services)
+                if (shopService == null && Repository.Current!=null)
                 {
-                    shopService = servicein;
+                    var servicein = services.Values.FirstOrDefault(it => it.site.Repository == Repository.Current.Name);
+                    if (servicein != null)
+                    {
+                        shopService = servicein;
+                    }
                 }
-            }
 
             //Find by the first set service
-            if (shopService == null && services.Any())
-            {
-                shopService = services.Values.FirstOrDefault();
-            }
+            lock (services)
+                if (shopService == null && services.Any())
+                {
+                    shopService = services.Values.FirstOrDefault();
+                }
 
             //Get the first site
             if (shopService == null)
@@ -211,7 +213,7 @@ namespace EvvoLio.Services
             var product = repository.GetObject<Product>(productUUID);
             if (product == null) return null;
 
-            var variants = repository.GetQueryForSchema("ProductVariant").WhereEquals("VariantProductUUID", productUUID).CastTo<ProductVariant>();
+            var variants = repository.GetQueryForSchema("ProductVariant").WhereEquals("VariantProductUUID", productUUID).CastTo<ProductVariant>().Where(it => it.ProductUUID != productUUID);
             if (variants.Any())
             {
                 if (variants.Count() > 1) throw new Exception(@"Product '{0}' uuid: '{1}' is multiple in variants.".FormatStr(product.Title, product.UUID));
@@ -388,7 +390,7 @@ namespace EvvoLio.Services
                 if (currentCurrency == null && HttpContext.Current != null && HttpContext.Current.Request != null)
                 {
                     var cookie = HttpContext.Current.Request.Cookies[sessionKey];
-                    if (cookie != null) return SetFrontCurrency(siteName, cookie.Value);
+                    if (cookie != null && GetSiteService(siteName).ShopConfig.Currencies.Any(it => it.Currency == cookie.Value)) return SetFrontCurrency(siteName, cookie.Value);
                 }
 
                 currentCurrency = currentCurrency ?? GetDefaultCurrency(siteName);
@@ -436,7 +438,8 @@ namespace EvvoLio.Services
         {
             if (string.IsNullOrEmpty(siteName)) return defaultCurrency;
 
-            if (DefaultCurrencies.ContainsKey(siteName)) return DefaultCurrencies[siteName];
+            lock (DefaultCurrencies)
+                if (DefaultCurrencies.ContainsKey(siteName)) return DefaultCurrencies[siteName];
 
             var service = GetSiteService(siteName);
             if (service != null)
@@ -447,7 +450,8 @@ namespace EvvoLio.Services
                 else siteCurrency = service.ShopConfig.Currencies.FirstOrDefault();
 
                 if (siteCurrency == null) siteCurrency = defaultCurrency;
-                DefaultCurrencies.SetValue(siteName, siteCurrency);
+                lock (DefaultCurrencies)
+                    DefaultCurrencies.SetValue(siteName, siteCurrency);
                 return siteCurrency;
             }
             else return defaultCurrency;

@@ -25,7 +25,7 @@ namespace EvvoLio.Services.PaymentServices
 		public IHtmlString NewOrder(ControllerContext context, Order order)
 		{
 			StringBuilder requestStr = new StringBuilder();
-			requestStr.AppendFormat("{3}?id={0}&email={1}&orderid={2}", SecretKey, (order.Email ?? "").Trim(), order.Number, QuestionnaireUrl);
+			requestStr.AppendFormat("{3}?id={0}&email={1}&orderid={2}", SecretKey, HttpUtility.UrlEncode((order.Email ?? "").Trim()), order.Number, QuestionnaireUrl);
 			foreach (var it in order.OrderItems)
 			{
 				if (!String.IsNullOrEmpty(it.ProductUUID))
@@ -34,12 +34,12 @@ namespace EvvoLio.Services.PaymentServices
 			try
 			{
 				var result = requestStr.ToString().RecieveUrl();
-				return new HtmlString("<!-- Heureka overeno zakazniky: \n    {1} \n    Result: {0} -->".FormatWith(result, requestStr.ToString()));
+				return new HtmlString("<!-- Heureka overeno zakazniky: \n    {1} \n    Result: {0} -->".FormatWith(result, order.Number));
 			}
 			catch (Exception ex)
 			{
 				Log.LogException(new Exception("Error in HeurekaOvereno request.", ex));
-				return new HtmlString("<!-- Heureka overeno zakazniky !CHYBA!: \n    {1} \n    Result: {0} -->".FormatWith(ex.Message, requestStr.ToString()));
+				return new HtmlString("<!-- Heureka overeno zakazniky !CHYBA!: \n    {1} \n    Result: {0} -->".FormatWith(ex.Message, order.Number));
 			}
 		}
 
