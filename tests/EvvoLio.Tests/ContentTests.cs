@@ -68,6 +68,8 @@ namespace EvvoLio.Tests
         {
             var address = new Address("Orders~eshop~Address", repo) { Name = "Petr" };
             address.Save(repo);
+            // an earlier order of the same address had no company
+            ContentDatabase.Execute("base", "INSERT INTO [base.Order] (UUID, FolderName, AddressUUID, Company) VALUES (@p0, @p1, @p2, @p3)", "older-order", "Orders~eshop", address.UUID, "");
             ContentDatabase.Execute("base", "INSERT INTO [base.Order] (UUID, FolderName, AddressUUID, Company) VALUES (@p0, @p1, @p2, @p3)", "old-order", "Orders~eshop", address.UUID, "ACME s.r.o.");
             ContentDatabase.Execute("base", "UPDATE [base.__SchemaVersion] SET Version = @p0 WHERE SchemaName = @p1", 8, "Order");
 

@@ -22,7 +22,7 @@ namespace Kooboo.CMS.Web.Grid2
             Site site = order == null ? null : new Site(order.OrderSite).AsActual();
 
             site = site ?? Site.Current;
-            config = Elvavex.Services.ServiceFactory.ConfigManager.Get<EvvoLio.Cms.Config.ShopConfig>(site, order.ConfigUUID ?? "Shop.eshop", true, true);
+            config = Elvavex.Services.ServiceFactory.ConfigManager.Get<EvvoLio.Cms.Config.ShopConfig>(site, (order == null ? null : order.ConfigUUID) ?? "Shop.eshop", true, true);
         }
     }
     public class OrderDeliveryColumn : OrderBaseColumn
@@ -36,7 +36,7 @@ namespace Kooboo.CMS.Web.Grid2
         {
 
             var d = config.deliveries;
-            if (!d.ContainsKey(order.DeliveryId.ToString())) return new HtmlString("-");
+            if (order == null || !d.ContainsKey(order.DeliveryId.ToString())) return new HtmlString("-");
 
             var delv = d[order.DeliveryId.ToString()];
             return new HtmlString(delv.Title);
@@ -52,7 +52,7 @@ namespace Kooboo.CMS.Web.Grid2
 
         public override IHtmlString RenderItemColumn(ViewContext viewContext)
         {
-            if (!config.payments.ContainsKey(order.PaymentId.ToString())) return new HtmlString("-");
+            if (order == null || !config.payments.ContainsKey(order.PaymentId.ToString())) return new HtmlString("-");
 
             var p = config.payments[order.PaymentId.ToString()];
 
@@ -70,6 +70,7 @@ namespace Kooboo.CMS.Web.Grid2
 
         public override IHtmlString RenderItemColumn(ViewContext viewContext)
         {
+            if (order == null) return new HtmlString("-");
             var p = config.OrderStates.FirstOrDefault(it => it.UUID.ToString() == order.OrderState);
 
             if (p == null) return new HtmlString(order.OrderState);

@@ -18,7 +18,7 @@ namespace Elvavex.Cms.Eshop.Schemas.Order
         {
             var repo = schema.AsActual().Repository.AsActual();
             Elvavex.Helpers.RepositoryHelper.CheckSchema(repo, "Address");
-            base.executeSqlScripts(repo, "update [{Repository}.Address] set Company = (select o.Company from [{Repository}.Order] o where o.AddressUUID = [{Repository}.Address].UUID) where exists(select o.Company from [{Repository}.Order] o where o.AddressUUID = [{Repository}.Address].UUID and ISNULL(o.Company,'') != '')  ");
+            base.executeSqlScripts(repo, "update [{Repository}.Address] set Company = (select max(o.Company) from [{Repository}.Order] o where o.AddressUUID = [{Repository}.Address].UUID and ISNULL(o.Company,'') != '') where exists(select o.Company from [{Repository}.Order] o where o.AddressUUID = [{Repository}.Address].UUID and ISNULL(o.Company,'') != '')  ");
             return base.Upgrade(schema, updateKoobooManager);
         }
     }

@@ -189,7 +189,7 @@ WriteAttribute("name", Tuple.Create(" name=\"", 1639), Tuple.Create("\"", 1676)
 
 WriteAttribute("value", Tuple.Create(" value=\"", 1677), Tuple.Create("\"", 1723)
 
-, Tuple.Create(Tuple.Create("", 1685), Tuple.Create<System.Object, System.Int32>(Model.GetType().AssemblyQualifiedName
+, Tuple.Create(Tuple.Create("", 1685), Tuple.Create<System.Object, System.Int32>((Model == null ? typeof(System.Collections.Generic.List<EvvoLio.Models.Contents.ProductParameter>) : Model.GetType()).AssemblyQualifiedName
             
             #line 39 "ProductParameters.cshtml"
                                         , 1685), false)
