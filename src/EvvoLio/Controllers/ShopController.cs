@@ -322,10 +322,10 @@ namespace EvvoLio.Controllers
             if (!string.IsNullOrEmpty(filter))
             {
                 // the filter is Field=Value: the value is compared as a parameter
-                var condition = filter.Split(new[] { '=' }, 2);
-                if (condition.Length < 2 || !System.Text.RegularExpressions.Regex.IsMatch(condition[0].Trim(), @"^\w+$"))
+                var condition = filter.Split(new[] { '=' }, 2).Select(it => it.Trim()).ToArray();
+                if (condition.Length < 2 || !System.Text.RegularExpressions.Regex.IsMatch(condition[0], @"^\w+$"))
                     return new HttpStatusCodeResult(400, "Filter is not Field=Value.");
-                query = query.WhereEquals(condition[0].Trim(), condition[1].Trim());
+                query = query.WhereEquals(condition[0], condition[1]);
             }
             if (top != null)
                 query = query.Take(top.Value);
