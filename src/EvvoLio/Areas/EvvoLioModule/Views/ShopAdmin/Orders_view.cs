@@ -110,7 +110,7 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
   
  
     Layout = "~/Views/Shared/ElvavexLayout.cshtml";
-    Kooboo.Web.Mvc.Paging.PagedList<Kooboo.CMS.Content.Models.TextContent> articles = Elvavex.Helpers.GridHelper.PrepareGridData(this.Html, this.Model, out string viewName, out Kooboo.CMS.Content.Models.TextFolder folder, out Elvavex.Cms.Config.IConfig cfg);
+    Kooboo.Web.Mvc.Paging.PagedList<Kooboo.CMS.Content.Models.TextContent> orders = Elvavex.Helpers.GridHelper.PrepareGridData(this.Html, this.Model, out string viewName, out Kooboo.CMS.Content.Models.TextFolder folder, out Elvavex.Cms.Config.IConfig cfg);
     ViewBag.Title = folder.DisplayName;
     ViewBag.BodyClass = "admin-forms";
     
@@ -472,7 +472,7 @@ WriteLiteral("                    ");
 
             
             #line 92 "..\..\Areas\EvvoLioModule\Views\ShopAdmin\Orders.cshtml"
-               Write(Html.Pager(articles));
+               Write(Html.Pager(orders));
 
             
             #line default
