@@ -82,6 +82,7 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
     using Microsoft;
     using Kooboo;
     using Kooboo.Globalization;
+    using Kooboo.Web.Mvc;
     using Kooboo.Web.Mvc.Paging;
     using Kooboo.CMS.Web;
     using Kooboo.CMS.Account.Models;
@@ -114,7 +115,7 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
     ViewBag.Title = folder.DisplayName;
     ViewBag.BodyClass = "admin-forms";
     
-    var routeValues = Kooboo.Web.Mvc.RouteValuesHelpers.Merge(Kooboo.Web.Mvc.RequestContextExtensions.AllRouteValues(this.ViewContext.RequestContext), "return", this.Html.ViewContext.HttpContext.Request.RawUrl);
+    var routeValues = this.ViewContext.RequestContext.AllRouteValues().Merge("return", this.Html.ViewContext.HttpContext.Request.RawUrl);
     
     routeValues.Remove("TargetToParent");
     this.ViewBag.IsTreeStyle = true;
