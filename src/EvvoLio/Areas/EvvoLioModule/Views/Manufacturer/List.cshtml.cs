@@ -129,14 +129,14 @@ WriteLiteral(">\r\n\t\t\r\n");
             #line 17 "..\..\Areas\EvvoLioModule\Views\Manufacturer\List.cshtml"
           foreach (EvvoLio.Models.Contents.Manufacturer item in Model.Items)
 {
-	var picture = "";
+	var href = "";
 	if (Model.Config.HasDetail == true)
 	{
-		picture = Model.GetUrl(item);
+		href = Model.GetUrl(item);
 	}
 	else
 	{
-		picture = ElvavexViewHelper.GetCachedImage(Url,item.Logo ?? "", Model.Config.LightboxWidth, Model.Config.LightboxHeight).ToString();
+		href = ElvavexViewHelper.GetCachedImage(Url,item.Logo ?? "", Model.Config.LightboxWidth, Model.Config.LightboxHeight).ToString();
 	}
 
 	var picSrc = ElvavexViewHelper.GetCachedImage(Url,item.Logo ?? "", Model.Config.PreviewWidth, Model.Config.PreviewHeight).ToString();
@@ -200,7 +200,7 @@ WriteLiteral("\t\t\t\t\t<a");
 WriteAttribute("href", Tuple.Create(" href=\"", 1053), Tuple.Create("\"", 1074)
             
             #line 41 "..\..\Areas\EvvoLioModule\Views\Manufacturer\List.cshtml"
-, Tuple.Create(Tuple.Create("", 1060), Tuple.Create<System.Object, System.Int32>(Html.Raw(picture)
+, Tuple.Create(Tuple.Create("", 1060), Tuple.Create<System.Object, System.Int32>(Html.Raw(href)
 , 1060), false)
 );
 
@@ -242,7 +242,7 @@ WriteLiteral(" data-lightbox=\"\"");
 WriteAttribute("href", Tuple.Create(" href=\"", 1213), Tuple.Create("\"", 1234)
             
             #line 49 "..\..\Areas\EvvoLioModule\Views\Manufacturer\List.cshtml"
-                                                         , Tuple.Create(Tuple.Create("", 1220), Tuple.Create<System.Object, System.Int32>(Html.Raw(picture)
+                                                         , Tuple.Create(Tuple.Create("", 1220), Tuple.Create<System.Object, System.Int32>(Html.Raw(href)
 , 1220), false)
 );
 
