@@ -324,7 +324,7 @@ WriteLiteral("\t\t\t\t");
 
             
             #line 66 "..\..\Areas\EvvoLioModule\Views\Manufacturer\List.cshtml"
-           Write(ElvavexViewHelper.CreatePages(Html, Model.Config, Model.Items));
+           Write(Html.CreatePages(Model.Config, Model.Items));
 
             
             #line default
