@@ -126,8 +126,7 @@ WriteLiteralTo(writer, "></div>\r\n    </div>\r\n");
             
             #line 6 "..\..\Views\Order\Order.Page1.cshtml"
    
-    var userService = Kooboo.CMS.Sites.Membership.MembershipExtensionMethods.Membership(this.ViewContext.HttpContext);
-    var CurrentUser = userService.GetMembershipUser();
+    var CurrentUser = this.ViewContext.HttpContext.Membership().GetMembershipUser();
     ViewBag.Member = CurrentUser;
 
     
