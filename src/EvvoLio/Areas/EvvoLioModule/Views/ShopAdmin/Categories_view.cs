@@ -118,7 +118,7 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
                 );
                 WriteLiteral(">");
                 Write(Html.IconImage("add"));
-                Write(LocalizeExtension.Localize("Nová kategorie", ""));
+                Write("Nová kategorie".Localize());
                 WriteLiteral("</a>\r\n            </li>\r\n            \r\n            <li>\r\n                <a");
                 WriteAttribute("href", Tuple.Create(" href=\"", 1271), Tuple.Create("\"", 1338)
                 , Tuple.Create(Tuple.Create("", 1278), Tuple.Create<System.Object, System.Int32>(Url.Action("Delete", "TextContent", textContentRouteValues)
@@ -127,13 +127,13 @@ namespace EvvoLio.Areas.EvvoLioModule.Views.ShopAdmin
                 WriteLiteral(" data-show-on-check=\"Any\"");
                 WriteLiteral(" data-command-type=\"AjaxPost\"");
                 WriteLiteral(" data-confirm=\"");
-                Write(LocalizeExtension.Localize("Opravdu chcete smazat vybrané kategorie?", ""));
+                Write("Opravdu chcete smazat vybrané kategorie?".Localize());
                 WriteLiteral("\"");
                 WriteLiteral(">\r\n");
                 WriteLiteral("                    ");
                 Write(Html.IconImage("delete"));
                 WriteLiteral(" ");
-                Write(LocalizeExtension.Localize("Smazat kategorie", ""));
+                Write("Smazat kategorie".Localize());
                 WriteLiteral("\r\n                </a>\r\n            </li>\r\n            \r\n");
                 
                 #line 39 "..\..\Areas\EvvoLioModule\Views\ShopAdmin\Categories.cshtml"
