@@ -108,12 +108,12 @@ WriteLiteralTo(__razor_helper_writer, "</DELIVERY_DATE>\r\n");
                }
                 else
                 {
-                    var dateAv = (availability ?? -1).ToString();
-                    switch (availability ?? -1)
+                    var dateAv = (availability ?? (int)Product.AvailabilityEnum.Nevybrano).ToString();
+                    switch (availability ?? (int)Product.AvailabilityEnum.Nevybrano)
                     {
-                        case -1:
+                        case (int)Product.AvailabilityEnum.Nevybrano:
 
-                        case 60:
+                        case (int)Product.AvailabilityEnum.Na_dotaz:
                             dateAv = "";
                             break;
 

@@ -107,11 +107,11 @@ WriteLiteralTo(__razor_helper_writer, "</DELIVERY_DATE>\r\n");
                }
                 else
                 {
-                    var dateAv = (availability ?? -1).ToString();
-                    switch (availability ?? -1)
+                    var dateAv = (availability ?? (int)Product.AvailabilityEnum.Nevybrano).ToString();
+                    switch (availability ?? (int)Product.AvailabilityEnum.Nevybrano)
                     {
 
-                        case 60:
+                        case (int)Product.AvailabilityEnum.Na_dotaz:
                             dateAv = "-1";
                             break;
 
