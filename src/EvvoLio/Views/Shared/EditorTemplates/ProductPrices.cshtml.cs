@@ -34,24 +34,24 @@ namespace EvvoLio.Views.Shared.EditorTemplates
     public override void Execute()
     {
         Layout = (string)(ViewBag.Layout ?? "_TABLE_TR.cshtml");
-        string contentname = ViewData.TemplateInfo.HtmlFieldPrefix;
+        string htmlFieldPrefix = ViewData.TemplateInfo.HtmlFieldPrefix;
         if (ViewBag.FullPropertyName != null)
         {
-            contentname = ViewBag.FullPropertyName.ToString();
+            htmlFieldPrefix = ViewBag.FullPropertyName.ToString();
         }
-        string id = contentname.Replace(".", "_");
+        string id = htmlFieldPrefix.Replace(".", "_");
         string name = ViewData["name"] == null ? ViewData.ModelMetadata.PropertyName : ViewData["name"].ToString();
         IDictionary<string, object> htmlAttributes = Html.GetUnobtrusiveValidationAttributes(name, ViewData.ModelMetadata).Merge(ViewData.ModelMetadata.AdditionalValues, true);
-        object obj = ViewBag.HtmlAttributes;
-        if (obj != null)
+        object extraHtmlAttributes = ViewBag.HtmlAttributes;
+        if (extraHtmlAttributes != null)
         {
-            if (obj is IDictionary<string, object>)
+            if (extraHtmlAttributes is IDictionary<string, object>)
             {
-                htmlAttributes.Merge((obj as IDictionary<string, object>), false);
+                htmlAttributes.Merge((extraHtmlAttributes as IDictionary<string, object>), false);
             }
             else
             {
-                RouteValueDictionary valueDictionary = new RouteValueDictionary(obj);
+                RouteValueDictionary valueDictionary = new RouteValueDictionary(extraHtmlAttributes);
                 htmlAttributes.Merge((IDictionary<string, object>)valueDictionary, false);
             }
         }
@@ -63,7 +63,7 @@ namespace EvvoLio.Views.Shared.EditorTemplates
         WriteLiteral("\r\n");
         WriteLiteral("\r\n<input");
         WriteLiteral(" type=\"hidden\"");
-        WriteAttribute("name", Tuple.Create(" name=\"", 1523), Tuple.Create("\"", 1560), Tuple.Create(Tuple.Create("", 1530), Tuple.Create((object)contentname, 1530), false), Tuple.Create(Tuple.Create("", 1549), Tuple.Create("._BlankList", 1549), true));
+        WriteAttribute("name", Tuple.Create(" name=\"", 1523), Tuple.Create("\"", 1560), Tuple.Create(Tuple.Create("", 1530), Tuple.Create((object)htmlFieldPrefix, 1530), false), Tuple.Create(Tuple.Create("", 1549), Tuple.Create("._BlankList", 1549), true));
         WriteAttribute("value", Tuple.Create(" value=\"", 1561), Tuple.Create("\"", 1607), Tuple.Create(Tuple.Create("", 1569), Tuple.Create((object)(Model == null ? typeof(List<ProductPrice>) : Model.GetType()).AssemblyQualifiedName, 1569), false));
         WriteLiteral(" />\r\n\r\n<div");
         WriteAttribute("id", Tuple.Create(" id=\"", 1619), Tuple.Create("\"", 1641), Tuple.Create(Tuple.Create("", 1624), Tuple.Create((object)id, 1624), false), Tuple.Create(Tuple.Create("", 1634), Tuple.Create("-Editor", 1634), true));
@@ -100,15 +100,15 @@ namespace EvvoLio.Views.Shared.EditorTemplates
             Write(Html.Raw(ViewData.ModelMetadata.Description.Localize("")));
             WriteLiteral("</em>\r\n");
         }
-        string prefix = base.ViewData.Model == null ? string.Empty : JsonHelper.ToJSON((object)base.ViewData.Model);
+        string json = base.ViewData.Model == null ? string.Empty : JsonHelper.ToJSON((object)base.ViewData.Model);
         WriteLiteral("\r\n<script");
         WriteLiteral(" type=\"text/javascript\"");
         WriteLiteral(">\r\n    var debugModel;\r\n    \r\n    function formatNum(val) {\r\n        return val.toString().replace(\'.\',\'");
         Write((object)CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         WriteLiteral("\');    \r\n    };\r\n        \r\n    $(function () {\r\n    \r\n        \r\n\r\n        function AppViewModel() {\r\n            var self = this;\r\n\r\n            self.data = ko.observableArray(");
-        Write((object)Html.Raw(prefix));
+        Write((object)Html.Raw(json));
         WriteLiteral(");\r\n\r\n            self.addItem = function () {\r\n                self.data.push({ Price: \'\' });\r\n            };\r\n\r\n            self.removeItem = function () {              \r\n                self.data.remove(this);\r\n            };\r\n\r\n            var namePrfix = \'");
-        Write((object)contentname);
+        Write((object)htmlFieldPrefix);
         WriteLiteral("\';\r\n            self.getName = function (index) {\r\n                return namePrfix + \'[\' + (index) + \']\';\r\n            };\r\n        }\r\n        var model = debugModel = new AppViewModel();\r\n        ko.applyBindings(model, $(\"#");
         Write((object)id);
         WriteLiteral("-Editor\")[0]);\r\n    });\r\n</script>\r\n");
