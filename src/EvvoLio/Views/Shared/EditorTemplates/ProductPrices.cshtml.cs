@@ -51,15 +51,14 @@ namespace EvvoLio.Views.Shared.EditorTemplates
             }
             else
             {
-                RouteValueDictionary valueDictionary = new RouteValueDictionary(extraHtmlAttributes);
-                htmlAttributes.Merge((IDictionary<string, object>)valueDictionary, false);
+                htmlAttributes.Merge(new RouteValueDictionary(extraHtmlAttributes), false);
             }
         }
-        IEnumerable<SelectListItem> categories = ServiceFactory.ShopService.GetSiteService(Site.Current.FullName).GetPriceCategories().Select<PriceCategory, SelectListItem>((Func<PriceCategory, SelectListItem>)(it => new SelectListItem()
+        IEnumerable<SelectListItem> categories = ServiceFactory.ShopService.GetSiteService(Site.Current.FullName).GetPriceCategories().Select<PriceCategory, SelectListItem>(it => new SelectListItem()
         {
             Text = it.Title,
             Value = it.UUID
-        }));
+        });
         WriteLiteral("\r\n");
         WriteLiteral("\r\n<input");
         WriteLiteral(" type=\"hidden\"");
@@ -74,23 +73,23 @@ namespace EvvoLio.Views.Shared.EditorTemplates
         WriteLiteral(" class=\"clearfix\"");
         WriteLiteral(">\r\n");
         WriteLiteral("            ");
-        Write(Html.Hidden("", (object)"", htmlAttributes.Merge("data-bind", (object)"value: $data.UUID, attr: {name: $parent.getName($index()) + '.UUID'}")));
+        Write(Html.Hidden("", "", htmlAttributes.Merge("data-bind", "value: $data.UUID, attr: {name: $parent.getName($index()) + '.UUID'}")));
         WriteLiteral("\r\n");
         WriteLiteral("        \t");
-        Write(Html.DropDownList("", categories, htmlAttributes.Merge("data-bind", (object)"value: $data.PriceCategoryUUID, attr: {name: $parent.getName($index()) +'.PriceCategoryUUID'}")));
+        Write(Html.DropDownList("", categories, htmlAttributes.Merge("data-bind", "value: $data.PriceCategoryUUID, attr: {name: $parent.getName($index()) +'.PriceCategoryUUID'}")));
         WriteLiteral("\r\n");
         WriteLiteral("            ");
-        Write(Html.TextBox("", (object)"", htmlAttributes.Merge("data-bind", (object)"value: formatNum($data.Price), attr: {name: $parent.getName($index()) + '.Price'}")));
+        Write(Html.TextBox("", "", htmlAttributes.Merge("data-bind", "value: formatNum($data.Price), attr: {name: $parent.getName($index()) + '.Price'}")));
         WriteLiteral("\r\n            <a");
         WriteLiteral(" class=\"action left\"");
         WriteLiteral(" data-bind=\"click: $parent.removeItem\"");
         WriteLiteral(">");
-        Write(Html.IconImage("minus", (IDictionary<string, object>)null));
+        Write(Html.IconImage("minus", null));
         WriteLiteral("</a>\r\n        </li>\r\n    </ul>\r\n    <a");
         WriteLiteral(" class=\"action\"");
         WriteLiteral(" data-bind=\"click: $data.addItem\"");
         WriteLiteral(">");
-        Write(Html.IconImage("plus", (IDictionary<string, object>)null));
+        Write(Html.IconImage("plus", null));
         WriteLiteral("</a>\r\n</div>\r\n");
         if (!string.IsNullOrEmpty(ViewData.ModelMetadata.Description))
         {
@@ -100,17 +99,17 @@ namespace EvvoLio.Views.Shared.EditorTemplates
             Write(Html.Raw(ViewData.ModelMetadata.Description.Localize("")));
             WriteLiteral("</em>\r\n");
         }
-        string json = base.ViewData.Model == null ? string.Empty : JsonHelper.ToJSON((object)base.ViewData.Model);
+        string json = base.ViewData.Model == null ? string.Empty : JsonHelper.ToJSON(base.ViewData.Model);
         WriteLiteral("\r\n<script");
         WriteLiteral(" type=\"text/javascript\"");
         WriteLiteral(">\r\n    var debugModel;\r\n    \r\n    function formatNum(val) {\r\n        return val.toString().replace(\'.\',\'");
-        Write((object)CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+        Write(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         WriteLiteral("\');    \r\n    };\r\n        \r\n    $(function () {\r\n    \r\n        \r\n\r\n        function AppViewModel() {\r\n            var self = this;\r\n\r\n            self.data = ko.observableArray(");
-        Write((object)Html.Raw(json));
+        Write(Html.Raw(json));
         WriteLiteral(");\r\n\r\n            self.addItem = function () {\r\n                self.data.push({ Price: \'\' });\r\n            };\r\n\r\n            self.removeItem = function () {              \r\n                self.data.remove(this);\r\n            };\r\n\r\n            var namePrfix = \'");
-        Write((object)htmlFieldPrefix);
+        Write(htmlFieldPrefix);
         WriteLiteral("\';\r\n            self.getName = function (index) {\r\n                return namePrfix + \'[\' + (index) + \']\';\r\n            };\r\n        }\r\n        var model = debugModel = new AppViewModel();\r\n        ko.applyBindings(model, $(\"#");
-        Write((object)id);
+        Write(id);
         WriteLiteral("-Editor\")[0]);\r\n    });\r\n</script>\r\n");
     }
   }
