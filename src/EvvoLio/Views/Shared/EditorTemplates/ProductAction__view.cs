@@ -37,8 +37,8 @@ namespace EvvoLio.Views.Shared.EditorTemplates
 
             // Validation attributes are looked up under ViewData["name"] when it is given,
             // otherwise under the model's property name.
-            string utpName = ViewData["name"] == null ? ViewData.ModelMetadata.PropertyName : ViewData["name"].ToString();
-            var attributes = Html.GetUnobtrusiveValidationAttributes(utpName, ViewData.ModelMetadata).Merge(ViewData.ModelMetadata.AdditionalValues, true);
+            string name = ViewData["name"] == null ? ViewData.ModelMetadata.PropertyName : ViewData["name"].ToString();
+            var attributes = Html.GetUnobtrusiveValidationAttributes(name, ViewData.ModelMetadata).Merge(ViewData.ModelMetadata.AdditionalValues, true);
 
             if (ViewBag.HtmlAttributes != null)
             {
