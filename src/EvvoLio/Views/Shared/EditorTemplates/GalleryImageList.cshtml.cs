@@ -43,10 +43,10 @@ WriteLiteral("\r\n");
   
     var model = ((Elvavex.Models.Metadata.ElvavexPropertyMetadata)ViewData.ModelMetadata).GetContainer() as Elvavex.Models.Contents.ElvavexContentWrapper;
     var modelId = model == null ? null : model.UUID;
-    var collProduktAllRouteValueDictionary = this.ViewContext.RequestContext.AllRouteValues().Merge(new { area = "ElvavexModule" });
-    var updateListUrl = Url.Action("AdminList", "Gallery", collProduktAllRouteValueDictionary.Merge(new { area = "ElvavexModule", ElvavexModule = "Catalogs~Catalog~Images", ElvavexModel = "Catalogs~Catalog", ElvavexModelId = modelId }));
-    var refreshUpdatedUrl = Url.Action("UpdateList", "Gallery", collProduktAllRouteValueDictionary.Merge(new { area = "ElvavexModule", ElvavexModule = "Catalogs~Catalog~Images", ElvavexModel = "Catalogs~Catalog", ElvavexModelId = modelId }));
-    var clearUrl = Url.Action("RemoveList", "Gallery", collProduktAllRouteValueDictionary.Merge(new { area = "ElvavexModule", ElvavexModule = "Catalogs~Catalog~Images", ElvavexModel = "Catalogs~Catalog", ElvavexModelId = modelId }));
+    var routeValues = this.ViewContext.RequestContext.AllRouteValues().Merge(new { area = "ElvavexModule" });
+    var updateListUrl = Url.Action("AdminList", "Gallery", routeValues.Merge(new { area = "ElvavexModule", ElvavexModule = "Catalogs~Catalog~Images", ElvavexModel = "Catalogs~Catalog", ElvavexModelId = modelId }));
+    var refreshUpdatedUrl = Url.Action("UpdateList", "Gallery", routeValues.Merge(new { area = "ElvavexModule", ElvavexModule = "Catalogs~Catalog~Images", ElvavexModel = "Catalogs~Catalog", ElvavexModelId = modelId }));
+    var clearUrl = Url.Action("RemoveList", "Gallery", routeValues.Merge(new { area = "ElvavexModule", ElvavexModule = "Catalogs~Catalog~Images", ElvavexModel = "Catalogs~Catalog", ElvavexModelId = modelId }));
    // Orders the images by Sequence & transforms it to anonymous objects used by the display
     var jsonImages = Model == null ? "[]" : JsonHelper.ToJSON(Model.OrderBy(it => it.Sequence).Select(it => new { UUID = it.UUID, Title = it.Title, Image = it.Image, previewUrl = Elvavex.Helpers.ElvavexViewHelper.GetCachedImageUrl(it.Image ?? "", 250, 250)
             }));
