@@ -72,14 +72,14 @@ WriteLiteral("\r\n");
     {
         List<ShopService.ProductVariantViewModel> data = EvvoLio.Services.ServiceFactory.ShopService.GetVariantsListViewModel(product.UUID, product.RepositoryName); 
     
-        RouteValueDictionary returnObject = this.ViewContext.RequestContext.AllRouteValues();
-        returnObject.Remove("TargetToParent");
-        returnObject.Remove("UUID");
-        returnObject.Remove("UserKey");
-        returnObject.Remove("return");
+        RouteValueDictionary routeValues = this.ViewContext.RequestContext.AllRouteValues();
+        routeValues.Remove("TargetToParent");
+        routeValues.Remove("UUID");
+        routeValues.Remove("UserKey");
+        routeValues.Remove("return");
     
-        var urlEdit = Url.Action("Edit", returnObject.Merge("return", Request.RawUrl));
-        var urlClone = Url.Action("CloneVariant", "Shop", returnObject.Merge("Area", "EvvoLioModule").Merge("return", Request.RawUrl));
+        var urlEdit = Url.Action("Edit", routeValues.Merge("return", Request.RawUrl));
+        var urlClone = Url.Action("CloneVariant", "Shop", routeValues.Merge("Area", "EvvoLioModule").Merge("return", Request.RawUrl));
 
         
 
