@@ -68,7 +68,7 @@ WriteLiteral("\r\n");
     string templateFieldName = ViewData["name"] == null ? ViewData.ModelMetadata.PropertyName : ViewData["name"].ToString();
 
     var vatRateSelectItems = ServiceFactory.ShopService.GetSiteService(Site.Current.FullName).GetVatRatesSelectItems();
-    SiteShopService siteSettings = ServiceFactory.ShopService.GetSiteService(Site.Current.FullName);
+    SiteShopService siteService = ServiceFactory.ShopService.GetSiteService(Site.Current.FullName);
     string postUrl = "CountPriceWithoutVat";
 
             
@@ -138,7 +138,7 @@ WriteLiteral("\r\n\t\t</td>\r\n\t</tr>\r\n    \r\n");
 
             
             #line 22 "..\..\Views\Shared\EditorTemplates\VatPrice.cshtml"
-     switch (siteSettings.PriceType)
+     switch (siteService.PriceType)
     {
         case PriceType.PriceWithVat:
 
