@@ -116,7 +116,7 @@ namespace EvvoLio.Views.TextContent
       
     string repositoryName = new Site(Model.OrderSite).AsActual().Repository;
     var moreOrders = ViewBag.MoreOrders as IEnumerable<Order>;
-    var invs = ViewBag.Invoices as IEnumerable<Invoice>;
+    var invoices = ViewBag.Invoices as IEnumerable<Invoice>;
 
 #line default
 #line hidden
