@@ -82,7 +82,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("Number", (string)null);				
+				return GetValue<string>("Number", null);				
 			}
 			set
 			{
@@ -112,7 +112,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("OrderState", (string)null);
+				return GetValue<string>("OrderState", null);
 				
 			}
 			set
@@ -267,7 +267,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("Description", (string)null);				
+				return GetValue<string>("Description", null);				
 			}
 			set
 			{
@@ -282,7 +282,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("PaySystemCode", (string)null);				
+				return GetValue<string>("PaySystemCode", null);				
 			}
 			set
 			{
@@ -297,7 +297,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("AddressUUID", (string)null);				
+				return GetValue<string>("AddressUUID", null);				
 			}
 			set
 			{
@@ -311,7 +311,7 @@ namespace EvvoLio.Models.Contents
         {
             get
             {
-                return GetValue<string>("DeliveryAddressUUID", (string)null);				
+                return GetValue<string>("DeliveryAddressUUID", null);				
             }
             set
             {
@@ -326,7 +326,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("IC", (string)null);
+				return GetValue<string>("IC", null);
 				
 			}
 			set
@@ -342,7 +342,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("DIC", (string)null);
+				return GetValue<string>("DIC", null);
 				
 			}
 			set
@@ -358,7 +358,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("Email", (string)null);				
+				return GetValue<string>("Email", null);				
 			}
 			set
 			{
@@ -373,7 +373,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("ConfigUUID", (string)null);				
+				return GetValue<string>("ConfigUUID", null);				
 			}
 			set
 			{
@@ -388,7 +388,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("MemberUUID", (string)null);				
+				return GetValue<string>("MemberUUID", null);				
 			}
 			set
 			{
@@ -446,7 +446,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("TrackingCodes", (string)null);				
+				return GetValue<string>("TrackingCodes", null);				
 			}
 			set
 			{
@@ -461,7 +461,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("Documents", (string)null);
+				return GetValue<string>("Documents", null);
 				
 			}
 			set
@@ -477,7 +477,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("DeliveryPlace", (string)null);
+				return GetValue<string>("DeliveryPlace", null);
 				
 			}
 			set
@@ -493,7 +493,7 @@ namespace EvvoLio.Models.Contents
 		{
 			get
 			{
-				return GetValue<string>("Notes", (string)null);
+				return GetValue<string>("Notes", null);
 				
 			}
 			set
