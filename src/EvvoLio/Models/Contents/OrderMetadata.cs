@@ -122,15 +122,15 @@ namespace EvvoLio.Models.Contents
                 case "paystate":
                     // A missing PayState falls back to 10. Only 20, 30 and 50 have texts, so 10 or
                     // any other value shows "-".
-                    switch (content.GetValue<int>("PayState", 10))
+                    switch (content.GetValue<int>("PayState", (int)Order.PayStateEnum.Nova_objednavka))
                     {
-                        case 20:
+                        case (int)Order.PayStateEnum.Cekame_na_platbu:
                             value = "Čekáme na platbu";
                             break;
-                        case 30:
+                        case (int)Order.PayStateEnum.Zaplacena:
                             value = "Zaplaceno";
                             break;
-                        case 50:
+                        case (int)Order.PayStateEnum.Platba_zrusena:
                             value = "Platba zrušena";
                             break;
                         default:
