@@ -160,14 +160,14 @@ namespace EvvoLio.Models.Contents
 		/// bound to this product.
 		/// </summary>
 		private void init(){
-			var siteConfig = ServiceFactory.ShopService.GetDefaultSiteService();
+			var siteService = ServiceFactory.ShopService.GetDefaultSiteService();
 			
 			// A stored VatRate is kept; the site default is written only when the field is
 			// missing.
 			if (GetValue<object>("VatRate",null) == null)
-				SetValue("VatRate", (decimal)siteConfig.DefaultVatRate);
+				SetValue("VatRate", (decimal)siteService.DefaultVatRate);
 
-			VatPrice = new ProductVatPrice(this, siteConfig.DefaultPriceType);
+			VatPrice = new ProductVatPrice(this, siteService.DefaultPriceType);
 			UserRating = new ProductUserRating(this); 
 		}
 
