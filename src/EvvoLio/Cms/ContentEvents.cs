@@ -23,16 +23,16 @@ namespace EvvoLio.Cms
 
             if(relatedVariants.Any())
             {
-                var proudct = relatedVariants.First().VariantProduct;
+                var product = relatedVariants.First().VariantProduct;
              
-                foreach (var varitant in relatedVariants)
+                foreach (var variant in relatedVariants)
                 {
-                    if(proudct == null || varitant.VariantProductUUID == proudct.UUID)
-                        varitant.Delete();
+                    if(product == null || variant.VariantProductUUID == product.UUID)
+                        variant.Delete();
                     else
                     {
-                        varitant.ProductUUID = proudct.UUID;
-                        varitant.Save();
+                        variant.ProductUUID = product.UUID;
+                        variant.Save();
                     }
                 }
             }
@@ -40,8 +40,8 @@ namespace EvvoLio.Cms
             {
                 relatedVariants = baseQuery.WhereEquals("VariantProductUUID", args.Content.UUID).CastTo<ProductVariant>();
 
-                foreach (var varitant in relatedVariants)
-                    varitant.Delete();
+                foreach (var variant in relatedVariants)
+                    variant.Delete();
             }
            
         }
