@@ -422,7 +422,7 @@ namespace EvvoLio.Models
 
         private double count = 0;
 
-        private void initLazyies()
+        private void initLazies()
         {
             product = new Elvavex.Utils.LazyGet<Product, BasketItem>((par) => { return RepositoryHelper.GetObject<Product>(par.DataRepository, par.ProductUUID); });
             productVariant = new Elvavex.Utils.LazyGet<ProductVariant, BasketItem>((par) => { return RepositoryHelper.GetObject<ProductVariant>(par.DataRepository, par.VariantUUID); });
@@ -433,13 +433,13 @@ namespace EvvoLio.Models
         [OnDeserializing()]
         public void OnDeserializing(StreamingContext context)
         {
-            initLazyies();
+            initLazies();
             if (Tags == null)
                 Tags = new Dictionary<string, object>();
         }
         public BasketItem()
         {
-            initLazyies();
+            initLazies();
             Guid = System.Guid.NewGuid();
             Count = 0;
             Tags = new Dictionary<string, object>();
