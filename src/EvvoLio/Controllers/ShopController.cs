@@ -33,9 +33,7 @@ namespace EvvoLio.Controllers
 
         private ShopConfig getConfig()
         {
-            ShopConfig store = ServiceFactory.ShopService.GetConfig(this.Site, "");
-
-            return store;
+            return ServiceFactory.ShopService.GetConfig(this.Site, "");
         }
         [Authorization(AreaName = "EvvoLioModule", Group = "Eshop", Name = "Settings", Order = 1)]
         public ActionResult Config()
