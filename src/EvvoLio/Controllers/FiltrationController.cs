@@ -46,9 +46,7 @@ where p.Published=1 AND ISNULL(v.Published,1)=1  AND {0} AND {{1}}";
 
             var filterByTreeQueryPart = $" ( p.TreeUUID in ('{categoryUUIDs.Join("','")}') OR ( {MULTICATEGORY_SQL.FormatWith(" t.UUID in ('" + categoryUUIDs.Join("','") + "') ")} ) ) ";
 
-            var filterByCategory = BASE_SQL.FormatWith(filterByTreeQueryPart);
-
-            return filterByCategory;
+            return BASE_SQL.FormatWith(filterByTreeQueryPart);
         }
 
         protected virtual void checkPostModel(FilterModel postModel)
