@@ -37,8 +37,7 @@ UNION ALL
 
             updateProductFilter(uuids);
 
-            var exp = new WhereInExpression("UUID", uuids);
-            model.AddFilter(exp);
+            model.AddFilter(new WhereInExpression("UUID", uuids));
         }
 
         protected virtual void updateProductFilter(string[] allowedManufacturers)
