@@ -119,7 +119,7 @@ namespace EvvoLio.Controllers
                         query = query.Where(exp);
                     }
 
-                    return (IContentQuery<TextContent>)query;
+                    return query;
                 });
 
             if(ordersModel.DatumOd != null)
