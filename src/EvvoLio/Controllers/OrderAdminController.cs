@@ -90,15 +90,15 @@ namespace EvvoLio.Controllers
 			{
 				if (productUUID == null && string.IsNullOrEmpty(itemText)) throw new ArgumentNullException("productUUID");
 
-				var itemDeliveryOrder = this.orderService.GetOrders(this.Site, moduleKey).WhereEquals("UUID", orderUUID).CastTo<Order>().FirstOrDefault();
+				var order = this.orderService.GetOrders(this.Site, moduleKey).WhereEquals("UUID", orderUUID).CastTo<Order>().FirstOrDefault();
 				OrderItem orderItem = null;
 				// pokud je textová položka
 				if (!string.IsNullOrEmpty(itemText))
 				{
-					orderItem = orderService.AddTextItem(itemDeliveryOrder, itemText, itemCode, count, count * (priceWithVat ?? 0), (vatRate ?? 21)/100, count);
+					orderItem = orderService.AddTextItem(order, itemText, itemCode, count, count * (priceWithVat ?? 0), (vatRate ?? 21)/100, count);
 				}
 				else
-				orderItem = this.orderService.AddProduct(itemDeliveryOrder, productUUID, variantUUID, count);
+				orderItem = this.orderService.AddProduct(order, productUUID, variantUUID, count);
 				orderItem.Save();
 				resultData.ReloadPage = true;
 			});
