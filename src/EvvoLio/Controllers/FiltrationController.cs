@@ -224,11 +224,11 @@ where ISNULL(par.FilterType,0)>10 and pp.ProductUUID IN ( {0} ) order by par.Seq
                 switch (pt)
                 {
                     case postType.defaut:
-                        var pr = true;
+                        var first = true;
                         foreach (var item in grp.GetItems())
                             if (postValues.Any(it => it == item.Key))
                             {
-                                if (pr) pr = false;
+                                if (first) first = false;
                                 else filterSql.Append(" OR ");
                                 filterSql.AppendFormat(" pp{0}.Value = {{{1}}} ", p, sqlPars.Count);
                                 sqlPars.Add(item.Title);
