@@ -17,7 +17,7 @@ namespace EvvoLio.Controllers
 {
     public class OrderController : Controller
     {
-        private EvvoLio.Models.IOrderModel getOrder(string key, bool createNewIfNotExist = true)
+        private EvvoLio.Models.IOrderModel getOrderModel(string key, bool createNewIfNotExist = true)
         {
             var site = Kooboo.CMS.Sites.Models.Site.Current;
             if (site == null)
@@ -29,7 +29,7 @@ namespace EvvoLio.Controllers
 
         public ActionResult Index(string moduleKey = "", int? page = null)
         {            
-            var model = getOrder(moduleKey);
+            var model = getOrderModel(moduleKey);
             if (page.HasValue)
                 model.CurrentPage = page.Value;
             var viewName = String.Format("Order.Page{0}", model.CurrentPage);
@@ -39,7 +39,7 @@ namespace EvvoLio.Controllers
         [HttpPost]
         public ActionResult Index(string moduleKey = "", string redirectUrl = "")
         {
-            var model = getOrder(moduleKey);
+            var model = getOrderModel(moduleKey);
             if (!TryUpdateModel((dynamic)model))
             {
                 model.Errors = ModelState.Values.Where(it => it.Errors.Any());
@@ -65,7 +65,7 @@ namespace EvvoLio.Controllers
         [HttpPost]
         public ActionResult ChangeDelivery(int deliveryId, string moduleKey = "", int page = 1)
         {
-            var model = getOrder(moduleKey);
+            var model = getOrderModel(moduleKey);
             model.CurrentPage = page;
             ServiceFactory.OrderService.SetOrderDelivery(model, deliveryId);
             ServiceFactory.OrderService.UpdateOrderPrices(model);
@@ -75,7 +75,7 @@ namespace EvvoLio.Controllers
         [HttpPost]
         public ActionResult ChangePayment(int paymentId, string moduleKey = "", int page = 1)
         {
-            var model = getOrder(moduleKey);
+            var model = getOrderModel(moduleKey);
             model.CurrentPage = page;
             ServiceFactory.OrderService.SetOrderPayment(model, paymentId);
             ServiceFactory.OrderService.UpdateOrderPrices(model);
@@ -85,7 +85,7 @@ namespace EvvoLio.Controllers
         [HttpPost]
         public ActionResult GetBasket(string moduleKey = "")
         {
-            var model = getOrder(moduleKey);
+            var model = getOrderModel(moduleKey);
             ServiceFactory.OrderService.UpdateOrderPrices(model);
             return Json(model);
         }
@@ -93,7 +93,7 @@ namespace EvvoLio.Controllers
         [HttpPost]
         public ActionResult NextPage(string moduleKey = "")
         {
-            var model = getOrder(moduleKey);
+            var model = getOrderModel(moduleKey);
             model.CurrentPage++;
             return Json(model);
         }
@@ -101,7 +101,7 @@ namespace EvvoLio.Controllers
         [HttpPost]
         public ActionResult AjaxSave(string moduleKey = "")
         {
-            var model = getOrder(moduleKey, createNewIfNotExist: false);
+            var model = getOrderModel(moduleKey, createNewIfNotExist: false);
             var result = new JsonResultData();
             try
             {
@@ -135,7 +135,7 @@ namespace EvvoLio.Controllers
         [HttpPost]
         public ActionResult CheckEmail(string email, string moduleKey = "", bool saveEmail = false)
         {
-            var model = getOrder(moduleKey, createNewIfNotExist: false);
+            var model = getOrderModel(moduleKey, createNewIfNotExist: false);
             var result = new JsonResultData();
             try
             {
