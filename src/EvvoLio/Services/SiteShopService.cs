@@ -124,7 +124,7 @@ namespace EvvoLio.Services
 			return ShopConfig.payments.Select(it => it.Value);
 		}
 
-		protected virtual int compareDef<T>( Dictionary<string, T>dict, int aId, int bId, Func<T, int> orderFunf ) where T: class
+		protected virtual int compareDef<T>( Dictionary<string, T>dict, int aId, int bId, Func<T, int> orderFunc ) where T: class
 		{
 			T defA;
 			dict.TryGetValue(aId.ToString(), out defA);
@@ -132,7 +132,7 @@ namespace EvvoLio.Services
 			dict.TryGetValue(bId.ToString(), out defB);
 			if (defA == null) return 100;
 			if (defB == null) return -100;
-			return orderFunf(defA).CompareTo(orderFunf(defB));
+			return orderFunc(defA).CompareTo(orderFunc(defB));
 		}
 
 		public virtual string GetProductUrl( EvvoLio.Models.Contents.Product product, EvvoLio.Models.Contents.ProductVariant  variant )
