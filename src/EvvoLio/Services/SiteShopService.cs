@@ -168,7 +168,7 @@ namespace EvvoLio.Services
 			}
 		}
 
-		public virtual VatRate HighVatId
+		public virtual VatRate HighVat
 		{
 			get
 			{
