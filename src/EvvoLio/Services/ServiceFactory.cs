@@ -14,9 +14,7 @@ namespace EvvoLio.Services
         {
             get
             {
-                var service = EngineContext.Current.Resolve<ShopService>();
-
-                return service;
+                return EngineContext.Current.Resolve<ShopService>();
             }
             set
             {
@@ -28,9 +26,7 @@ namespace EvvoLio.Services
         {
             get
             {
-                var service = EngineContext.Current.Resolve<OrderService>();
-
-                return service;
+                return EngineContext.Current.Resolve<OrderService>();
             }
             set
             {
@@ -42,9 +38,7 @@ namespace EvvoLio.Services
         {
             get
             {
-                var service = EngineContext.Current.Resolve<BasketService>();
-
-                return service;
+                return EngineContext.Current.Resolve<BasketService>();
             }
             set
             {
@@ -56,8 +50,7 @@ namespace EvvoLio.Services
         {
             get
             {
-                var service = EngineContext.Current.Resolve<PaymentServiceManager>();
-                return service;
+                return EngineContext.Current.Resolve<PaymentServiceManager>();
             }
             set
             {
@@ -69,8 +62,7 @@ namespace EvvoLio.Services
         {
             get
             {
-                var service = EngineContext.Current.Resolve<Elvavex.CMS.Eshop.Services.DeliveryServiceManager>();
-                return service;
+                return EngineContext.Current.Resolve<Elvavex.CMS.Eshop.Services.DeliveryServiceManager>();
             }
             set
             {
@@ -82,8 +74,7 @@ namespace EvvoLio.Services
         {
             get
             {
-                var service = EngineContext.Current.Resolve<InvoiceService>();
-                return service;
+                return EngineContext.Current.Resolve<InvoiceService>();
             }
             set
             {
@@ -95,8 +86,7 @@ namespace EvvoLio.Services
         {
             get
             {
-                var service = EngineContext.Current.Resolve<CatalogService>();
-                return service;
+                return EngineContext.Current.Resolve<CatalogService>();
             }
             set
             {
@@ -108,8 +98,7 @@ namespace EvvoLio.Services
         {
             get
             {
-                var service = EngineContext.Current.Resolve<CourseService>();
-                return service;
+                return EngineContext.Current.Resolve<CourseService>();
             }
             set
             {
