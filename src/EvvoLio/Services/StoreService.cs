@@ -37,7 +37,7 @@ namespace EvvoLio.Services
                         left join [base.ProductVariant] v on v.ProductUUID = p.UUID
                         WHERE ((p.Title LIKE  {0} ) OR (p.Code LIKE  {0} )) ";
 
-			var result = repo.ExecuteQuery(sql, "%{0}%".FormatWith(term)).Select(it => new QuickFindResult {
+			return repo.ExecuteQuery(sql, "%{0}%".FormatWith(term)).Select(it => new QuickFindResult {
 				label = string.Format("({1}) {0} {2} {3} ",
 				    it["productTitle"],
 				    String.IsNullOrEmpty((string)it["variantCode"]) ? it["productCode"] : it["variantCode"],
@@ -50,7 +50,6 @@ namespace EvvoLio.Services
 				amount = (decimal?)it["amount"],
 				image = (string)it["image"]
 			});
-			return result;
 		}
 	}
 }
