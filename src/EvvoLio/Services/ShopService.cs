@@ -179,8 +179,7 @@ namespace EvvoLio.Services
             var site = new Site(siteName).AsActual();
             try 
             {
-                var config = Elvavex.Services.ServiceFactory.ConfigManager.Get<EvvoLio.Cms.Config.ShopConfig>(site, moduleKey, true, true);
-                return config;
+                return Elvavex.Services.ServiceFactory.ConfigManager.Get<EvvoLio.Cms.Config.ShopConfig>(site, moduleKey, true, true);
             }
             catch(Exception e)
             {                
