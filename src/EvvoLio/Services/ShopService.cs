@@ -100,10 +100,10 @@ namespace EvvoLio.Services
             lock (services)
                 if (shopService == null && Repository.Current!=null)
                 {
-                    var servicein = services.Values.FirstOrDefault(it => it.site.Repository == Repository.Current.Name);
-                    if (servicein != null)
+                    var repositoryService = services.Values.FirstOrDefault(it => it.site.Repository == Repository.Current.Name);
+                    if (repositoryService != null)
                     {
-                        shopService = servicein;
+                        shopService = repositoryService;
                     }
                 }
 
