@@ -381,8 +381,8 @@ namespace EvvoLio.Services
         {
             if (string.IsNullOrEmpty(siteName)) throw new ArgumentNullException("siteName");
             var sessionKey = @"FrontCurrency_{0}".FormatWith(siteName);
-            var context = Context.GetItem<Cms.Config.FrontCurrency>(sessionKey);
-            if (context != null) return context;
+            var contextCurrency = Context.GetItem<Cms.Config.FrontCurrency>(sessionKey);
+            if (contextCurrency != null) return contextCurrency;
             else
             {
                 var currentCurrency = Session.GetItem<Cms.Config.FrontCurrency>(sessionKey);
