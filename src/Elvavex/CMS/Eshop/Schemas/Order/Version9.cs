@@ -12,7 +12,7 @@ namespace Elvavex.Cms.Eshop.Schemas.Order
 {
     public class Version9 : ResourceVersionUpgrade
     {
-        public Version9(Assembly ass) : base(9, ass, "Company") { }
+        public Version9(Assembly assembly) : base(9, assembly, "Company") { }
 
         public override Schema Upgrade(Schema schema, bool updateKoobooManager)
         {
