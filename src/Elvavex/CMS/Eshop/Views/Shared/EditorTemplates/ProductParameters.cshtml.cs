@@ -165,8 +165,8 @@ WriteLiteral("\r\n");
         }
     }
     
-    var parametes = ServiceFactory.ShopService.GetSiteService(Site.Current.FullName).GetAllParameters();
-    IEnumerable<SelectListItem> liParams = parametes.Select(it => new SelectListItem() { Text = string.IsNullOrEmpty(it.Unit) ? it.Title : string.Format("{0} ({1})", it.Title, it.Unit), Value = it.UUID });
+    var parameters = ServiceFactory.ShopService.GetSiteService(Site.Current.FullName).GetAllParameters();
+    IEnumerable<SelectListItem> liParams = parameters.Select(it => new SelectListItem() { Text = string.IsNullOrEmpty(it.Unit) ? it.Title : string.Format("{0} ({1})", it.Title, it.Unit), Value = it.UUID });
             
             
             #line default
@@ -380,7 +380,7 @@ WriteLiteral(");\r\n            \r\n            self.parameters = ");
 
             
             #line 78 "ProductParameters.cshtml"
-                         Write(Html.Raw(JsonHelper.ToJSON(parametes.ToDictionary(it => it.UUID, it => it))));
+                         Write(Html.Raw(JsonHelper.ToJSON(parameters.ToDictionary(it => it.UUID, it => it))));
 
             
             #line default
