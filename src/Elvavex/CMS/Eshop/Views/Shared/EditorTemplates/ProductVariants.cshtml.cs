@@ -48,7 +48,7 @@ routeValues.Remove("return");
 
 
 string editUrl = Url.Action("Edit", routeValues.Merge("return", Request.RawUrl));
-string clonneUrl = Url.Action("CloneVariant", "Shop", routeValues.Merge("Area", "EvvoLioModule").Merge("return", Request.RawUrl));
+string cloneUrl = Url.Action("CloneVariant", "Shop", routeValues.Merge("Area", "EvvoLioModule").Merge("return", Request.RawUrl));
 
 
 
