@@ -71,10 +71,10 @@ namespace Kooboo.CMS.Web.Grid2
         public override IHtmlString RenderItemColumn(ViewContext viewContext)
         {
             if (order == null) return new HtmlString("-");
-            var p = config.OrderStates.FirstOrDefault(it => it.UUID.ToString() == order.OrderState);
+            var state = config.OrderStates.FirstOrDefault(it => it.UUID.ToString() == order.OrderState);
 
-            if (p == null) return new HtmlString(order.OrderState);
-            return new HtmlString(p.Title);
+            if (state == null) return new HtmlString(order.OrderState);
+            return new HtmlString(state.Title);
         }
     }
 }
