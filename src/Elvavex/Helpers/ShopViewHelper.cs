@@ -15,8 +15,7 @@ namespace Elvavex.Helpers
     {
         public static IHtmlString FormatFrontPrice(this decimal price, bool addCurrency = true, string currency = null, bool recalcByRate = true)
         {
-            var format = string.IsNullOrEmpty(currency) ? ServiceFactory.ShopService.FormatFrontPrice(price, addCurrency, null, recalcByRate) : ServiceFactory.ShopService.FormatFrontPrice("", currency, price, addCurrency, recalcByRate);
-            return new HtmlString(format);
+            return new HtmlString(string.IsNullOrEmpty(currency) ? ServiceFactory.ShopService.FormatFrontPrice(price, addCurrency, null, recalcByRate) : ServiceFactory.ShopService.FormatFrontPrice("", currency, price, addCurrency, recalcByRate));
         }
 
         public static IHtmlString FormatFrontPrice(this decimal? price, bool addCurrency = true, string currency = null, bool recalcByRate = true)
