@@ -152,16 +152,16 @@ WriteLiteral("\r\n");
         .GetUnobtrusiveValidationAttributes(name, ViewData.ModelMetadata)
         .Merge(((Dictionary<string, object>)ViewData.ModelMetadata.AdditionalValues), true);
     
-    var x = ViewBag.HtmlAttributes;
-    if (x != null)
+    var viewbagAttributes = ViewBag.HtmlAttributes;
+    if (viewbagAttributes != null)
     {
-        if (x is IDictionary<string, object>)
+        if (viewbagAttributes is IDictionary<string, object>)
         {
-            htmlAttributes.Merge(((object)x) as IDictionary<string, object>, false);
+            htmlAttributes.Merge(((object)viewbagAttributes) as IDictionary<string, object>, false);
         }
         else
         {
-            htmlAttributes.Merge(new RouteValueDictionary(x), false);
+            htmlAttributes.Merge(new RouteValueDictionary(viewbagAttributes), false);
         }
     }
     
