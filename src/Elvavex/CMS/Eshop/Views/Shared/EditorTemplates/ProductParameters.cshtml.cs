@@ -150,14 +150,14 @@ WriteLiteral("\r\n");
     string name = ViewData["name"] == null ? ViewData.ModelMetadata.PropertyName : ViewData["name"].ToString();
     var htmlAttributes = Html
         .GetUnobtrusiveValidationAttributes(name, ViewData.ModelMetadata)
-        .Merge(((Dictionary<string, object>)ViewData.ModelMetadata.AdditionalValues), true);
+        .Merge(ViewData.ModelMetadata.AdditionalValues, true);
     
     var viewbagAttributes = ViewBag.HtmlAttributes;
     if (viewbagAttributes != null)
     {
         if (viewbagAttributes is IDictionary<string, object>)
         {
-            htmlAttributes.Merge(((object)viewbagAttributes) as IDictionary<string, object>, false);
+            htmlAttributes.Merge(viewbagAttributes as IDictionary<string, object>, false);
         }
         else
         {
