@@ -337,22 +337,22 @@ namespace EvvoLio.Services
         }
 
         /// <summary>An order's line for a basket item, unsaved.</summary>
-        protected virtual OrderItem newOrderItem(ShopConfig config, Repository repository, Order order, BasketItem it)
+        protected virtual OrderItem newOrderItem(ShopConfig config, Repository repository, Order order, BasketItem basketItem)
         {
             return new OrderItem(GetFolderName(config, "Items"), repository)
             {
                 OrderUUID = order.UUID,
-                Title = it.Title,
-                ProductUUID = it.ProductUUID,
-                ProductVariantUUID = string.IsNullOrEmpty(it.VariantUUID) ? null : it.VariantUUID,
-                Code = it.ProductVariant != null && !string.IsNullOrEmpty(it.ProductVariant.Code) ? it.ProductVariant.Code : it.Product.Code,
-                CodeEan = it.ProductVariant != null && !string.IsNullOrEmpty(it.ProductVariant.CodeEan) ? it.ProductVariant.CodeEan : it.Product.CodeEan,
-                Amount = (decimal)it.Count,
-                ItemPrice = (decimal)it.ItemPrice,
-                ItemPriceWithVat = (decimal)it.ItemPriceWithVat,
-                PriceTotal = (decimal)it.PriceWithVat,
-                VatRate = (decimal)it.VatRate,
-                StoreAmount = it.StoreAmount
+                Title = basketItem.Title,
+                ProductUUID = basketItem.ProductUUID,
+                ProductVariantUUID = string.IsNullOrEmpty(basketItem.VariantUUID) ? null : basketItem.VariantUUID,
+                Code = basketItem.ProductVariant != null && !string.IsNullOrEmpty(basketItem.ProductVariant.Code) ? basketItem.ProductVariant.Code : basketItem.Product.Code,
+                CodeEan = basketItem.ProductVariant != null && !string.IsNullOrEmpty(basketItem.ProductVariant.CodeEan) ? basketItem.ProductVariant.CodeEan : basketItem.Product.CodeEan,
+                Amount = (decimal)basketItem.Count,
+                ItemPrice = (decimal)basketItem.ItemPrice,
+                ItemPriceWithVat = (decimal)basketItem.ItemPriceWithVat,
+                PriceTotal = (decimal)basketItem.PriceWithVat,
+                VatRate = (decimal)basketItem.VatRate,
+                StoreAmount = basketItem.StoreAmount
             };
         }
 
