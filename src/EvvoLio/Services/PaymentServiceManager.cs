@@ -24,8 +24,7 @@ namespace EvvoLio.Services
         /// <returns></returns>
         public string GetActionUrl(string serviceKey, string actionKey)
         {
-            string url = string.Format("/payment/{0}/{1}", serviceKey, actionKey);
-            return Kooboo.Web.Url.UrlUtility.ToHttpAbsolute(url);
+            return Kooboo.Web.Url.UrlUtility.ToHttpAbsolute(string.Format("/payment/{0}/{1}", serviceKey, actionKey));
         }
         /// <summary>
         /// Call action by url
