@@ -28,9 +28,9 @@ namespace EvvoLio.Controllers
 		private OrderService orderService;
 		private ShopService shopService;
 		#region List and Create/Edit
-		public OrderAdminController(OrderService orderManager)
+		public OrderAdminController(OrderService orderService)
 		{
-			this.orderService = orderManager;
+			this.orderService = orderService;
 		}
 
 		public ActionResult OrdersWidget(string moduleKey, string search, OrderFilterModel ordersModel, int page = 1, int pageSize = 10, string sortField = "UtcCreationDate", string sortDir = "desc")
