@@ -117,9 +117,9 @@ namespace EvvoLio.Cms.Config
                 {
                     var dp = new DeliveryPayment(dpe, d, payments);
                     d.Payments.Add(dp.Payment.Id.ToString(), dp);
-                    foreach (var dpe1 in dpe.Descendants("DeliveryPrice"))
+                    foreach (var priceElement in dpe.Descendants("DeliveryPrice"))
                     {
-                        dp.Prices.Add(new DeliveryPrice(dpe1));
+                        dp.Prices.Add(new DeliveryPrice(priceElement));
                     }
                 }
             }
