@@ -70,9 +70,9 @@ namespace EvvoLio.Cms.Config
             base.OnSaving();            
         }
 
-        public T GetCustomSettings<T>(string name,T defaultValu=default(T))
+        public T GetCustomSettings<T>(string name,T defaultValue=default(T))
         {
-            return CustomSettings.GetValue<T>(name, defaultValu);
+            return CustomSettings.GetValue<T>(name, defaultValue);
         }
 
         public void SetCustomSettings<T>(string name, T value)
